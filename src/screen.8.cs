@@ -1,0 +1,532 @@
+namespace WSBuilder {
+    using System;
+    using System.Windows.Forms;
+    using System.Drawing;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Microsoft.WindowsAPICodePack.Shell;
+    using Mono.Nat;
+    using Newtonsoft.Json;
+    public partial class screen : Form {
+        public delegate void ToMemory(Card card);
+
+        #region shuffle method
+        /// <summary>
+        /// Moves the discard pile back into the deck one card at a time, last card first. Each
+        /// finished move calls the same step again through returnD, and the deck is shuffled only
+        /// once the discard pile is empty.
+        /// </summary>
+        private void shuffleDeck(Delegate method, params object[] args) {
+            Action returnD = null;
+            // This runs once per card plus once more. With 3 cards in the discard pile, three
+            // animated moves run and the fourth call shuffles.
+            Action shuffle = () => {
+                if (waitingRoom.Count == 0) {
+                    EnableControl();
+                    myWaitingRoom.Image = null;
+                    myWaitingRoom.Tag = null;
+                    deckList.Shuffle();
+                } else {
+                    Card card = waitingRoom.Last();
+                    MoveCardCustomSpeed mc = new MoveCardCustomSpeed(MovingOneStep);
+                    Action r = () => {
+                        this.deckList.Add(card);
+                        this.waitingRoom.RemoveAt(this.waitingRoom.Count - 1);
+                        this.UpdateField();
+                        // Calls back into the shuffle step for the next card. returnD is only
+                        // assigned after the lambda is built, which is why it is captured as a
+                        // variable rather than used directly.
+                        this.Invoke(returnD);
+                    };
+                    // The speed of 10 gives ten ticks of 10 ms per card, so the card itself is
+                    // only added to the deck after its move has finished.
+                    this.Invoke(mc, card, myWaitingRoom, myDeck, RotateFlipType.RotateNoneFlipNone, 10, r, new object[0]);
+                }
+            };
+            returnD = shuffle;
+            Shuffling(shuffle);
+        }
+
+        private void shuffleOnDeckTop() {
+            Action o = () => {
+                deckList.Shuffle();
+            };
+            Shuffling(o);
+        }
+
+        /// <summary>
+        /// Plays the shuffle animation and then invokes the shuffle action. The outer timer ticks
+        /// seven times, and on the seventh it removes and disposes the discard pile picture box,
+        /// which is the "dummy".
+        /// </summary>
+        private void Shuffling(Action shuffle) {
+            PictureBox dummy = myWaitingRoom;
+            myWaitingRoom.BringToFront();
+            int shuffleTime = 6;
+            int newX = 0, newY = 0;
+            float speed = 0;
+            // Assigns the form's time field. The inner timers below are locals with the same name,
+            // so inside the nested handlers "time" refers to the inner timer.
+            time = new Timer();
+            time.Tick += (sender, e) => {
+                shuffleTime--;
+                // Once the counter drops below zero, the dummy control is gone, so nothing that
+                // runs later may touch myWaitingRoom.
+                if (shuffleTime < 0) {
+                    Controls.Remove(dummy);
+                    dummy.Dispose();
+                    time.Dispose();
+                } else {
+                    dummy.BringToFront();
+                    myDeck.BringToFront();
+
+                    // The first leg slides the dummy to 30 px left of the deck, and the second leg
+                    // slides it back onto the deck.
+                    newX = myDeck.Location.X - 30;  
+                    newY = myDeck.Location.Y;
+                    speed = 5;
+                    Timer time = new Timer();
+                    EventHandler moving = null;
+                    moving = (sender2, e2) => {
+                        if (speed > 0) {
+                            if (dummy != null) {
+                                // Each tick closes 1/speed of the remaining distance. With speed
+                                // going 5,4,3,2,1, the last tick lands exactly on the target. For
+                                // example, with 100 px to go the steps are 20, 20, 20, 20, 20.
+                                dummy.Location = new Point(
+                                    Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed))
+                                , Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
+                            }
+                            speed--;
+                        } else {
+                            time.Stop();
+                            speed = 5;
+                            newX = myDeck.Location.X;
+                            newY = myDeck.Location.Y;
+                            dummy.BringToFront();
+                            EventHandler moving2 = null;
+                            moving2 = (sender3, e3) => {
+                                if (speed > 0) {
+                                    if (dummy != null) {
+                                        dummy.Location = new Point(
+                                            Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed))
+                                        , Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
+                                    }
+                                    speed--;
+                                } else {
+                                    time.Stop();
+                                    // Every outer tick starts its own pair of legs, and each one
+                                    // invokes shuffle when it ends. The action can therefore run
+                                    // several times, and the legs from different ticks overlap.
+                                    this.Invoke(shuffle);
+                                }
+                            };
+                            time.Tick += moving2;
+                            time.Interval = 10;
+                            time.Start();
+                        }
+                    };
+                    time.Tick += moving;
+                    time.Interval = 10;
+                    time.Start();
+                }
+            };
+            time.Interval = 10;
+            time.Start();
+        }
+
+        /// <summary>
+        /// This mirrors Shuffling for the opponent's side, offset +30 px to the right of the
+        /// opponent deck instead of to the left.
+        /// </summary>
+        private void shuffleOppResolution(Action shuffle) {
+            PictureBox dummy = oppWaitingRoom;
+            oppWaitingRoom.BringToFront();
+            int shuffleTime = 6;
+            int newX = 0, newY = 0;
+            float speed = 0;
+            time = new Timer();
+            time.Tick += (sender, e) => {
+                shuffleTime--;
+                if (shuffleTime < 0) {
+                    Controls.Remove(dummy);
+                    dummy.Dispose();
+                    time.Dispose();
+                } else {
+                    dummy.BringToFront();
+                    oppDeck.BringToFront();
+                    newX = oppDeck.Location.X + 30;  
+                    newY = oppDeck.Location.Y;
+                    speed = 5;
+                    Timer time = new Timer();
+                    EventHandler moving = null;
+                    moving = (sender2, e2) => {
+                        if (speed > 0) {
+                            if (dummy != null) {
+                                dummy.Location = new Point(
+                                    Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed))
+                                , Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
+                            }
+                            speed--;
+                        } else {
+                            time.Stop();
+                            speed = 5;
+                            newX = oppDeck.Location.X;
+                            newY = oppDeck.Location.Y;
+                            dummy.BringToFront();
+                            EventHandler moving2 = null;
+                            moving2 = (sender3, e3) => {
+                                if (speed > 0) {
+                                    if (dummy != null) {
+                                        dummy.Location = new Point(
+                                            Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed))
+                                        , Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
+                                    }
+                                    speed--;
+                                } else {
+                                    time.Stop();
+                                    this.Invoke(shuffle);
+                                }
+                            };
+                            time.Tick += moving2;
+                            time.Interval = 10;
+                            time.Start();
+                        }
+                    };
+                    time.Tick += moving;
+                    time.Interval = 10;
+                    time.Start();
+                }
+            };
+            time.Interval = 10;
+            time.Start();
+        }
+        #endregion
+
+        #region Move Card Method
+        delegate void MoveCard(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method, params object[] args);
+        delegate void MoveCardCustomSpeed(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, int moveSpeed, Delegate method, params object[] args);
+
+        /// <summary>
+        /// Draws the card on the destination box, then slides the destination back to its own spot
+        /// while the start box slides onto the destination. When the move ends, start is disposed
+        /// and the callback runs on the UI thread.
+        /// </summary>
+        private void MovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, int moveSpeed, Delegate method, params object[] args) {
+            if (flipCard != RotateFlipType.RotateNoneFlipNone) {
+                
+                // RotateFlip changes the bitmap in place, so the texture is flipped before it is
+                // shown. A shared texture would stay flipped.
+                Bitmap bitmap = getTexture(card);
+                bitmap.RotateFlip(flipCard);
+                destination.Image = bitmap;
+            } else {
+                destination.Image = getTexture(card);
+            }
+            
+            destination.Tag = card;
+            
+            int newX1 = destination.Location.X;
+            int newY1 = destination.Location.Y;
+            int startX1 = start.Location.X;
+            int startY1 = start.Location.Y;
+            destination.SizeMode = PictureBoxSizeMode.StretchImage;
+            destination.BringToFront();
+            start.BringToFront();
+
+            // This is the same value as newX1 and newY1. The start box travels to where the
+            // destination was when the move began.
+            int newX = destination.Location.X;
+            int newY = destination.Location.Y;
+            float speed = moveSpeed;
+            Timer time = new Timer();
+            EventHandler moving = null;
+            moving = (sender, e) => {
+                if (speed > 0) {
+
+                    if (destination != null) {
+                        destination.Location = new Point(
+                            Convert.ToInt32(destination.Location.X + ((newX1 - destination.Location.X) / speed))
+                        , Convert.ToInt32(destination.Location.Y + ((newY1 - destination.Location.Y) / speed)));
+                    }
+                    if (start != null) {
+                        start.Location = new Point(
+                            Convert.ToInt32(start.Location.X + ((newX - start.Location.X) / speed))
+                        , Convert.ToInt32(start.Location.Y + ((newY - start.Location.Y) / speed)));
+                    }
+                    // moveSpeed is the tick count. A value of 0 or less skips the motion and goes
+                    // straight to disposing start.
+                    speed--;
+                } else {
+                    time.Stop();
+                    destination.Location = new Point(newX1, newY1);
+                    destination.SizeMode = PictureBoxSizeMode.StretchImage;
+                    start.Dispose();
+                    this.Invoke(method, args);
+                }
+            };
+            time.Tick += moving;
+            time.Interval = 10;
+            time.Start();
+        }
+        #endregion
+
+        #region Searching Method
+
+        /// <summary>
+        /// Removes the card at tempIndex from the named zone and shows tempCard on pb2. tempIndex
+        /// and tempCard must be set by the caller, and both are reset here. If the zone name
+        /// matches none of the four, nothing is removed.
+        /// </summary>
+        private void searchMove(Card card, PictureBox pb2, PictureBox startPb, string from) {
+
+            if (from == "Waiting Room") {
+                waitingRoom.RemoveAt(tempIndex);
+            } else if (from == "Deck") {
+                deckList.RemoveAt(tempIndex);
+                
+            } else if (from == "Stock") {
+                stockList.RemoveAt(tempIndex);
+                
+            } else if (from == "Memory") {
+                memoryList.RemoveAt(tempIndex);
+            }
+            
+            startPb.Dispose();
+            Bitmap bitmap = getTexture(card);
+            pb2.Image = bitmap;
+            pb2.Tag = tempCard;
+            pb2.SizeMode = PictureBoxSizeMode.StretchImage;
+            
+            pb2.MouseHover += SearchPicBox_MouseHover;
+
+            this.setPowerDisplay(pb2, tempCard.CardPower);
+            tempIndex = -1;
+            tempCard = null;
+            UpdateHand();
+            UpdateField();
+        }
+
+        public enum StateCard {
+            Normal,
+            Rest,
+            Reverse
+        }
+
+        /// <summary>
+        /// Swaps tempCard into stage slot pb2 and moves any card already there into the form's pb
+        /// box. The box sizes are swapped between 65x91 upright and 91x65 rested, with a 12 px
+        /// shift that keeps the centre in place.
+        /// </summary>
+        private void searchStage(PictureBox pb2, StateCard stateFrom) {
+            if (pb2.Tag != null) {
+                StateCard stateCard = this.getStateCard(pb2);
+
+                Card tempCard02 = (Card)pb2.Tag;
+                pb.Tag = tempCard02;
+                pb.Image = getTexture(tempCard02);
+                this.setPowerDisplay(pb, Convert.ToInt32(tempCard02.CardPower));
+
+                if (stateFrom == StateCard.Rest) {
+                    if (stateCard == StateCard.Rest) {
+                        this.pb.Width = 91; this.pb.Height = 65;
+                        this.pb.Location = new Point(this.pb.Location.X - 12, this.pb.Location.Y + 12);
+                    } else if (stateCard == StateCard.Normal || stateCard == StateCard.Reverse) {
+                        pb2.Width = 91; pb2.Height = 65;
+                        pb2.Location = new Point(pb2.Location.X - 12, pb2.Location.Y + 12);
+                    }
+                } else {
+                    if (stateCard == StateCard.Rest) {
+                        if (stateFrom == StateCard.Normal || stateFrom == StateCard.Reverse) {
+                            this.pb.Width = 91; this.pb.Height = 65;
+                            this.pb.Location = new Point(this.pb.Location.X - 12, this.pb.Location.Y + 12);
+
+                            pb2.Width = 65; pb2.Height = 91;
+                            pb2.Location = new Point(pb2.Location.X + 12, pb2.Location.Y - 12);
+                        }
+                    }
+                }
+                
+                if (stateCard == StateCard.Rest) {
+                    // Rest and Reverse are stored in the image itself by rotating it, so
+                    // getStateCard reads them back from the bitmap.
+                    pb.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                }
+                if (stateCard == StateCard.Reverse) {
+                    pb.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                }
+            } else {
+                this.setPowerDisplay(pb, 0);
+                if (stateFrom == StateCard.Rest) {
+                    pb2.Width = 91; pb2.Height = 65;
+                    pb2.Location = new Point(pb2.Location.X - 12, pb2.Location.Y + 12);
+                }
+            }
+                
+            pb2.Image = getTexture(this.tempCard);
+            
+            if (stateFrom == StateCard.Rest) pb2.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            if (stateFrom == StateCard.Reverse) pb2.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+            pb2.Tag = this.tempCard;
+            pb2.SizeMode = PictureBoxSizeMode.StretchImage;
+            // Handlers are added again on every call, so a slot that is filled more than once
+            // fires its click and hover handlers more than once.
+            foreach (PictureBox CardPictureBox in stagePicboxList) {
+                if (CardPictureBox.Tag != null) {
+                    CardPictureBox.MouseClick += new MouseEventHandler(this.stageCard_MouseClick);
+                    CardPictureBox.MouseHover += SearchPicBox_MouseHover;
+                }
+            }
+            this.setPowerDisplay(pb2, Convert.ToInt32(this.tempCard.CardPower));
+            this.tempCard = null;
+            UpdateField();
+        }
+        #endregion
+
+        #region UpdatePowerLevel
+        private delegate void UpdateInfo();
+        private delegate void RollDice();
+        private void UpdateField() {
+            if (this.IsDisposed || this.Disposing || this.IsHandleCreated == false) return;
+            if (this.InvokeRequired) {
+                UpdateInfo u = new UpdateInfo(UpdateField);
+                Invoke(u);
+            }
+            else {
+                // The info label may not exist yet while the form is being built, hence the null
+                // check.
+                if(info != null) info.Text = "Deck:" + deckList.Count.ToString() + " Discard:" + waitingRoom.Count.ToString() + " Memory:" + memoryList.Count.ToString();
+            }
+        }
+
+        private void DiceRolling() {
+            if (this.InvokeRequired) {
+                RollDice u = new RollDice(DiceRolling);
+                Invoke(u);
+            }
+            else {
+                Random randomNumber = new Random();
+                int noDice = randomNumber.Next(1, 7);
+                diceResultLbl.Text = Convert.ToString(noDice);
+                diceResultLbl.Visible = true;
+                AddToLog("Welcome", Name, "Rolled a dice: " + Convert.ToString(noDice));
+
+                latestDisplay.Text = "Latest action: Rolled a dice and got " + Convert.ToString(noDice) ;
+            }
+        }
+
+        private void UpdateDamage() {
+            if (this.InvokeRequired) {
+                UpdateInfo u = new UpdateInfo(UpdateDamage);
+                Invoke(u);
+            }
+            else {
+                stockLabel.Text = Convert.ToString(stockList.Count);
+                if (stockList.Count >= 6) {
+                    // Damage is the stock count. At 6 or more the game is over. Choosing Cancel
+                    // leaves the form open, and the check repeats on the next update.
+                    if (MessageBox.Show("You have lost", "Game Over", MessageBoxButtons.OKCancel) == DialogResult.OK) {
+                        this.Close();
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Move Clock
+        private Timer time7 = new Timer();
+        /// <summary>
+        /// Only the first stage card whose title matches is taken. It goes into both memory and the
+        /// discard pile, and its slot is cleared and hidden.
+        /// </summary>
+        private void clockToWaitingRoom(string name) {
+            foreach (PictureBox pb2 in this.stagePicboxList) {
+                if (pb2.Tag != null) {
+                    if (((Card)pb2.Tag).CardTitle == name) {
+                        memoryList.Add(pb2.Tag as Card);
+                        waitingRoom.Add(pb2.Tag as Card);
+                        UpdateClockDamage();
+
+                        pb2.Tag = null;
+                        pb2.Visible = false;
+                        break;
+                    }
+                }
+            }
+        }
+        
+        private void UpdateClockDamage() {
+            if (IsDisposed || Disposing || IsHandleCreated == false) return;
+            if (InvokeRequired) {
+                UpdateInfo u = new UpdateInfo(UpdateClockDamage);
+                Invoke(u);
+            } else {
+                clockmeterLbl.Text = Convert.ToString(memoryList.Count);
+                stockDamageLbl.Text = Convert.ToString(stockList.Count);
+                
+                // The opponent counts are shown crossed over: opStockCount fills the memory labels
+                // and opMemoryCount fills the stock labels.
+                if (NetworkConnected.Visible || NetworkConnected1.Visible) {
+                    opMemoryMeterLbl.Text = Convert.ToString(opStockCount);
+                    opMemory.Text = Convert.ToString(opStockCount);
+                    opStock.Text = Convert.ToString(opMemoryCount);
+                    opStockMeterLbl.Text = Convert.ToString(opMemoryCount);
+
+                    Action action = () => {
+                        if (opMemoryCount >= 6) {
+                            if(currentPlayer == 2)
+                                this.NetworkPlayerPlayingLbl.Text = Game.Properties.Resources.NPPL2;
+                            else if(currentPlayer == 1)
+                                this.NetworkPlayerPlayingLbl.Text = Game.Properties.Resources.NPPL3;
+                        }
+                    };
+                    this.Invoke(action);
+                }
+                if (memoryList.Count >= 6) {
+                    if (MessageBox.Show(Game.Properties.Resources.YH, Game.Properties.Resources.GO, MessageBoxButtons.OKCancel) == DialogResult.OK) {
+                        this.Close();
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region Utils methods
+        /// <summary>
+        /// Infers the card state from the image height. A bitmap taller than 91 px counts as Rest.
+        /// Otherwise the image is rotated 180° and tested again. This rotation stays on pb's image,
+        /// so each call changes what is displayed.
+        /// </summary>
+        private StateCard getStateCard(PictureBox pb) {
+            RotateFlipType card = RotateFlipType.RotateNoneFlipNone;
+            Bitmap bitmap;
+            int width, height;
+            bool f1 = false, f2 = false;
+            bitmap = (Bitmap) pb.Image;
+            height = bitmap.Height;
+            if (height > 91) {
+                f1 = false;
+                height = 45;
+                return StateCard.Rest;
+            } else {
+                f1 = true;
+            }
+            // Rotating by 180° never changes the height, so this second check gives the same
+            // answer as the first, and the result is Normal.
+            bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+            height = bitmap.Height;
+            if (height > 91) {
+                f2 = false;
+                height = 45;
+                return StateCard.Reverse;
+            } else {
+                f2 = true;
+            }
+            if (f1 && f2) return StateCard.Normal;
+            else {
+                MessageBox.Show(Game.Properties.Resources.ECLFG); return StateCard.Normal;
+            }
+        }
+        #endregion
+    }
+}
