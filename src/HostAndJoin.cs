@@ -10,7 +10,6 @@ using System.IO;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using System.Xml;
-using Microsoft.WindowsAPICodePack.Shell;
 
 
 namespace WSBuilder

@@ -1,4 +1,3 @@
-using Microsoft.WindowsAPICodePack.Taskbar;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -55,66 +54,6 @@ namespace WSBuilder
 
         //--- Delegate
 
-
-        public delegate void MoveCard(Card card, PictureBox dummy, PictureBox destination, RotateFlipType rotation, System.Action method, params object[] args);
-        public void MovingOneStep(Card card, PictureBox dummy, PictureBox destination, RotateFlipType rotation, System.Delegate method, params object[] args)
-        {
-            int newX = destination.PointToScreen(Point.Empty).X;
-            int newY = destination.PointToScreen(Point.Empty).Y;
-            float speed = 30f;
-            System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
-
-            time.Interval = 10;
-            time.Tick += new System.EventHandler((sender2, e2) => {
-                if (speed > 0)
-                {
-                    if (dummy != null)
-                    {
-                        dummy.Location = new Point(Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed)), Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
-                    }
-
-                    speed--;
-                }
-                else
-                {
-                    time.Stop();
-                    dummy.Dispose();
-                    method.DynamicInvoke(args);
-                    time.Dispose();
-                }
-            });
-            time.Start();
-        }
-
-        public delegate void MoveCardCustomSpeed(Card card, PictureBox dummy, PictureBox destination, RotateFlipType rotation, int speed, System.Action method, params object[] args);
-        public void MovingOneStep(Card card, PictureBox dummy, PictureBox destination, RotateFlipType rotation, int speedarg, System.Delegate method, params object[] args)
-        {
-            int newX = destination.PointToScreen(Point.Empty).X;
-            int newY = destination.PointToScreen(Point.Empty).Y;
-            float speed = speedarg;
-            System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
-
-            time.Interval = 10;
-            time.Tick += new System.EventHandler((sender2, e2) => {
-                if (speed > 0)
-                {
-                    if (dummy != null)
-                    {
-                        dummy.Location = new Point(Convert.ToInt32(dummy.Location.X + ((newX - dummy.Location.X) / speed)), Convert.ToInt32(dummy.Location.Y + ((newY - dummy.Location.Y) / speed)));
-                    }
-
-                    speed--;
-                }
-                else
-                {
-                    time.Stop();
-                    dummy.Dispose();
-                    method.DynamicInvoke(args);
-                    time.Dispose();
-                }
-            });
-            time.Start();
-        }
 
         //--- Add specific picBox to Field
 

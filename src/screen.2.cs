@@ -11,7 +11,6 @@ using System.Media;
 using Newtonsoft.Json;
 using System.Net;
 using System.Net.Sockets;
-using Mono.Nat;
 namespace WSBuilder
 {
     using Microsoft.VisualBasic;
@@ -19,7 +18,7 @@ namespace WSBuilder
     public partial class screen : Form
     {
         #region Main
-        private void CommandProcess(Command c)
+        private void HandleCommand2(Command c)
         {
             UpdateInfo update = new UpdateInfo(updateOppInfo);
             UpdateInfo updateField = new UpdateInfo(UpdateField);
@@ -554,9 +553,9 @@ namespace WSBuilder
                                         }
                                         else
                                         {
-                                            myWaitingRoom.Image = getTexture(WaitingRoomList[WaitingRoomList.Count - 1]);
+                                            myWaitingRoom.Image = getTexture(listCard.FindByNo(WaitingRoomList[WaitingRoomList.Count - 1]));
                                             myWaitingRoom.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                                            myWaitingRoom.Tag = WaitingRoomList[WaitingRoomList.Count - 1];
+                                            myWaitingRoom.Tag = listCard.FindByNo(WaitingRoomList[WaitingRoomList.Count - 1]);
                                         }
                                         Synchronize();
                                         UpdateHand();
@@ -1087,7 +1086,7 @@ namespace WSBuilder
                     moveCard = MovingOneStep;
                     action = () =>
                     {
-                        damageZone.Add(card);
+                        oppPlayer.DamageList.Add(card.CardNo);
                         oppPlayer.DeckList.Remove(card.CardNo);
                         updateOppDeckList();
                     };
@@ -1787,7 +1786,7 @@ namespace WSBuilder
             txtLogger.SelectionStart = txtLogger.TextLength;
         }
 
-        private static string EscapeRtf(string text)
+        internal static string EscapeRtf(string text)
         {
             if (text == null) return string.Empty;
             StringBuilder sb = new StringBuilder(text.Length);
@@ -1836,56 +1835,6 @@ namespace WSBuilder
                 MessageBox.Show(e.Message);
 
             }
-        }
-
-        private void DrawCardWithEffect(int number)
-        {
-            if (number == 0)
-            {
-                Synchronize();
-                EnableControl();
-                return;
-            }
-            try
-            {
-                Action execute = delegate ()
-                {
-                    Sender(CommandCode.Draw_Card);
-
-                    PictureBox topDeckCard = myDeck;
-                    Card card = deckList.Last();
-                    PictureBox newCard = new PictureBox();
-                    Bitmap bitmap = getTexture(card);
-                    newCard.Width = 65;
-                    newCard.Height = 91;
-                    newCard.Location = GetLocation();
-                    newCard.Image = null;
-                    newCard.Tag = null;
-                    newCard.SizeMode = PictureBoxSizeMode.StretchImage;
-                    myHandZone.Controls.Add(newCard);
-                    UpdateHand();
-                    MoveCard moveCard = MovingOneStep;
-                    Action drawAction = delegate ()
-                    {
-                        WindowsExtensions.BeginInvoke(this, this.FlipCard(newCard, (Bitmap)bitmap));
-                        for (int index = 0; index <= (9 - myHandZone.Controls.Count); index++)
-                        {
-                            WindowsExtensions.BeginInvoke(myHandZone, ArrangingCards);
-                        }
-                        DrawCard(number - 1);
-                    };
-                    this.Invoke(moveCard, card, topDeckCard, newCard, RotateFlipType.RotateNoneFlipNone, drawAction, new object[0]);
-                };
-
-                this.Invoke(execute);
-            }
-            catch (Exception e)
-            {
-                MessageBox.Show(e.Message, e.Source);
-            }
-
-
-
         }
 
         private void DrawCardNew()

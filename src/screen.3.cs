@@ -7,12 +7,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
-using Mono.Nat;
 using System.Net.Sockets;
 using System.Drawing.Drawing2D;
 using System.Net;
 using Newtonsoft.Json;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace WSBuilder
 {

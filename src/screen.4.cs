@@ -188,10 +188,10 @@ namespace WSBuilder
         {
             Action returnD = () =>
             {
-                while (me.WaitingRoomList.Any())
+                while (waitingRoom.Any())
                 {
-                    Card card = me.WaitingRoomList.ElementAt(0);
-                    me.WaitingRoomList.RemoveAt(0);
+                    Card card = waitingRoom.ElementAt(0);
+                    waitingRoom.RemoveAt(0);
                     // Only cards with a negative Grade go back into the deck. The waiting room is
                     // emptied whatever the Grade, so cards with Grade 0 or more are dropped from
                     // every list.
@@ -228,11 +228,11 @@ namespace WSBuilder
         {
             Action discard = () =>
             {
-                while (me.HandList.Any())
+                while (myHandZone.Controls.Count > 0)
                 {
-                    Card card = me.HandList.ElementAt(0);
-                    me.HandList.RemoveAt(0);
-                    me.WaitingRoomList.Add(card);
+                    Card card = (Card)myHandZone.Controls[0].Tag;
+                    myHandZone.Controls[0].Dispose();
+                    waitingRoom.Add(card);
                 }
                 UpdateField();
                 EnableControl();
@@ -694,7 +694,7 @@ namespace WSBuilder
 
                 PictureBox pb2 = (PictureBox)sender;
                 Bitmap bitmap = (Bitmap)pb.Image;
-                int stateFrom = getStateCard(pb);
+                StateCard stateFrom = getStateCard(pb);
                 pb.Image = null;
                 pb.Tag = null;
                 pb.MouseHover -= new EventHandler(SearchPicBox_MouseHover);

@@ -1,6 +1,5 @@
 namespace WSBuilder
 {
-    using Microsoft.WindowsAPICodePack.Taskbar;
     using Newtonsoft.Json;
     using System;
     using System.CodeDom;

@@ -9,13 +9,11 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Data;
 using System.Data.SqlClient;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Net;
 using Newtonsoft.Json;
 using WSBuilder;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
-using Mono.Nat;
 
 
 namespace WSBuilder

@@ -4,8 +4,6 @@ namespace WSBuilder {
     using System.Drawing;
     using System.Collections.Generic;
     using System.Linq;
-    using Microsoft.WindowsAPICodePack.Shell;
-    using Mono.Nat;
     using Newtonsoft.Json;
     public partial class screen : Form {
         public delegate void ToMemory(Card card);
@@ -207,68 +205,6 @@ namespace WSBuilder {
         delegate void MoveCard(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method, params object[] args);
         delegate void MoveCardCustomSpeed(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, int moveSpeed, Delegate method, params object[] args);
 
-        /// <summary>
-        /// Draws the card on the destination box, then slides the destination back to its own spot
-        /// while the start box slides onto the destination. When the move ends, start is disposed
-        /// and the callback runs on the UI thread.
-        /// </summary>
-        private void MovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, int moveSpeed, Delegate method, params object[] args) {
-            if (flipCard != RotateFlipType.RotateNoneFlipNone) {
-                
-                // RotateFlip changes the bitmap in place, so the texture is flipped before it is
-                // shown. A shared texture would stay flipped.
-                Bitmap bitmap = getTexture(card);
-                bitmap.RotateFlip(flipCard);
-                destination.Image = bitmap;
-            } else {
-                destination.Image = getTexture(card);
-            }
-            
-            destination.Tag = card;
-            
-            int newX1 = destination.Location.X;
-            int newY1 = destination.Location.Y;
-            int startX1 = start.Location.X;
-            int startY1 = start.Location.Y;
-            destination.SizeMode = PictureBoxSizeMode.StretchImage;
-            destination.BringToFront();
-            start.BringToFront();
-
-            // This is the same value as newX1 and newY1. The start box travels to where the
-            // destination was when the move began.
-            int newX = destination.Location.X;
-            int newY = destination.Location.Y;
-            float speed = moveSpeed;
-            Timer time = new Timer();
-            EventHandler moving = null;
-            moving = (sender, e) => {
-                if (speed > 0) {
-
-                    if (destination != null) {
-                        destination.Location = new Point(
-                            Convert.ToInt32(destination.Location.X + ((newX1 - destination.Location.X) / speed))
-                        , Convert.ToInt32(destination.Location.Y + ((newY1 - destination.Location.Y) / speed)));
-                    }
-                    if (start != null) {
-                        start.Location = new Point(
-                            Convert.ToInt32(start.Location.X + ((newX - start.Location.X) / speed))
-                        , Convert.ToInt32(start.Location.Y + ((newY - start.Location.Y) / speed)));
-                    }
-                    // moveSpeed is the tick count. A value of 0 or less skips the motion and goes
-                    // straight to disposing start.
-                    speed--;
-                } else {
-                    time.Stop();
-                    destination.Location = new Point(newX1, newY1);
-                    destination.SizeMode = PictureBoxSizeMode.StretchImage;
-                    start.Dispose();
-                    this.Invoke(method, args);
-                }
-            };
-            time.Tick += moving;
-            time.Interval = 10;
-            time.Start();
-        }
         #endregion
 
         #region Searching Method
@@ -309,6 +245,7 @@ namespace WSBuilder {
 
         public enum StateCard {
             Normal,
+            Active = Normal,
             Rest,
             Reverse
         }
@@ -386,147 +323,6 @@ namespace WSBuilder {
         #region UpdatePowerLevel
         private delegate void UpdateInfo();
         private delegate void RollDice();
-        private void UpdateField() {
-            if (this.IsDisposed || this.Disposing || this.IsHandleCreated == false) return;
-            if (this.InvokeRequired) {
-                UpdateInfo u = new UpdateInfo(UpdateField);
-                Invoke(u);
-            }
-            else {
-                // The info label may not exist yet while the form is being built, hence the null
-                // check.
-                if(info != null) info.Text = "Deck:" + deckList.Count.ToString() + " Discard:" + waitingRoom.Count.ToString() + " Memory:" + memoryList.Count.ToString();
-            }
-        }
-
-        private void DiceRolling() {
-            if (this.InvokeRequired) {
-                RollDice u = new RollDice(DiceRolling);
-                Invoke(u);
-            }
-            else {
-                Random randomNumber = new Random();
-                int noDice = randomNumber.Next(1, 7);
-                diceResultLbl.Text = Convert.ToString(noDice);
-                diceResultLbl.Visible = true;
-                AddToLog("Welcome", Name, "Rolled a dice: " + Convert.ToString(noDice));
-
-                latestDisplay.Text = "Latest action: Rolled a dice and got " + Convert.ToString(noDice) ;
-            }
-        }
-
-        private void UpdateDamage() {
-            if (this.InvokeRequired) {
-                UpdateInfo u = new UpdateInfo(UpdateDamage);
-                Invoke(u);
-            }
-            else {
-                stockLabel.Text = Convert.ToString(stockList.Count);
-                if (stockList.Count >= 6) {
-                    // Damage is the stock count. At 6 or more the game is over. Choosing Cancel
-                    // leaves the form open, and the check repeats on the next update.
-                    if (MessageBox.Show("You have lost", "Game Over", MessageBoxButtons.OKCancel) == DialogResult.OK) {
-                        this.Close();
-                    }
-                }
-            }
-        }
-        #endregion
-
-        #region Move Clock
-        private Timer time7 = new Timer();
-        /// <summary>
-        /// Only the first stage card whose title matches is taken. It goes into both memory and the
-        /// discard pile, and its slot is cleared and hidden.
-        /// </summary>
-        private void clockToWaitingRoom(string name) {
-            foreach (PictureBox pb2 in this.stagePicboxList) {
-                if (pb2.Tag != null) {
-                    if (((Card)pb2.Tag).CardTitle == name) {
-                        memoryList.Add(pb2.Tag as Card);
-                        waitingRoom.Add(pb2.Tag as Card);
-                        UpdateClockDamage();
-
-                        pb2.Tag = null;
-                        pb2.Visible = false;
-                        break;
-                    }
-                }
-            }
-        }
-        
-        private void UpdateClockDamage() {
-            if (IsDisposed || Disposing || IsHandleCreated == false) return;
-            if (InvokeRequired) {
-                UpdateInfo u = new UpdateInfo(UpdateClockDamage);
-                Invoke(u);
-            } else {
-                clockmeterLbl.Text = Convert.ToString(memoryList.Count);
-                stockDamageLbl.Text = Convert.ToString(stockList.Count);
-                
-                // The opponent counts are shown crossed over: opStockCount fills the memory labels
-                // and opMemoryCount fills the stock labels.
-                if (NetworkConnected.Visible || NetworkConnected1.Visible) {
-                    opMemoryMeterLbl.Text = Convert.ToString(opStockCount);
-                    opMemory.Text = Convert.ToString(opStockCount);
-                    opStock.Text = Convert.ToString(opMemoryCount);
-                    opStockMeterLbl.Text = Convert.ToString(opMemoryCount);
-
-                    Action action = () => {
-                        if (opMemoryCount >= 6) {
-                            if(currentPlayer == 2)
-                                this.NetworkPlayerPlayingLbl.Text = Game.Properties.Resources.NPPL2;
-                            else if(currentPlayer == 1)
-                                this.NetworkPlayerPlayingLbl.Text = Game.Properties.Resources.NPPL3;
-                        }
-                    };
-                    this.Invoke(action);
-                }
-                if (memoryList.Count >= 6) {
-                    if (MessageBox.Show(Game.Properties.Resources.YH, Game.Properties.Resources.GO, MessageBoxButtons.OKCancel) == DialogResult.OK) {
-                        this.Close();
-                    }
-                }
-            }
-        }
-        #endregion
-
-        #region Utils methods
-        /// <summary>
-        /// Infers the card state from the image height. A bitmap taller than 91 px counts as Rest.
-        /// Otherwise the image is rotated 180° and tested again. This rotation stays on pb's image,
-        /// so each call changes what is displayed.
-        /// </summary>
-        private StateCard getStateCard(PictureBox pb) {
-            RotateFlipType card = RotateFlipType.RotateNoneFlipNone;
-            Bitmap bitmap;
-            int width, height;
-            bool f1 = false, f2 = false;
-            bitmap = (Bitmap) pb.Image;
-            height = bitmap.Height;
-            if (height > 91) {
-                f1 = false;
-                height = 45;
-                return StateCard.Rest;
-            } else {
-                f1 = true;
-            }
-            // Rotating by 180° never changes the height, so this second check gives the same
-            // answer as the first, and the result is Normal.
-            bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
-            height = bitmap.Height;
-            if (height > 91) {
-                f2 = false;
-                height = 45;
-                return StateCard.Reverse;
-            } else {
-                f2 = true;
-            }
-            if (f1 && f2) return StateCard.Normal;
-            else {
-                MessageBox.Show(Game.Properties.Resources.ECLFG); return StateCard.Normal;
-            }
-        }
         #endregion
     }
 }

@@ -147,7 +147,7 @@ namespace WSBuilder
             this.PreviewCard = new System.Windows.Forms.PictureBox();
             this.myTurnDisplay = new System.Windows.Forms.PictureBox();
             this.OppTurnDisplay = new System.Windows.Forms.PictureBox();
-            this.menuGroupBox = new System.Windows.Forms.GroupBox();
+            this.menuGroupBox = new WSBuilder.GroupBox();
             this.btnStandAll = new System.Windows.Forms.Button();
             this.btnToClock = new System.Windows.Forms.Button();
             this.btnTakeDamage = new System.Windows.Forms.Button();
@@ -155,6 +155,10 @@ namespace WSBuilder
             this.button1 = new System.Windows.Forms.Button();
             this.btnCancelDamage = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
+            this.txtMainPlayerName = new System.Windows.Forms.Label();
+            this.btnRollDice = new System.Windows.Forms.Button();
+            this.lblDicePoint = new System.Windows.Forms.Label();
+            this.oppDmgZone = new System.Windows.Forms.PictureBox();
             this.contextMenu.SuspendLayout();
             this.deck_ContextMenu.SuspendLayout();
             this.WR_ContextMenu.SuspendLayout();
@@ -216,6 +220,7 @@ namespace WSBuilder
             ((System.ComponentModel.ISupportInitialize)(this.PreviewCard)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.myTurnDisplay)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.OppTurnDisplay)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.oppDmgZone)).BeginInit();
             this.menuGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -1677,6 +1682,42 @@ namespace WSBuilder
             this.button3.Visible = false;
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
+            // txtMainPlayerName
+            // 
+            this.txtMainPlayerName.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.txtMainPlayerName.Location = new System.Drawing.Point(12, 2);
+            this.txtMainPlayerName.Name = "txtMainPlayerName";
+            this.txtMainPlayerName.Size = new System.Drawing.Size(220, 18);
+            this.txtMainPlayerName.TabIndex = 151;
+            // 
+            // btnRollDice
+            // 
+            this.btnRollDice.Location = new System.Drawing.Point(1017, 572);
+            this.btnRollDice.Name = "btnRollDice";
+            this.btnRollDice.Size = new System.Drawing.Size(75, 23);
+            this.btnRollDice.TabIndex = 152;
+            this.btnRollDice.Text = "Roll Dice";
+            this.btnRollDice.UseVisualStyleBackColor = true;
+            // 
+            // lblDicePoint
+            // 
+            this.lblDicePoint.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblDicePoint.Location = new System.Drawing.Point(1098, 572);
+            this.lblDicePoint.Name = "lblDicePoint";
+            this.lblDicePoint.Size = new System.Drawing.Size(40, 23);
+            this.lblDicePoint.TabIndex = 153;
+            this.lblDicePoint.Text = "?";
+            // 
+            // oppDmgZone
+            // 
+            this.oppDmgZone.BackColor = System.Drawing.Color.Transparent;
+            this.oppDmgZone.Location = new System.Drawing.Point(690, 151);
+            this.oppDmgZone.Name = "oppDmgZone";
+            this.oppDmgZone.Size = new System.Drawing.Size(65, 91);
+            this.oppDmgZone.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.oppDmgZone.TabIndex = 154;
+            this.oppDmgZone.TabStop = false;
+            // 
             // screen
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -1684,6 +1725,10 @@ namespace WSBuilder
             this.BackColor = System.Drawing.SystemColors.ActiveCaption;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.ClientSize = new System.Drawing.Size(1284, 730);
+            this.Controls.Add(this.txtMainPlayerName);
+            this.Controls.Add(this.btnRollDice);
+            this.Controls.Add(this.lblDicePoint);
+            this.Controls.Add(this.oppDmgZone);
             this.Controls.Add(this.button3);
             this.Controls.Add(this.button2);
             this.Controls.Add(this.logTab);
@@ -1834,9 +1879,15 @@ namespace WSBuilder
             ((System.ComponentModel.ISupportInitialize)(this.myTurnDisplay)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OppTurnDisplay)).EndInit();
             this.menuGroupBox.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.oppDmgZone)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
         }
+
+        private System.Windows.Forms.Label txtMainPlayerName;
+        private System.Windows.Forms.Button btnRollDice;
+        private System.Windows.Forms.Label lblDicePoint;
+        private System.Windows.Forms.PictureBox oppDmgZone;
     }
 }

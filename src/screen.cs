@@ -41,7 +41,6 @@ namespace WSBuilder
 		public PictureBox dummy;
 		int padding = 5;
 		int diceResult = 0;
-		public static List<Card> listCard;
 		public int tempIndex = -1;
 		public int viewIndex = -1;
 		public Card tempCard = new Card();
@@ -59,7 +58,6 @@ namespace WSBuilder
 		TcpListener receiveTcp;
 		Thread receiverThread;
 		System.Windows.Forms.Timer startLoop;
-		private System.ComponentModel.IContainer components = null;
 
 		private PictureBox PreviewCard;
 		private RichTextBox richTextBox1;

@@ -1,0 +1,338 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Media;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace WSBuilder
+{
+    public partial class screen : Form
+    {
+        #region Game state
+        Random random = new Random();
+        System.Windows.Forms.Timer RandomMode = new System.Windows.Forms.Timer();
+        Queue<Action> updateAction = new Queue<Action>();
+        Player.Turn nextTurn = Player.Turn.Re;
+        bool give_info_respond = false;
+        bool IsMyInfo = false;
+        bool IsServer = false;
+        // The opponent's NAT port: a listener of the opponent once one is known, and a client to it
+        // after that.
+        dynamic dotSender;
+        TcpListener dotNATReceiver;
+        int OppDotNATReceiver = 0;
+        // What a waiting-room command of the opponent names: the card, the zone it concerns, whose
+        // pile it is ("ToPlayer" or "ToOpponent") and where the card comes from.
+        Card InfoWaitingRoomList;
+        string InfoZone;
+        string InfoMemoryZone;
+        string mode;
+        string LocationSource;
+        List<string> WaitingRoomList = new List<string>();
+        List<PictureBox> waitingzoneBefore = new List<PictureBox>();
+        List<Card> levelZone = new List<Card>();
+        List<Card> climaxZone = new List<Card>();
+        // A card on its way to the opponent's clock.
+        PictureBox delayClock = new PictureBox();
+        // The moving copy on its way to the waiting room, and its step per tick.
+        PictureBox dummyDesWr
+        {
+            get { return dummy; }
+        }
+        int offsetX = 0;
+        int offsetY = 0;
+
+        string StringIPAddress
+        {
+            get { return me.IpAddress; }
+        }
+        #endregion
+
+        private void Sound(int kind)
+        {
+            if (kind == 2) SystemSounds.Exclamation.Play();
+            else SystemSounds.Asterisk.Play();
+        }
+
+        /// <summary>
+        /// Receives on the NAT port as on the table's own port.
+        /// </summary>
+        private void ReceiverProcess()
+        {
+            receiveTcp = dotNATReceiver;
+            receiverThread = new Thread(Receiver);
+            receiverThread.IsBackground = true;
+            receiverThread.Start();
+        }
+
+        #region Opponent zones
+        private void updateOppHandList()
+        {
+            updateOppDecklogList();
+        }
+
+        private void updateOppDeckList()
+        {
+            oppDeckNumber.Text = oppPlayer.DeckList.Count.ToString();
+            oppDeck.Image = oppPlayer.DeckList.Count > 0 ? Properties.Resources.back : null;
+        }
+
+        /// <summary>
+        /// Rewrites the opponent information panel from oppPlayer.
+        /// </summary>
+        private void updateOppDecklogList()
+        {
+            richTextBox3.Clear();
+            richTextBox3.SelectedRtf = @"{\rtf1\ansi \b IP: \b0 " + EscapeRtf(oppPlayer.IpAddress) + @" \line \b Name: \b0 " + EscapeRtf(oppPlayer.Name)
+                + @" \line \b Hand Card: \b0 " + oppPlayer.HandList.Count + @" \line \b Deck Card: \b0 " + oppPlayer.DeckList.Count
+                + @" \line \b Stock Card: \b0 " + oppPlayer.StockList.Count + @" \line \b Clock Card: \b0 " + oppPlayer.ClockList.Count
+                + @" \line \b Memory Card: \b0 " + oppPlayer.MemoryList.Count + @" \line \b Waiting Room: \b0 " + oppPlayer.WaitingRoomList.Count
+                + @" \line \b Status: \b0 " + oppPlayer.Turns + " }";
+        }
+
+        private void updateOppStockList()
+        {
+            oppStockNumber.Text = oppPlayer.StockList.Count.ToString();
+            updateOppDecklogList();
+        }
+
+        /// <summary>
+        /// Lays the opponent's clock out from ClockList, oldest card first.
+        /// </summary>
+        private void updateOppClockList()
+        {
+            for (int i = 0; i < oppClockPbList.Count; i++)
+            {
+                Card card = i < oppPlayer.ClockList.Count ? listCard.FindByNo(oppPlayer.ClockList[i]) : null;
+                oppClockPbList[i].Tag = card;
+                oppClockPbList[i].Image = null;
+                if (card != null)
+                {
+                    oppClockPbList[i].Image = getTexture(card);
+                    oppClockPbList[i].Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                    oppClockPbList[i].BringToFront();
+                }
+            }
+            updateOppDecklogList();
+        }
+
+        private void updateOppMemoryList()
+        {
+            oppMemoryNumber.Text = oppPlayer.MemoryList.Count.ToString();
+            updateOppDecklogList();
+        }
+
+        private void updateOppWaitingRoomList()
+        {
+            oppWRNumber.Text = oppPlayer.WaitingRoomList.Count.ToString();
+            updateOppDecklogList();
+        }
+
+        /// <summary>
+        /// Shows each opponent stage slot that holds another card than StageList names, facing this
+        /// player. Slots that keep their card keep their rest or reverse turn.
+        /// </summary>
+        private void updateOppStageList()
+        {
+            for (int i = 0; i < oppStagePbList.Count; i++)
+            {
+                PictureBox slot = oppStagePbList[i];
+                string shown = slot.Tag == null ? null : ((Card)slot.Tag).CardNo;
+                if (shown == oppPlayer.StageList[i])
+                    continue;
+                defaultStatePicbox(slot);
+                oppPowerList[i].Text = "";
+                if (oppPlayer.StageList[i] == null)
+                    continue;
+                Card card = listCard.FindByNo(oppPlayer.StageList[i]);
+                slot.Image = getTexture(card);
+                slot.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                slot.Tag = card;
+                slot.SizeMode = PictureBoxSizeMode.StretchImage;
+                oppPowerList[i].Text = card.CardPower.ToString();
+            }
+        }
+
+        private void oppPlayChracter(object sender, MouseEventArgs e)
+        {
+            PictureBox slot = (PictureBox)sender;
+            if (slot.Tag != null)
+                LoadData((Card)slot.Tag);
+        }
+
+        private void CharacterStageClick(object sender, MouseEventArgs e)
+        {
+            pb = (PictureBox)sender;
+        }
+
+        private void Level2_Click(object sender, MouseEventArgs e)
+        {
+            if (oppLevel2.Tag != null)
+                LoadData((Card)oppLevel2.Tag);
+        }
+
+        private void Level3_Click(object sender, MouseEventArgs e)
+        {
+            if (oppLevel3.Tag != null)
+                LoadData((Card)oppLevel3.Tag);
+        }
+        #endregion
+
+        #region Waiting room and clock
+        /// <summary>
+        /// Puts the card that the last waiting-room command named on the pile it names.
+        /// </summary>
+        private void AddCardToWaitingRoom()
+        {
+            if (InfoWaitingRoomList == null)
+                return;
+            WaitingRoomList.Add(InfoWaitingRoomList.CardNo);
+            if (mode == "ToPlayer")
+                waitingRoom.Add(InfoWaitingRoomList);
+            UpdateWaitingRoom();
+        }
+
+        private void ClearWaitingRoom()
+        {
+            InfoWaitingRoomList = null;
+            InfoZone = null;
+            mode = null;
+            LocationSource = null;
+        }
+
+        /// <summary>
+        /// Shows the top card and the count of both waiting rooms.
+        /// </summary>
+        private void UpdateWaitingRoom()
+        {
+            myWRNumber.Text = waitingRoom.Count.ToString();
+            myWaitingRoom.Image = waitingRoom.Count > 0 ? getTexture(waitingRoom.Last()) : null;
+            myWaitingRoom.Tag = waitingRoom.Count > 0 ? waitingRoom.Last() : null;
+            oppWRNumber.Text = oppPlayer.WaitingRoomList.Count.ToString();
+            oppWaitingRoom.Image = null;
+            oppWaitingRoom.Tag = null;
+            if (oppPlayer.WaitingRoomList.Count > 0)
+            {
+                oppWaitingRoom.Tag = listCard.FindByNo(oppPlayer.WaitingRoomList.Last());
+                oppWaitingRoom.Image = getTexture((Card)oppWaitingRoom.Tag);
+                oppWaitingRoom.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+            }
+        }
+
+        /// <summary>
+        /// Holds the card shown in the box until RefreshDelayClockCard puts it on the opponent's
+        /// clock.
+        /// </summary>
+        private void AddToDelayClock(PictureBox from)
+        {
+            if (from.Tag is Card)
+            {
+                delayClock.Tag = from.Tag;
+                oppPlayer.ClockList.Add(((Card)from.Tag).CardNo);
+            }
+        }
+
+        private void RefreshDelayClockCard()
+        {
+            delayClock.Tag = null;
+            updateOppClockList();
+        }
+
+        /// <summary>
+        /// Puts a card in the next place of this player's damage row.
+        /// </summary>
+        private void addDamage(Card card)
+        {
+            PictureBox damageCard = new PictureBox();
+            damageCard.Width = 65;
+            damageCard.Height = 91;
+            damageCard.Location = GetDamageLocation();
+            damageCard.Image = getTexture(card);
+            damageCard.Tag = card;
+            damageCard.SizeMode = PictureBoxSizeMode.StretchImage;
+            damageCard.MouseHover += SearchPicBox_MouseHover;
+            damageZone.Add(damageCard);
+            Controls.Add(damageCard);
+            damageCard.BringToFront();
+            UpdateDamage();
+            UpdateField();
+        }
+        #endregion
+
+        #region Stage
+        /// <summary>
+        /// Returns each empty stage slot to its upright size.
+        /// </summary>
+        private void UpdateDurationStage()
+        {
+            foreach (PictureBox slot in stagePicboxList)
+            {
+                if (slot.Tag == null)
+                    defaultStatePicbox(slot);
+            }
+        }
+
+        /// <summary>
+        /// Shows each stage card's power in its slot's power box, and 0 for an empty slot.
+        /// </summary>
+        private void UpdatePowerStage()
+        {
+            foreach (PictureBox slot in stagePicboxList)
+                setPowerDisplay(slot, slot.Tag == null ? 0 : ((Card)slot.Tag).CardPower);
+        }
+        #endregion
+
+        /// <summary>
+        /// The action that turns a hand card face up: it shows the picture and hands the box the
+        /// card's menu and preview.
+        /// </summary>
+        private Action FlipCard(PictureBox card, Bitmap face)
+        {
+            return () =>
+            {
+                card.Image = face;
+                card.MouseClick += CardClick;
+                card.MouseHover += SearchPicBox_MouseHover;
+                card.MouseLeave += ViewCard_MouseLeave;
+            };
+        }
+
+        delegate void MothodOneSend(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method);
+        delegate void MoveCardDamageClock(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, string name, Delegate method);
+
+        private void MethodMovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method)
+        {
+            MovingOneStep(card, start, destination, flipCard, method);
+        }
+
+        /// <summary>
+        /// The move of a card that leaves the clock slot called name; the slot itself is handled by
+        /// the callback.
+        /// </summary>
+        private void MethodMovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, string name, Delegate method)
+        {
+            MovingOneStep(card, start, destination, flipCard, method);
+        }
+
+        private void Sender(CommandCode cc, Object data1, Object data2, Object data3, Object data4, Object data5)
+        {
+            try
+            {
+                Command cmd = new Command(cc, data1, data2, data3, data4, data5);
+                byte[] buffer = cmd.Serialize();
+                TcpClient tcp = new TcpClient(oppPlayer.IpAddress, port);
+                NetworkStream networkStream = tcp.GetStream();
+                networkStream.Write(buffer, 0, buffer.Length);
+                tcp.Close();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+                MessageBox.Show(e.Message);
+            }
+        }
+    }
+}
