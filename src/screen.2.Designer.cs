@@ -13,13 +13,16 @@ namespace WSBuilder
         private void DrawCardWithEffect(int number)
         {
             if (number <= 0)
+            {
+                EnableControl();
                 return;
+            }
 
+            Card card = this.deckList.Last();
             DisableControl();
             Sender(CommandCode.Draw_X_Card);
 
             PictureBox pb = this.myDeck;
-            Card card = this.deckList.Last();
 
             PictureBox newCard = new PictureBox();
             Bitmap bitmap = getTexture(card);

@@ -94,7 +94,7 @@ namespace WSBuilder
                             startLoop.Dispose();
                         };
                         this.Invoke(updateReady);
-                        Sender(CommandCode.Start_Game, me);
+                        Sender(CommandCode.Start_Game, me.Name, me.Password, me.IpAddress);
                     }
 
                     break;
@@ -153,6 +153,9 @@ namespace WSBuilder
                     Action info = delegate ()
                     {
                         setLog("System", "Receive opponent infomation successful!");
+                        oppPlayer = ((Newtonsoft.Json.Linq.JObject)c.Data1).ToObject<Player>();
+                        updateOppClockList();
+                        updateOppStageList();
                         update();
                         updateOppDeckList();
                         updateOppDecklogList();
@@ -166,14 +169,6 @@ namespace WSBuilder
                     action = () =>
                     {
                         Sound(1);
-                        index = oppPlayer.DeckList.Count - 1;
-                        card = MyExtensions.FindByNo(listCard, oppPlayer.DeckList[index]);
-                        if (index > 0)
-                        {
-                            oppPlayer.DeckList.RemoveAt(index);
-                        }
-                        else oppPlayer.DeckList.Clear();
-                        oppPlayer.HandList.Add(card.CardNo);
                         updateOppHandList();
                         updateOppDeckList();
                     };
@@ -185,14 +180,6 @@ namespace WSBuilder
                     action = () =>
                     {
                         Sound(1);
-                        index = oppPlayer.DeckList.Count - 1;
-                        card = MyExtensions.FindByNo(listCard, oppPlayer.DeckList[index]);
-                        if (index > 0)
-                        {
-                            oppPlayer.DeckList.RemoveAt(index);
-                        }
-                        else oppPlayer.DeckList.Clear();
-                        oppPlayer.HandList.Add(card.CardNo);
                         updateOppHandList();
                         updateOppDeckList();
                     };
@@ -1757,6 +1744,7 @@ namespace WSBuilder
             me.MemoryList = memoryList.getListNo();
             me.StockList = stockList.getListNo();
             me.WaitingRoomList = waitingRoom.getListNo();
+            me.StageList = stagePicboxList.Select(p => p.Tag == null ? null : ((Card)p.Tag).CardNo).ToArray();
 
             foreach (Control c in myHandZone.Controls)
             {

@@ -547,6 +547,7 @@ namespace WSBuilder
             diceResult = r.Next(1, 7);
             setLog(me.Name, "has just rolled dice out " + diceResult);
             StartGame();
+            startLoop.Tick += CheckStatus();
         }
 
         private void SearchPicBox_MouseHover(object sender, EventArgs e)
@@ -764,10 +765,8 @@ namespace WSBuilder
         {
             try
             {
-                // DrawCardNew runs on its own thread, so any exception it throws is not seen by
-                // this try block; only a failure to start the thread is caught.
-                Thread th = new Thread(DrawCardNew);
-                th.Start();
+                // An empty deck throws InvalidOperationException here, before anything is sent.
+                DrawCardWithEffect(1);
             }
             catch (Exception ex)
             {

@@ -49,7 +49,7 @@ namespace WSBuilder
                 {
                     try
                     {
-                        this.DrawCardNew();
+                        this.DrawCardWithEffect(1);
                     }
                     catch (Exception exception)
                     {

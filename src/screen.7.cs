@@ -748,7 +748,10 @@ namespace WSBuilder
                 }
                 try
                 {
-                    Sender(CommandCode.Check_Status);
+                    byte[] buffer = new Command(CommandCode.Check_Status).Serialize();
+                    TcpClient tcp = new TcpClient(oppPlayer.IpAddress, port);
+                    tcp.GetStream().Write(buffer, 0, buffer.Length);
+                    tcp.Close();
                 }
                 catch (Exception ex)
                 {
