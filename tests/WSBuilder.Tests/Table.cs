@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WSBuilder;
+
+namespace WSBuilder.Tests
+{
+    /// <summary>
+    /// Runs the program's forms on one message loop for all tests, and reaches their private
+    /// members the way the designer wires them.
+    /// </summary>
+    static class Ui
+    {
+        static Form host;
+
+        static Form Host()
+        {
+            lock (typeof(Ui))
+            {
+                if (host == null)
+                    Start();
+            }
+            return host;
+        }
+
+        static void Start()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                Form form = new Form { ShowInTaskbar = false };
+                IntPtr handle = form.Handle;
+                host = form;
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        public static T Run<T>(Func<T> work)
+        {
+            return (T)Host().Invoke(work);
+        }
+
+        public static void Run(Action work)
+        {
+            Host().Invoke(work);
+        }
+
+        /// <summary>
+        /// Queues work that may open a modal dialog, and returns at once.
+        /// </summary>
+        public static void Post(Action work)
+        {
+            Host().BeginInvoke(work);
+        }
+
+        /// <summary>
+        /// Waits until the condition, checked on the UI thread, holds.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, string what, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!Run(condition))
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("Waited in vain for " + what);
+                Thread.Sleep(50);
+            }
+        }
+
+        public static T Get<T>(object owner, string name)
+        {
+            FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field != null)
+                return (T)field.GetValue(owner);
+            return (T)owner.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            MethodInfo method = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            return method.Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Waits for a message box, closes it and returns the text it showed.
+        /// </summary>
+        public static string CloseMessage(int seconds = 10)
+        {
+            string text = null;
+            WaitFor(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box == null)
+                    return false;
+                text = Get<string>(box, "msgbox_text");
+                box.Close();
+                return true;
+            }, "a message box", seconds);
+            return text;
+        }
+    }
+}
