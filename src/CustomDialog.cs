@@ -59,6 +59,7 @@ namespace WSBuilder
                 newPic.Tag = c;
                 newPic.SizeMode = PictureBoxSizeMode.StretchImage;
                 newPic.MouseHover += Card_MouseHover;
+                newPic.Click += pic_Click;
                 // Each picture has its own strip, so SourceControl in contextMenu_ItemClicked
                 // resolves to this picture.
                 newPic.ContextMenuStrip = GetMenuStrip(c);
@@ -174,7 +175,7 @@ namespace WSBuilder
                             Card.MouseClick += owner.toStage_Click;
                         }
                         owner.tempCard = card;
-                        owner.pb = owner.myWaitingRoom;
+                        owner.pb = Text == "Deck" ? owner.myDeck : Text == "Stock" ? owner.myStock1 : Text == "Memory" ? owner.myMemory : owner.myWaitingRoom;
                         owner.tempIndex = i;
                         Dispose();
                     }
@@ -245,7 +246,7 @@ namespace WSBuilder
                             owner.deckList.RemoveAt(i);
                             owner.pb = owner.myDeck;
                         }
-                        owner.toMemory(card);
+                        owner.HandToMemory(card);
                         owner.Synchronize();
                         pb.Dispose();
                         rePositionCard();
@@ -494,7 +495,7 @@ namespace WSBuilder
                     owner.stockList.RemoveAt(i);
                     owner.pb = owner.myStock1;
                 }
-                owner.toWaitingRoom(card);
+                owner.HandToWR(card);
                 owner.UpdateField();
                 // Disposing the picture removes it from mainPanel, and then rePositionCard closes
                 // the gap it leaves.
@@ -552,7 +553,7 @@ namespace WSBuilder
                     owner.stockList.RemoveAt(i);
                     owner.pb = owner.myMemory;
                 }
-                owner.toMemory(card);
+                owner.HandToMemory(card);
                 owner.UpdateField();
                 selected.Dispose();
                 rePositionCard();
@@ -624,14 +625,14 @@ namespace WSBuilder
                     owner.deckList.RemoveAt(i);
                     owner.pb = owner.myDeck;
                 }
-                owner.toStock(card);
+                owner.HandToStock(card);
                 owner.UpdateField();
                 selected.Dispose();
                 rePositionCard();
             }
             else if(selectedText== "To Clock")
             {
-                // This clock move removes the card before calling owner.toClock, unlike pic_Click,
+                // This clock move removes the card before calling owner.HandToClock, unlike pic_Click,
                 // which first checks for a free slot.
                 List.RemoveAt(i);
                 if (Text == "Memory")
@@ -654,7 +655,7 @@ namespace WSBuilder
                     owner.stockList.RemoveAt(i);
                     owner.pb = owner.myStock1;
                 }
-                owner.toClock(card);
+                owner.HandToClock(card);
                 owner.UpdateField();
                 selected.Dispose();
                 rePositionCard();
@@ -662,7 +663,7 @@ namespace WSBuilder
             else if(selectedText== "To Level")
             {
                 // This level move also removes the card first and leaves slot handling to
-                // owner.toLevel.
+                // owner.HandToLevel.
                 List.RemoveAt(i);
                 if (Text == "Memory")
                 {
@@ -684,7 +685,7 @@ namespace WSBuilder
                     owner.stockList.RemoveAt(i);
                     owner.pb = owner.myStock1;
                 }
-                owner.toLevel(card);
+                owner.HandToLevel(card);
                 owner.UpdateField();
                 selected.Dispose();
                 rePositionCard();

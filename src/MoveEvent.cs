@@ -31,7 +31,7 @@ namespace WSBuilder
                 form.dummy = form.newpb;
                 moving = form.newpb;
             }
-            if (speed > 0)
+            if (speed > 0 && !moving.IsDisposed)
             {
                 moving.Location = new Point(Convert.ToInt32(moving.Location.X + (newX - moving.Location.X) / speed), Convert.ToInt32(moving.Location.Y + (newY - moving.Location.Y) / speed));
                 speed--;

@@ -192,6 +192,11 @@ namespace WSBuilder
                     action = () =>
                     {
                         Sound(1);
+                        if (oppStagePbList[index].Width == 91)
+                        {
+                            StandOppCard(oppStagePbList[index]);
+                            return;
+                        }
                         oppStagePbList[index].Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                         oppStagePbList[index].Width = 91;
                         oppStagePbList[index].Height = 65;
@@ -205,10 +210,10 @@ namespace WSBuilder
                     action = () =>
                     {
                         Sound(1);
-                        oppStagePbList[index].Width = 65;
-                        oppStagePbList[index].Height = 91;
-                        oppStagePbList[index].Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                        oppStagePbList[index].Location = new Point(oppStagePbList[index].Location.X + 12, oppStagePbList[index].Location.Y - 12);
+                        if (oppStagePbList[index].Width == 91)
+                            StandOppCard(oppStagePbList[index]);
+                        oppStagePbList[index].Image = (Image)oppStagePbList[index].Image.Clone();
+                        oppStagePbList[index].Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                     };
                     this.Invoke(action);
                     break;
@@ -216,10 +221,10 @@ namespace WSBuilder
                     Action toWaitingRoom = delegate ()
                     {
                         Sound(1);
-                        InfoWaitingRoomList = MyExtensions.FindByNo(listCard, c.Data5);
+                        InfoWaitingRoomList = MyExtensions.FindByNo(listCard, c.Data1);
                         InfoZone = c.Data2;
                         mode = c.Data1;
-                        LocationSource = c.Data3;
+                        LocationSource = c.Data2;
 
                         switch (mode)
                         {
@@ -367,7 +372,7 @@ namespace WSBuilder
                     {
                         Sound(1);
                         InfoZone = c.Data2;
-                        card = MyExtensions.FindByNo(listCard, c.Data6);
+                        card = MyExtensions.FindByNo(listCard, c.Data1);
                         switch (c.Data1)
                         {
                             case "ToOpponent":
@@ -820,7 +825,7 @@ namespace WSBuilder
                     {
                         Sound(1);
                         InfoMemoryZone = c.Data2;
-                        card = MyExtensions.FindByNo(listCard, c.Data6);
+                        card = MyExtensions.FindByNo(listCard, c.Data1);
                         switch (c.Data1)
                         {
                             case "ToOpponent":
@@ -906,7 +911,7 @@ namespace WSBuilder
                                 EnableControl();
                                 break;
                         }
-                        LocationSource = c.Data3;
+                        LocationSource = c.Data2;
                         switch (LocationSource)
                         {
                             case "stage":
@@ -969,7 +974,7 @@ namespace WSBuilder
                                 EnableControl();
                                 break;
                         }
-                        LocationSource = c.Data3;
+                        LocationSource = c.Data2;
                         switch (LocationSource)
                         {
                             case "stage":
@@ -1198,6 +1203,7 @@ namespace WSBuilder
                         Sound(1);
                     };
                     this.Invoke(revealAll);
+                    oppOpenHand(c);
                     break;
                 case CommandCode.Return_All_Deck:
                     Action returnAll = () =>
@@ -1253,7 +1259,6 @@ namespace WSBuilder
 
                         oppStagePbList[f].Width = 65;
                         oppStagePbList[f].Height = 91;
-                        oppStagePbList[f].Location = new Point(oppStagePbList[f].Location.X + 12, oppStagePbList[f].Location.Y - 12);
                         oppStagePbList[t].MouseClick += CharacterStageClick;
                         oppStagePbList[t].MouseClick += oppPlayChracter;
                     };
@@ -1262,7 +1267,7 @@ namespace WSBuilder
 
                     break;
                 case CommandCode.Update_Power_Character:
-                    index = Convert.ToInt32(c.Data1);
+                    index = Convert.ToInt32(c.Data1) - 1;
                     int power = Convert.ToInt32(c.Data2);
                     action = delegate ()
                     {
@@ -1298,6 +1303,7 @@ namespace WSBuilder
                         Sound(2);
                         string msg = c.Data1;
                         setLog(oppPlayer.Name, msg);
+                        oppChat(c);
                     };
                     this.Invoke(message);
                     break;

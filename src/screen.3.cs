@@ -854,15 +854,17 @@ namespace WSBuilder
             MoveCard mc = MovingOneStep;
             Action act = () =>
             {
+                deckList.Add(card);
+                UpdateField();
             };
             // Invoke with the argument array calls the MovingOneStep overload without a speed. The
-            // empty action means nothing runs after the move.
+            // card goes on top of the deck when the move ends.
             this.Invoke((Delegate)mc, new Object[] { card, _pb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
         }
 
         /// <summary>
-        /// Same as toTopDeck, but it sends the card's own number without a listCard lookup and does
-        /// not call UpdateFieldNotSynchronize.
+        /// Same as toTopDeck, but the card goes under the deck, and it sends the card's own number
+        /// without a listCard lookup and does not call UpdateFieldNotSynchronize.
         /// </summary>
         public void toBottomDeck(Card card)
         {
@@ -924,6 +926,8 @@ namespace WSBuilder
             MoveCard mc = MovingOneStep;
             Action act = () =>
             {
+                deckList.Insert(0, card);
+                UpdateField();
             };
             this.Invoke((Delegate)mc, new Object[] { card, _pb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
         }
@@ -982,6 +986,7 @@ namespace WSBuilder
                 time.Tick += (object sender2, EventArgs e2) =>
                 {
                     time.Stop();
+                    time3.Start();
                 };
                 time3.Tick += (object sender1, EventArgs e1) =>
                 {
@@ -1117,7 +1122,7 @@ namespace WSBuilder
                     pb = myDeck;
                     Card card = deckList.Last();
                     deckList.RemoveAt(deckList.Count() - 1);
-                    toWaitingRoom(card);
+                    HandToWR(card);
                 }
             }
             catch (Exception e)
@@ -1156,16 +1161,7 @@ namespace WSBuilder
                     time.Tick += (object sender2, EventArgs e2) =>
                     {
                         time.Stop();
-                        // This handler is added inside time's tick, so time3 ends up with two
-                        // handlers: the stock move and the one that re-enables controls.
-                        time3.Tick += (object sender1, EventArgs e1) =>
-                        {
-                            time3.Stop();
-                            MovingEffect(myStock1.Location.X, myStock1.Location.Y, 20);
-                            time2.Start();
-                        };
-                        time3.Interval = 2000;
-
+                        time2.Start();
                     };
                     time2.Tick += (object sender2, EventArgs e2) =>
                     {
@@ -1184,6 +1180,7 @@ namespace WSBuilder
                     time3.Tick += (object sender1, EventArgs e1) =>
                     {
                         time3.Stop();
+                        stockList.Add(card);
                         EnableControl();
                     };
                     time.Interval = 10;

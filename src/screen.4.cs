@@ -26,7 +26,9 @@ namespace WSBuilder
             MoveCardCustomSpeed dlgt = new MoveCardCustomSpeed(MovingOneStep);
             Action callback = () =>
             {
-
+                destination.Visible = true;
+                deckList.Add(c);
+                UpdateField();
             };
             this.Invoke(dlgt, card, startPb, destination, RotateFlipType.RotateNoneFlipNone, 10, callback);
         }
@@ -71,11 +73,7 @@ namespace WSBuilder
                     destination.Visible = false;
                     destination.BringToFront();
 
-                    MoveCardCustomSpeed dlgt = new MoveCardCustomSpeed(MovingOneStep);
-                    Action callback = () =>
-                    {
-                    };
-                    this.Invoke(dlgt, card, startPb, destination, RotateFlipType.RotateNoneFlipNone, 10, callback);
+                    sendDamageToClock(card, destination, startPb);
 
                 }
             }
@@ -101,43 +99,11 @@ namespace WSBuilder
                 Card card = (Card)pb.Tag;
                 if (!time.Enabled)
                 {
-                    Bitmap bitmap = getTexture(card);
-                    Point locWr = pb.PointToScreen(Point.Empty);
-                    CreateDummy(card);
-                    // Hand-zone picture boxes are thrown away, while fixed form slots are kept and
-                    // only reset, so they can hold a card again.
-                    if (pb.Parent.Name != "screen") pb.Dispose();
-                    else
-                    {
-                        defaultStatePicbox(pb);
-                    }
-
-
-                    UpdateHand();
-
-                    MovingEffect(myWaitingRoom.Location.X, myWaitingRoom.Location.Y, 10);
-                    // Each call replaces the shared timer, and the callers check time.Enabled
-                    // before starting, so only one timer-driven move runs at a time.
-                    time = new System.Windows.Forms.Timer();
-                    time.Tick += (_sender, _e) =>
-                    {
-                        // Loop condition for the tick: the dummy keeps stepping by (offsetX,
-                        // offsetY) while its Y is greater than both the start point's X and its Y;
-                        // the first failing tick hides it and re-enables the buttons.
-                        if (dummyDesWr.Location.Y > locWr.X && dummyDesWr.Location.Y > locWr.Y)
-                        {
-                            dummyDesWr.Location = new Point(dummyDesWr.Location.X - offsetX, dummyDesWr.Location.Y - offsetY);
-                        }
-                        else
-                        {
-                            dummyDesWr.Visible = false;
-                            EnableControl();
-                            time.Stop();
-                        }
-                    };
-                    time.Interval = 10;
-                    time.Start();
-
+                    // The card moves to the waiting room, and dropToWaitingRoom goes on with the
+                    // rest of the clock once it is there.
+                    dropToWaitingRoom(card, myWaitingRoom, pb, name);
+                    clockPicboxList.Remove(pb);
+                    defaultStatePicbox(pb);
                 }
             }
 
@@ -154,31 +120,11 @@ namespace WSBuilder
                 Card card = (Card)pb.Tag;
                 if (!time.Enabled)
                 {
-                    Bitmap bitmap = getTexture(card);
-                    Point locWr = pb.PointToScreen(Point.Empty);
-                    CreateDummy(card);
+                    // The card moves to the waiting room, and damageResult goes on with the next
+                    // damage card once it is there.
                     damageZone.RemoveAt(damageZone.Count - 1);
+                    damageResult(card, myWaitingRoom, pb);
                     pb.Dispose();
-
-                    // The speed here is 20, while clockToWaitingRoom uses 10.
-                    MovingEffect(myWaitingRoom.Location.X, myWaitingRoom.Location.Y, 20);
-                    time = new System.Windows.Forms.Timer();
-                    time.Tick += (_sender, _e) =>
-                    {
-                        if (dummyDesWr.Location.Y > locWr.X && dummyDesWr.Location.Y > locWr.Y)
-                        {
-                            dummyDesWr.Location = new Point(dummyDesWr.Location.X - offsetX, dummyDesWr.Location.Y - offsetY);
-                        }
-                        else
-                        {
-                            dummyDesWr.Visible = false;
-                            EnableControl();
-                            time.Stop();
-                        }
-                    };
-                    time.Interval = 10;
-                    time.Start();
-
                 }
             }
             return;
@@ -210,6 +156,7 @@ namespace WSBuilder
                         pb.Tag = null;
                     }
                 }
+                deckList.Shuffle();
                 // me.DeckList is rebuilt from deckList, so it always matches the deck after the
                 // return.
                 me.DeckList = MyExtensions.getListNo(deckList);
@@ -656,12 +603,13 @@ namespace WSBuilder
                 if (pb2.Tag != null)
                 {
                     pb = pb2;
-                    toWaitingRoom((Card)pb2.Tag);
+                    HandToWR((Card)pb2.Tag);
                 }
 
                 MoveCard dlgt = new MoveCard(MovingOneStep);
                 Action callback = () =>
                 {
+                    searchMove(tempCard, pb2, startPb, from);
                 };
                 this.Invoke(dlgt, tempCard, startPb, destination, RotateFlipType.RotateNoneFlipNone, callback);
             }
@@ -709,6 +657,7 @@ namespace WSBuilder
                 MoveCard dlgt = new MoveCard(MovingOneStep);
                 Action callback = () =>
                 {
+                    searchStage(pb2, stateFrom);
                 };
                 this.Invoke(dlgt, tempCard, pb, pb2, RotateFlipType.RotateNoneFlipNone, callback);
             }
@@ -824,7 +773,11 @@ namespace WSBuilder
                     MoveCard dlgt = new MoveCard(MovingOneStep);
                     Action callback = () =>
                     {
+                        damageCard.Image = getTexture(card);
+                        damageCard.Tag = card;
+                        damageCard.Visible = true;
                         damageCard.BringToFront();
+                        UpdateField();
                     };
                     this.Invoke(dlgt, card, startPb, damageCard, RotateFlipType.RotateNoneFlipNone, callback);
                 }
@@ -890,6 +843,10 @@ namespace WSBuilder
             MoveCardCustomSpeed dlgt = new MoveCardCustomSpeed(MovingOneStep);
             Action callback = () =>
             {
+                Bitmap level = getTexture(card);
+                level.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                clockDraw(destination, level, card);
+                clockToWaitingRoom(name);
             };
             // The card is turned 270 degrees, so level cards lie sideways.
             this.Invoke(dlgt, card, startPb, destination, RotateFlipType.Rotate270FlipNone, 10, callback);
@@ -974,12 +931,16 @@ namespace WSBuilder
 
         private void viewOppWaitingRoom_Click(object sender, EventArgs e)
         {
-
+            CustomDialog dialog = new CustomDialog(oppPlayer.WaitingRoomList.getListCard(listCard), "Opponent Waiting Room");
+            dialog.Owner = this;
+            dialog.ShowDialog();
         }
 
         private void viewOppMemoryClick(object sender, EventArgs e)
         {
-
+            CustomDialog dialog = new CustomDialog(oppPlayer.MemoryList.getListCard(listCard), "Opponent Memory");
+            dialog.Owner = this;
+            dialog.ShowDialog();
         }
     }
 }

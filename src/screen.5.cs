@@ -144,7 +144,7 @@ namespace WSBuilder
                             // here and is reported as a deck-out.
                             card = deckList.Last<Card>();
                             deckList.RemoveAt(deckList.Count - 1);
-                            toStock(card);
+                            HandToStock(card);
                         }
                         catch (Exception exception5)
                         {
@@ -168,7 +168,7 @@ namespace WSBuilder
                             pb = myDeck;
                             card = deckList.Last<Card>();
                             deckList.RemoveAt(deckList.Count - 1);
-                            toClock(card);
+                            HandToClock(card);
                         }
                         catch (Exception exception6)
                         {
@@ -324,7 +324,7 @@ namespace WSBuilder
             }
             else if (itemText == "Discard")
             {
-                toWaitingRoom(card);
+                HandToWR(card);
             }
             else if (itemText == "To Waiting Room")
             {
@@ -334,7 +334,7 @@ namespace WSBuilder
                     // shows no leftover value.
                     setPowerDisplay(pb, 0);
                 }
-                toWaitingRoom(card);
+                HandToWR(card);
             }
             else if (itemText == "To Memory")
             {
@@ -342,7 +342,7 @@ namespace WSBuilder
                 {
                     setPowerDisplay(pb, 0);
                 }
-                toMemory(card);
+                HandToMemory(card);
             }
             else if (itemText == "To Level")
             {
@@ -350,7 +350,7 @@ namespace WSBuilder
                 {
                     setPowerDisplay(pb, 0);
                 }
-                toLevel(card);
+                HandToLevel(card);
             }
             else if (itemText == "To Clock")
             {
@@ -358,7 +358,7 @@ namespace WSBuilder
                 {
                     setPowerDisplay(pb, 0);
                 }
-                toClock(card);
+                HandToClock(card);
             }
             else if (itemText == "To Stock")
             {
@@ -366,7 +366,7 @@ namespace WSBuilder
                 {
                     setPowerDisplay(pb, 0);
                 }
-                toStock(card);
+                HandToStock(card);
             }
             else if (itemText == "To Top Deck")
             {
@@ -390,7 +390,7 @@ namespace WSBuilder
                 {
                     setPowerDisplay(pb, 0);
                 }
-                toHand(card);
+                HandToHand(card);
             }
             else if (itemText == "View Waiting Room")
             {
@@ -417,13 +417,13 @@ namespace WSBuilder
                 // Stock_ContextMenu_Opening keeps the menu closed in that case.
                 Card c = stockList.Last<Card>();
                 stockList.RemoveAt(stockList.Count - 1);
-                toWaitingRoom(c);
+                HandToWR(c);
             }
             else if (itemText == "Send to Waiting Room")
             {
                 Card c = stockList.Last<Card>();
                 stockList.RemoveAt(stockList.Count - 1);
-                toWaitingRoom(c);
+                HandToWR(c);
             }
             else if (itemText == "View Stock")
             {

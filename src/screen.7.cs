@@ -147,7 +147,7 @@ namespace WSBuilder
         /// </summary>
         private void oppOpenHand(Command c)
         {
-            List<string> hand = (List<string>)c.Data1;
+            List<string> hand = ((Newtonsoft.Json.Linq.JArray)c.Data1).ToObject<List<string>>();
             oppPlayer.HandList.Clear();
             oppPlayer.HandList.AddRange(hand);
 

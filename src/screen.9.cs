@@ -37,14 +37,6 @@ namespace WSBuilder
         List<Card> climaxZone = new List<Card>();
         // A card on its way to the opponent's clock.
         PictureBox delayClock = new PictureBox();
-        // The moving copy on its way to the waiting room, and its step per tick.
-        PictureBox dummyDesWr
-        {
-            get { return dummy; }
-        }
-        int offsetX = 0;
-        int offsetY = 0;
-
         string StringIPAddress
         {
             get { return me.IpAddress; }
@@ -154,6 +146,18 @@ namespace WSBuilder
                 slot.SizeMode = PictureBoxSizeMode.StretchImage;
                 oppPowerList[i].Text = card.CardPower.ToString();
             }
+        }
+
+        /// <summary>
+        /// Stands a rested opponent card: the turn that rested it is undone and the box is upright
+        /// again in its own place.
+        /// </summary>
+        private void StandOppCard(PictureBox slot)
+        {
+            slot.Width = 65;
+            slot.Height = 91;
+            slot.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            slot.Location = new Point(slot.Location.X + 12, slot.Location.Y - 12);
         }
 
         private void oppPlayChracter(object sender, MouseEventArgs e)
