@@ -30,7 +30,7 @@ namespace WSBuilder
                 deckList.Add(c);
                 UpdateField();
             };
-            this.Invoke(dlgt, card, startPb, destination, RotateFlipType.RotateNoneFlipNone, 10, callback);
+            this.Invoke(dlgt, card, startPb, destination, RotateFlipType.RotateNoneFlipNone, 10, callback, new object[0]);
         }
 
         private void damageToClock()
@@ -611,7 +611,7 @@ namespace WSBuilder
                 {
                     searchMove(tempCard, pb2, startPb, from);
                 };
-                this.Invoke(dlgt, tempCard, startPb, destination, RotateFlipType.RotateNoneFlipNone, callback);
+                this.Invoke(dlgt, tempCard, startPb, destination, RotateFlipType.RotateNoneFlipNone, callback, new object[0]);
             }
             else if (e.Button == MouseButtons.Right)
             {
@@ -659,7 +659,7 @@ namespace WSBuilder
                 {
                     searchStage(pb2, stateFrom);
                 };
-                this.Invoke(dlgt, tempCard, pb, pb2, RotateFlipType.RotateNoneFlipNone, callback);
+                this.Invoke(dlgt, tempCard, pb, pb2, RotateFlipType.RotateNoneFlipNone, callback, new object[0]);
             }
             else if (e.Button == MouseButtons.Right)
             {
@@ -779,7 +779,7 @@ namespace WSBuilder
                         damageCard.BringToFront();
                         UpdateField();
                     };
-                    this.Invoke(dlgt, card, startPb, damageCard, RotateFlipType.RotateNoneFlipNone, callback);
+                    this.Invoke(dlgt, card, startPb, damageCard, RotateFlipType.RotateNoneFlipNone, callback, new object[0]);
                 }
             }
             catch (Exception ex)
@@ -849,7 +849,7 @@ namespace WSBuilder
                 clockToWaitingRoom(name);
             };
             // The card is turned 270 degrees, so level cards lie sideways.
-            this.Invoke(dlgt, card, startPb, destination, RotateFlipType.Rotate270FlipNone, 10, callback);
+            this.Invoke(dlgt, card, startPb, destination, RotateFlipType.Rotate270FlipNone, 10, callback, new object[0]);
 
         }
 

@@ -41,6 +41,58 @@ namespace WSBuilder.Tests
             Ui.WaitFor(() => Text("richTextBox3").Contains("Deck Card: 50"), "Bob's information");
         }
 
+        /// <summary>
+        /// Opens the control's menu as a right click does and chooses the item with this text.
+        /// </summary>
+        public void Menu(Control source, string item)
+        {
+            Ui.Run(() =>
+            {
+                // A right click tells the menu which control it opens on before it shows.
+                typeof(ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(source.ContextMenuStrip, new object[] { source });
+                source.ContextMenuStrip.Show(source, new System.Drawing.Point(1, 1));
+            });
+            Ui.Post(() =>
+            {
+                ContextMenuStrip strip = source.ContextMenuStrip;
+                ToolStripItem chosen = strip.Items.Cast<ToolStripItem>().First(i => i.Text == item);
+                strip.Close();
+                typeof(ToolStrip).GetMethod("OnItemClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(strip, new object[] { new ToolStripItemClickedEventArgs(chosen) });
+            });
+        }
+
+        /// <summary>
+        /// Takes the next commands of these codes that the table sent and sends them back, as an
+        /// opponent who made the same moves would.
+        /// </summary>
+        public void Echo(params CommandCode[] codes)
+        {
+            foreach (Command command in codes.Select(code => Bob.Next(code)).ToList())
+                Bob.Send(command);
+        }
+
+        /// <summary>
+        /// Moves the first card of the deck with this number to the top and draws it.
+        /// </summary>
+        public PictureBox Draw(string cardNo)
+        {
+            List<Card> deck = Get<List<Card>>("deckList");
+            Panel hand = Get<Panel>("myHandZone");
+            int before = Ui.Run(() => hand.Controls.Count);
+            Ui.Run(() =>
+            {
+                Card card = deck.First(c => c.CardNo == cardNo);
+                deck.Remove(card);
+                deck.Add(card);
+            });
+            Menu(Get<PictureBox>("myDeck"), "Draw Card");
+            Bob.Next(CommandCode.My_Info);
+            Ui.WaitFor(() => hand.Controls.Count == before + 1 && hand.Controls[before].Tag != null, "the drawn card");
+            return Ui.Run(() => (PictureBox)hand.Controls[before]);
+        }
+
         public T Get<T>(string name)
         {
             return Ui.Run(() => Ui.Get<T>(Screen, name));
