@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Linq;
 
 namespace WSBuilder.Tests
 {
@@ -34,7 +35,8 @@ namespace WSBuilder.Tests
                     using (MemoryStream message = new MemoryStream())
                     {
                         client.GetStream().CopyTo(message);
-                        received.Add(new Command(message.ToArray()));
+                        Command got = new Command(message.ToArray());
+                        received.Add(got);
                     }
                 }
             }

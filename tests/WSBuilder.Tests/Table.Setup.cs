@@ -70,7 +70,14 @@ namespace WSBuilder.Tests
         public void Echo(params CommandCode[] codes)
         {
             foreach (Command command in codes.Select(code => Bob.Next(code)).ToList())
+            {
+                if (command.Command_Code == CommandCode.My_Info)
+                {
+                    command.Data1["Name"] = "Bob";
+                    command.Data1["IpAddress"] = "::1";
+                }
                 Bob.Send(command);
+            }
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace WSBuilder.Tests
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
+                Application.ThreadException += (s, e) => Console.WriteLine("Exception on the UI thread: " + e.Exception);
                 Form form = new Form { ShowInTaskbar = false };
                 IntPtr handle = form.Handle;
                 host = form;

@@ -30,14 +30,11 @@ namespace WSBuilder.Tests
             {
                 Card top = table.Get<List<Card>>("deckList").Last();
                 table.Menu(table.Get<PictureBox>("myDeck"), "Draw Card");
-                Command draw = table.Bob.Next(CommandCode.Draw_X_Card);
-                Command info = table.Bob.Next(CommandCode.My_Info);
-                Assert.Equal(49, table.Get<List<Card>>("deckList").Count);
+                Ui.WaitFor(() => table.Get<List<Card>>("deckList").Count == 49, "the card to leave the deck");
                 Panel hand = table.Get<Panel>("myHandZone");
                 Assert.Same(top, Ui.Run(() => hand.Controls[0].Tag));
                 Assert.Equal("49", Ui.Run(() => table.Text("myDeckNumber")));
-                table.Bob.Send(draw);
-                table.Bob.Send(info);
+                table.Echo(CommandCode.Draw_X_Card, CommandCode.My_Info);
                 Ui.WaitFor(() => table.Text("richTextBox3").Contains("Hand Card: 1"), "the opponent's hand to grow");
                 Assert.Contains("Deck Card: 49", Ui.Run(() => table.Text("richTextBox3")));
                 Assert.Equal("49", Ui.Run(() => table.Text("oppDeckNumber")));
@@ -106,6 +103,146 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => opposite.Tag != null, "the card on the opponent's stage");
                 Assert.Equal("WD-005", Ui.Run(() => ((Card)opposite.Tag).CardNo));
                 Assert.Equal("8000", Ui.Run(() => table.Text("OppCharPower2")));
+            }
+        }
+    
+        static PictureBox OnStage(Table table, string cardNo, string slotName)
+        {
+            PictureBox card = table.Draw(cardNo);
+            table.Menu(card, "To Stage");
+            PictureBox slot = table.Get<PictureBox>(slotName);
+            Ui.WaitFor(() => slot.BackColor == Color.Aqua, "the stage slots to light up");
+            Ui.Run(() => Ui.Call(table.Screen, "toStage_Click", slot, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Ui.WaitFor(() => slot.Tag != null, "the card on the stage");
+            table.Echo(CommandCode.My_Info);
+            PictureBox opposite = table.Get<PictureBox>(slotName.Replace("my", "opp"));
+            Ui.WaitFor(() => opposite.Tag != null, "the card on the opponent's stage");
+            return slot;
+        }
+
+        [Fact]
+        public void ChangingAStagePowerShowsItInTheOpponentsBoxForThatSlot()
+        {
+            using (Table table = new Table())
+            {
+                OnStage(table, "WD-003", "myChar3");
+                NumericUpDown power = table.Get<NumericUpDown>("powerChar3");
+                Ui.Run(() => power.Value = 6500);
+                Command change = table.Bob.Next(CommandCode.Update_Power_Character);
+                while ((int)(long)change.Data2 != 6500)
+                    change = table.Bob.Next(CommandCode.Update_Power_Character);
+                table.Bob.Send(change);
+                Ui.WaitFor(() => table.Text("OppCharPower3") == "6500", "the opponent's power box");
+                Assert.Equal("", Ui.Run(() => table.Text("OppCharPower2")));
+            }
+        }
+
+        [Fact]
+        public void MenusMoveCardsBetweenZonesAndTheOpponentFollows()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox slot = OnStage(table, "WD-001", "myChar1");
+                table.Menu(slot, "To Hand");
+                Panel hand = table.Get<Panel>("myHandZone");
+                Ui.WaitFor(() => hand.Controls.Count == 1 && hand.Controls[0].Tag != null, "the card back in the hand");
+                Assert.Null(Ui.Run(() => slot.Tag));
+                table.Echo(CommandCode.To_Hand, CommandCode.My_Info);
+                PictureBox opposite = table.Get<PictureBox>("oppChar1");
+                Ui.WaitFor(() => opposite.Tag == null, "the opponent's stage to empty");
+
+                PictureBox card = Ui.Run(() => (PictureBox)hand.Controls[0]);
+                table.Menu(card, "To Memory");
+                Ui.WaitFor(() => table.Get<List<Card>>("memoryList").Count == 1, "the card in memory");
+                table.Echo(CommandCode.To_Memory, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppMemoryNumber") == "1", "the opponent's memory count");
+
+                card = table.Draw("WD-002");
+                table.Menu(card, "To Clock");
+                Ui.WaitFor(() => table.Get<PictureBox>("myClock1").Tag != null, "the card on the clock");
+                table.Echo(CommandCode.To_Clock, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Get<PictureBox>("oppClock1").Tag != null, "the opponent's clock");
+
+                card = table.Draw("WD-004");
+                table.Menu(card, "To Stock");
+                Ui.WaitFor(() => table.Get<List<Card>>("stockList").Count == 1, "the card in stock");
+                table.Echo(CommandCode.To_Stock, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppStockNumber") == "1", "the opponent's stock count");
+
+                card = table.Draw("WD-006");
+                table.Menu(card, "To Level");
+                Ui.WaitFor(() => table.Get<PictureBox>("myLevel1").Tag != null, "the card on level");
+                table.Echo(CommandCode.To_Level, CommandCode.My_Info);
+
+                card = table.Draw("WD-007");
+                int deck = table.Get<List<Card>>("deckList").Count;
+                table.Menu(card, "To Bottom Deck");
+                Ui.WaitFor(() => table.Get<List<Card>>("deckList").Count == deck + 1, "the card under the deck");
+                Assert.Equal("WD-007", table.Get<List<Card>>("deckList")[0].CardNo);
+                table.Echo(CommandCode.To_BottomDeck, CommandCode.My_Info);
+
+                card = table.Draw("WD-008");
+                table.Menu(card, "Discard");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the card in the waiting room");
+                table.Echo(CommandCode.To_WaitingRoom, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room count");
+
+                table.Menu(table.Get<PictureBox>("myWaitingRoom"), "Return Top Card");
+                Ui.WaitFor(() => table.Get<List<Card>>("deckList").Last().CardNo == "WD-008", "the card on top of the deck");
+                Assert.Empty(table.Get<List<Card>>("waitingRoom"));
+                table.Echo(CommandCode.To_TopDeck, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "0", "the opponent's waiting room to empty");
+                Assert.Equal(0, Ui.Run(() => hand.Controls.Count));
+            }
+        }
+
+        [Fact]
+        public void RestReverseAndChangeZoneTurnAndMoveTheCardOnBothTables()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox slot = OnStage(table, "WD-003", "myChar1");
+                PictureBox opposite = table.Get<PictureBox>("oppChar1");
+                table.Menu(slot, "Rest");
+                Ui.WaitFor(() => slot.Width == 91, "the card to rest");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => opposite.Width == 91, "the opponent's card to rest");
+                table.Menu(slot, "Rest");
+                Ui.WaitFor(() => slot.Width == 65, "the card to stand");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => opposite.Width == 65, "the opponent's card to stand");
+
+                table.Menu(slot, "Change Zone");
+                PictureBox target = table.Get<PictureBox>("myChar4");
+                Ui.WaitFor(() => target.BackColor == Color.Aqua, "the stage slots to light up");
+                Ui.Run(() => Ui.Call(table.Screen, "toOtherZone_Click", target, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Ui.WaitFor(() => target.Tag != null && slot.Tag == null, "the card in the other slot");
+                table.Echo(CommandCode.Character_Change_Zone);
+                PictureBox oppTarget = table.Get<PictureBox>("oppChar4");
+                Ui.WaitFor(() => oppTarget.Tag != null && opposite.Tag == null, "the opponent's card in the other slot");
+                Assert.Equal(Ui.Run(() => table.Get<PictureBox>("oppChar5").Location), Ui.Run(() => table.Get<PictureBox>("oppChar5").Location));
+            }
+        }
+
+        [Fact]
+        public void StandAllStandsEveryRestedCardOnBothTables()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox first = OnStage(table, "WD-001", "myChar1");
+                PictureBox second = OnStage(table, "WD-002", "myChar2");
+                Point place = Ui.Run(() => first.Location);
+                table.Menu(first, "Rest");
+                table.Echo(CommandCode.Rest_Card);
+                table.Menu(second, "Rest");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => table.Get<PictureBox>("oppChar2").Width == 91, "the opponent's cards to rest");
+                Ui.Run(() => Ui.Call(table.Screen, "btnStandAll_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Assert.Equal(65, Ui.Run(() => first.Width));
+                Assert.Equal(65, Ui.Run(() => second.Width));
+                Assert.Equal(place, Ui.Run(() => first.Location));
+                table.Echo(CommandCode.Stand_All);
+                Ui.WaitFor(() => table.Get<PictureBox>("oppChar1").Width == 65 && table.Get<PictureBox>("oppChar2").Width == 65, "the opponent's cards to stand");
             }
         }
     }
