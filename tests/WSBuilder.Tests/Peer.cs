@@ -70,6 +70,21 @@ namespace WSBuilder.Tests
             throw new TimeoutException("The table sent no " + code);
         }
 
+        /// <summary>
+        /// The last command of this code sent so far, once the table has been quiet for a moment.
+        /// </summary>
+        public Command Latest(CommandCode code)
+        {
+            Command last = Next(code);
+            Command command;
+            while (received.TryTake(out command, 500))
+            {
+                if (command.Command_Code == code)
+                    last = command;
+            }
+            return last;
+        }
+
         public void Dispose()
         {
             listener.Stop();

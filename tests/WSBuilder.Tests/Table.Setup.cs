@@ -69,7 +69,7 @@ namespace WSBuilder.Tests
         /// </summary>
         public void Echo(params CommandCode[] codes)
         {
-            foreach (Command command in codes.Select(code => Bob.Next(code)).ToList())
+            foreach (Command command in codes.Select(code => code == CommandCode.My_Info ? Bob.Latest(code) : Bob.Next(code)).ToList())
             {
                 if (command.Command_Code == CommandCode.My_Info)
                 {

@@ -245,5 +245,118 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Get<PictureBox>("oppChar1").Width == 65 && table.Get<PictureBox>("oppChar2").Width == 65, "the opponent's cards to stand");
             }
         }
+    
+        static void Press(Table table, string button)
+        {
+            Ui.Post(() => Ui.Call(table.Screen, button + "_Click", null, System.EventArgs.Empty));
+        }
+
+        [Fact]
+        public void DamageGoesToTheClockOrIsCancelledToTheWaitingRoom()
+        {
+            using (Table table = new Table())
+            {
+                List<PictureBox> damage = table.Get<List<PictureBox>>("damageZone");
+                Press(table, "btnTakeDamage");
+                Press(table, "btnTakeDamage");
+                Ui.WaitFor(() => damage.Count == 2 && damage.All(d => d.Visible && d.Tag != null), "two damage cards face up");
+                Assert.Equal(48, table.Get<List<Card>>("deckList").Count);
+                table.Echo(CommandCode.Take_Damage, CommandCode.Take_Damage);
+                Ui.WaitFor(() => table.Text("oppDeckNumber") == "48", "the opponent's deck count");
+
+                Press(table, "btnToClock");
+                Ui.WaitFor(() => damage.Count == 0 && table.Get<List<PictureBox>>("clockPicboxList").Count == 2, "the damage on the clock");
+                Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
+                table.Echo(CommandCode.Damage_To_Clock, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Get<PictureBox>("oppClock2").Tag != null, "the opponent's clock");
+
+                Press(table, "btnTakeDamage");
+                Ui.WaitFor(() => damage.Count == 1 && damage[0].Tag != null, "a damage card");
+                Card cancelled = Ui.Run(() => (Card)damage[0].Tag);
+                Press(table, "btnCancelDamage");
+                Ui.WaitFor(() => damage.Count == 0 && table.Get<List<Card>>("waitingRoom").Count == 1, "the damage in the waiting room");
+                Assert.Same(cancelled, table.Get<List<Card>>("waitingRoom")[0]);
+                Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
+                table.Echo(CommandCode.Cancel_Damage, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
+            }
+        }
+
+        [Fact]
+        public void TheSeventhClockCardLevelsUpAndTheRestOfTheClockGoesToTheWaitingRoom()
+        {
+            using (Table table = new Table())
+            {
+                List<PictureBox> damage = table.Get<List<PictureBox>>("damageZone");
+                for (int i = 0; i < 7; i++)
+                    Press(table, "btnTakeDamage");
+                Ui.WaitFor(() => damage.Count == 7 && damage.All(d => d.Tag != null), "seven damage cards");
+                Press(table, "btnToClock");
+                Assert.Equal("Choose one card and send it to level zone", Ui.CloseMessage(20));
+                PictureBox chosen = table.Get<PictureBox>("myClock3");
+                Card card = Ui.Run(() => (Card)chosen.Tag);
+                Ui.Post(() => Ui.Call(table.Screen, "myClock_Click", chosen, System.EventArgs.Empty));
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 6, "the rest of the clock in the waiting room", 20);
+                Assert.Same(card, Ui.Run(() => table.Get<PictureBox>("myLevel1").Tag));
+                Assert.Empty(table.Get<List<PictureBox>>("clockPicboxList"));
+                Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
+                Assert.Equal(CommandCode.Level_Up, table.Bob.Next(CommandCode.Level_Up).Command_Code);
+            }
+        }
+
+        [Fact]
+        public void TriggerPutsTheTopCardInStockAndConcentrateInTheWaitingRoom()
+        {
+            using (Table table = new Table())
+            {
+                Card top = table.Get<List<Card>>("deckList").Last();
+                table.Menu(table.Get<PictureBox>("myDeck"), "Trigger");
+                Command trigger = table.Bob.Next(CommandCode.Trigger);
+                Assert.Equal(top.CardNo, (string)trigger.Data1);
+                Ui.WaitFor(() => table.Get<List<Card>>("stockList").Count == 1, "the trigger card in stock", 15);
+                Assert.Same(top, table.Get<List<Card>>("stockList")[0]);
+                Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
+                table.Bob.Send(trigger);
+                table.Echo(CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppStockNumber") == "1", "the opponent's stock");
+
+                top = table.Get<List<Card>>("deckList").Last();
+                table.Menu(table.Get<PictureBox>("myDeck"), "Concentrate");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the top card in the waiting room");
+                Assert.Same(top, table.Get<List<Card>>("waitingRoom")[0]);
+                Assert.Equal(48, table.Get<List<Card>>("deckList").Count);
+                table.Echo(CommandCode.To_WaitingRoom, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
+            }
+        }
+
+        [Fact]
+        public void ReturnDeckDiscardAndRevealWorkOnWholeZones()
+        {
+            using (Table table = new Table())
+            {
+                table.Draw("WD-001");
+                table.Draw("WD-002");
+                Press(table, "btnDiscard");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 2, "the hand in the waiting room");
+                Assert.Equal(0, Ui.Run(() => table.Get<Panel>("myHandZone").Controls.Count));
+                table.Echo(CommandCode.Discard_All_Hand, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "2", "the opponent's waiting room");
+
+                table.Menu(table.Get<PictureBox>("myWaitingRoom"), "Return to Deck");
+                Ui.WaitFor(() => table.Get<List<Card>>("deckList").Count == 50, "the waiting room back in the deck");
+                Assert.Empty(table.Get<List<Card>>("waitingRoom"));
+                table.Echo(CommandCode.Return_All_Deck, CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppDeckNumber") == "50", "the opponent's deck");
+
+                table.Draw("WD-003");
+                Press(table, "btnReveal");
+                Command reveal = table.Bob.Next(CommandCode.Reveal_All_Hand);
+                Assert.Equal(new List<string> { "WD-003" }, ((JArray)reveal.Data1).ToObject<List<string>>());
+                table.Bob.Send(reveal);
+                Ui.WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Opponent Hand"), "the opponent's hand on view");
+                Ui.Run(() => Application.OpenForms.Cast<Form>().First(f => f.Text == "Opponent Hand").Close());
+            }
+        }
     }
 }
