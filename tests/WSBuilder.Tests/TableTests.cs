@@ -358,5 +358,102 @@ namespace WSBuilder.Tests
                 Ui.Run(() => Application.OpenForms.Cast<Form>().First(f => f.Text == "Opponent Hand").Close());
             }
         }
+    
+        static Form OpenForm(string title)
+        {
+            Form form = null;
+            Ui.WaitFor(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title)) != null, "the " + title + " window");
+            return form;
+        }
+
+        [Fact]
+        public void ZoneViewsShowTheCardsAndMoveThePickedOne()
+        {
+            using (Table table = new Table())
+            {
+                table.Menu(table.Get<PictureBox>("myDeck"), "View Library");
+                Form view = OpenForm("Deck");
+                Panel cards = Ui.Get<Panel>(view, "mainPanel");
+                Assert.Equal(50, Ui.Run(() => cards.Controls.Count));
+                PictureBox picked = Ui.Run(() => (PictureBox)cards.Controls[10]);
+                Card card = Ui.Run(() => (Card)picked.Tag);
+                Ui.Post(() => Ui.Call(view, "pic_Click", picked, System.EventArgs.Empty));
+                Form choice = OpenForm("Deck");
+                Ui.WaitFor(() => Application.OpenForms.OfType<MsgBox>().Any(), "the move choice");
+                Ui.Run(() => ((Button)Application.OpenForms.OfType<MsgBox>().First().Controls.Find("btnToWaitingRoom", true)[0]).PerformClick());
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the picked card in the waiting room");
+                Assert.Same(card, table.Get<List<Card>>("waitingRoom")[0]);
+                Assert.Equal(49, table.Get<List<Card>>("deckList").Count);
+                Assert.Equal(49, Ui.Run(() => cards.Controls.Count));
+                Ui.Run(() => view.Close());
+
+                table.Echo(CommandCode.My_Info);
+                Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
+                Ui.Post(() => Ui.Call(table.Screen, "viewOppWaitingRoom_Click", null, System.EventArgs.Empty));
+                Form theirs = OpenForm("Opponent Waiting Room");
+                Assert.Equal(card.CardNo, Ui.Run(() => ((Card)Ui.Get<Panel>(theirs, "mainPanel").Controls[0].Tag).CardNo));
+                Ui.Run(() => theirs.Close());
+            }
+        }
+
+        [Fact]
+        public void ChatTextGoesToBothChatLogsWithTheSendersName()
+        {
+            using (Table table = new Table())
+            {
+                TextBox chat = table.Get<TextBox>("txtChat");
+                Ui.Run(() => chat.Text = "good game");
+                Ui.Run(() => Ui.Call(table.Screen, "txtChat_KeyDown", chat, new KeyEventArgs(Keys.Return)));
+                Assert.Matches("Alice: +good game", Ui.Run(() => table.Text("txtChatLog")));
+                Assert.Equal("", Ui.Run(() => chat.Text));
+                table.Echo(CommandCode.Send_Message);
+                Ui.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(table.Text("txtChatLog"), "Bob: +good game"), "the opponent's line in the chat log");
+            }
+        }
+
+        [Fact]
+        public void EndTurnHandsTheTurnDisplayToTheOpponent()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox mine = table.Get<PictureBox>("myTurnDisplay");
+                PictureBox theirs = table.Get<PictureBox>("OppTurnDisplay");
+                Press(table, "btnEndTurn");
+                table.Echo(CommandCode.End_Turn);
+                Ui.WaitFor(() => mine.BackColor == SystemColors.ControlLight, "my turn to show");
+                Assert.Equal(SystemColors.ActiveCaption, Ui.Run(() => theirs.BackColor));
+                Assert.Contains("Status: End", Ui.Run(() => table.Text("richTextBox3")));
+            }
+        }
+
+        [Fact]
+        public void ReconnectSendsMyInformationAndStartReceiveKeepsCommandsComing()
+        {
+            using (Table table = new Table())
+            {
+                Press(table, "button2");
+                Assert.Equal("Alice", (string)table.Bob.Next(CommandCode.My_Info).Data1["Name"]);
+                System.Threading.Thread receiver = table.Get<System.Threading.Thread>("receiverThread");
+                Press(table, "button3");
+                Ui.WaitFor(() => table.Get<System.Threading.Thread>("receiverThread") != receiver, "the receiver to restart");
+                table.Bob.Send(new Command(CommandCode.Send_Message, "still here"));
+                Ui.WaitFor(() => table.Text("txtChatLog").Contains("still here"), "the message after the restart");
+            }
+        }
+
+        [Fact]
+        public void QuitStopsReceivingAndShowsTheMainWindow()
+        {
+            using (Table table = new Table())
+            {
+                Ui.Run(() => table.Main.Visible = false);
+                Press(table, "button1");
+                Ui.WaitFor(() => table.Screen.IsDisposed, "the table to close");
+                Assert.True(Ui.Run(() => table.Main.Visible));
+                System.Net.Sockets.TcpListener port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, 43006);
+                port.Start();
+                port.Stop();
+            }
+        }
     }
 }
