@@ -25,12 +25,7 @@ namespace WSBuilder
 
         public void timer_Tick(object sender, EventArgs e)
         {
-            PictureBox moving = dummy;
-            if (moving == null)
-            {
-                form.dummy = form.newpb;
-                moving = form.newpb;
-            }
+            PictureBox moving = Moving();
             if (speed > 0 && !moving.IsDisposed)
             {
                 moving.Location = new Point(Convert.ToInt32(moving.Location.X + (newX - moving.Location.X) / speed), Convert.ToInt32(moving.Location.Y + (newY - moving.Location.Y) / speed));
@@ -43,6 +38,14 @@ namespace WSBuilder
                 dummy.Dispose();
             if (AfterFinish != null)
                 AfterFinish();
+        }
+
+        protected virtual PictureBox Moving()
+        {
+            if (dummy != null)
+                return dummy;
+            form.dummy = form.newpb;
+            return form.newpb;
         }
     }
 }

@@ -1069,7 +1069,6 @@ namespace WSBuilder
             this.button2.TabIndex = 149;
             this.button2.Text = "Reconnect";
             this.button2.UseVisualStyleBackColor = true;
-            this.button2.Visible = false;
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
             // oppHand
@@ -1679,7 +1678,6 @@ namespace WSBuilder
             this.button3.TabIndex = 150;
             this.button3.Text = "Start Receive";
             this.button3.UseVisualStyleBackColor = true;
-            this.button3.Visible = false;
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
             // txtMainPlayerName
