@@ -279,6 +279,7 @@ namespace WSBuilder.Tests
             }
             Assert.Equal("Can't join, the room is full.", Ui.CloseMessage());
             Assert.False(Ui.Run(() => lobby.IsDisposed));
+            Ui.WaitFor(() => !Ui.Get<Thread>(lobby, "waitingRespond").IsAlive, "the joiner to stop waiting");
             Close(lobby);
             Ui.Run(() => main.Dispose());
         }

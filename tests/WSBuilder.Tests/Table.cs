@@ -101,16 +101,12 @@ namespace WSBuilder.Tests
         /// </summary>
         public static string CloseMessage(int seconds = 10)
         {
-            string text = null;
-            WaitFor(() =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box == null)
-                    return false;
-                text = Get<string>(box, "msgbox_text");
-                box.Close();
-                return true;
-            }, "a message box", seconds);
+            Form box = null;
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, "a message box", seconds);
+            string text = Run(() => Get<string>(box, "msgbox_text"));
+            // A box that a background thread opened is closed on that thread.
+            Run(() => box.BeginInvoke(new Action(box.Close)));
+            WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(box), "the message box to close");
             return text;
         }
     }
