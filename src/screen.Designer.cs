@@ -1690,9 +1690,9 @@ namespace WSBuilder
             // 
             // btnRollDice
             // 
-            this.btnRollDice.Location = new System.Drawing.Point(1017, 572);
+            this.btnRollDice.Location = new System.Drawing.Point(272, 686);
             this.btnRollDice.Name = "btnRollDice";
-            this.btnRollDice.Size = new System.Drawing.Size(75, 23);
+            this.btnRollDice.Size = new System.Drawing.Size(77, 23);
             this.btnRollDice.TabIndex = 152;
             this.btnRollDice.Text = "Roll Dice";
             this.btnRollDice.UseVisualStyleBackColor = true;
@@ -1700,9 +1700,9 @@ namespace WSBuilder
             // lblDicePoint
             // 
             this.lblDicePoint.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblDicePoint.Location = new System.Drawing.Point(1098, 572);
+            this.lblDicePoint.Location = new System.Drawing.Point(240, 686);
             this.lblDicePoint.Name = "lblDicePoint";
-            this.lblDicePoint.Size = new System.Drawing.Size(40, 23);
+            this.lblDicePoint.Size = new System.Drawing.Size(30, 23);
             this.lblDicePoint.TabIndex = 153;
             this.lblDicePoint.Text = "?";
             // 
@@ -1715,6 +1715,7 @@ namespace WSBuilder
             this.oppDmgZone.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppDmgZone.TabIndex = 154;
             this.oppDmgZone.TabStop = false;
+            this.oppDmgZone.Visible = false;
             // 
             // screen
             // 
