@@ -19,6 +19,9 @@ namespace WSBuilder.Tests
         /// </summary>
         static HostAndJoin OpenLobby(Form1 main)
         {
+            // A lobby that a failed test left open would hold the lobby's ports.
+            foreach (HostAndJoin left in Ui.Run(() => Application.OpenForms.OfType<HostAndJoin>().ToList()))
+                Close(left);
             Ui.Run(() => Ui.Call(main, "btnDuel_Click", null, EventArgs.Empty));
             HostAndJoin lobby = Ui.Run(() => Application.OpenForms.OfType<HostAndJoin>().Single());
             Ui.WaitFor(() => Ui.Get<TcpListener>(lobby, "receiveTcp2") != null, "the lobby to listen for answers");

@@ -102,11 +102,17 @@ namespace WSBuilder.Tests
         public static string CloseMessage(int seconds = 10)
         {
             Form box = null;
-            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, "a message box", seconds);
+            WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) != null, "a message box", seconds);
             string text = Run(() => Get<string>(box, "msgbox_text"));
-            // A box that a background thread opened is closed on that thread.
-            Run(() => box.BeginInvoke(new Action(box.Close)));
-            WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(box), "the message box to close");
+            // A box that a background thread opened is closed on that thread, and again until it
+            // is gone.
+            WaitFor(() =>
+            {
+                if (!Application.OpenForms.Cast<Form>().Contains(box))
+                    return true;
+                box.BeginInvoke(new Action(box.Close));
+                return false;
+            }, "the message box to close");
             return text;
         }
     }
