@@ -59,7 +59,8 @@ namespace WSBuilder
                 newPic.Tag = c;
                 newPic.SizeMode = PictureBoxSizeMode.StretchImage;
                 newPic.MouseHover += Card_MouseHover;
-                newPic.Click += pic_Click;
+                // A left click asks where the card goes; a right click opens its menu.
+                newPic.MouseClick += (sender, e) => { if (e.Button == MouseButtons.Left) pic_Click(sender, e); };
                 // Each picture has its own strip, so SourceControl in contextMenu_ItemClicked
                 // resolves to this picture.
                 newPic.ContextMenuStrip = GetMenuStrip(c);
