@@ -193,7 +193,11 @@ namespace WSBuilder.Tests
             Close(lobby);
 
             lobby = OpenLobby(main);
-            Ui.Run(() => Control<TextBox>(lobby, "txtName").Text = "Dave");
+            Ui.Run(() =>
+            {
+                Control<TextBox>(lobby, "txtName").Text = "Dave";
+                Control<TextBox>(lobby, "txtOppIP").Text = "127.0.0.1";
+            });
             Ui.Run(() => Control<Button>(lobby, "btnHost").PerformClick());
             rooms = Control<ListView>(lobby, "roomListView");
             for (int i = 0; i < 2; i++)
@@ -237,7 +241,11 @@ namespace WSBuilder.Tests
         {
             Form1 main = Ui.Run(() => new Form1());
             HostAndJoin lobby = OpenLobby(main);
-            Ui.Run(() => Control<TextBox>(lobby, "txtName").Text = "Dave");
+            Ui.Run(() =>
+            {
+                Control<TextBox>(lobby, "txtName").Text = "Dave";
+                Control<TextBox>(lobby, "txtOppIP").Text = "127.0.0.1";
+            });
             Ui.Run(() => Control<Button>(lobby, "btnHost").PerformClick());
             using (TcpClient join = new TcpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
             {
