@@ -455,5 +455,38 @@ namespace WSBuilder.Tests
                 port.Stop();
             }
         }
+    
+        [Fact]
+        public void DeckStockClimaxAndEventMenusPutTheCardWhereTheirTextSays()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox deck = table.Get<PictureBox>("myDeck");
+                table.Menu(deck, "To Stock");
+                Ui.WaitFor(() => table.Get<List<Card>>("stockList").Count == 1, "the top card in stock");
+                table.Menu(deck, "To Clock");
+                Ui.WaitFor(() => table.Get<PictureBox>("myClock1").Tag != null, "the top card on the clock");
+                Card top = table.Get<List<Card>>("deckList").Last();
+                table.Menu(deck, "Reveal Top");
+                Assert.Equal(top.CardNo, (string)table.Bob.Next(CommandCode.Reveal_Top).Data1);
+                Ui.WaitFor(() => table.Screen.Controls.OfType<PictureBox>().Any(p => p.Tag == top && p.Visible), "the revealed card");
+                Assert.Same(top, table.Get<List<Card>>("deckList").Last());
+                Assert.Equal(48, table.Get<List<Card>>("deckList").Count);
+
+                table.Menu(table.Get<PictureBox>("myStock1"), "Pay Cost");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the paid card in the waiting room");
+                Assert.Empty(table.Get<List<Card>>("stockList"));
+
+                PictureBox climax = table.Draw("WD-010");
+                table.Menu(climax, "Use Climax");
+                Ui.WaitFor(() => table.Get<PictureBox>("myClimax").Tag != null, "the climax in play");
+                Assert.Equal("WD-010", (string)table.Bob.Next(CommandCode.Use_Climax).Data1);
+                PictureBox ev = table.Draw("WD-007");
+                table.Menu(ev, "Use Event");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 2, "the event in the waiting room", 15);
+                Assert.Equal("WD-007", table.Get<List<Card>>("waitingRoom").Last().CardNo);
+                Assert.Equal(0, Ui.Run(() => table.Get<Panel>("myHandZone").Controls.Count));
+            }
+        }
     }
 }
