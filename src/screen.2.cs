@@ -1513,6 +1513,14 @@ namespace WSBuilder
             if (oppLevel3.Tag == null) oppLevel3.Visible = false;
             else oppLevel3.BringToFront();
 
+            updateOppDecklogList();
+        }
+
+        /// <summary>
+        /// Rewrites the opponent information panel from oppPlayer.
+        /// </summary>
+        private void updateOppDecklogList()
+        {
             richTextBox3.Clear();
             StringBuilder sb = new StringBuilder();
             sb.Append(@"{\rtf1\ansi ");

@@ -35,7 +35,7 @@ namespace WSBuilder
         List<PictureBox> waitingzoneBefore = new List<PictureBox>();
         List<Card> levelZone = new List<Card>();
         List<Card> climaxZone = new List<Card>();
-        // A card on its way to the opponent's clock.
+        // The box of a card on its way to the opponent's clock.
         PictureBox delayClock = new PictureBox();
         string StringIPAddress
         {
@@ -72,19 +72,6 @@ namespace WSBuilder
             oppDeck.Image = oppPlayer.DeckList.Count > 0 ? Properties.Resources.back : null;
         }
 
-        /// <summary>
-        /// Rewrites the opponent information panel from oppPlayer.
-        /// </summary>
-        private void updateOppDecklogList()
-        {
-            richTextBox3.Clear();
-            richTextBox3.SelectedRtf = @"{\rtf1\ansi \b IP: \b0 " + EscapeRtf(oppPlayer.IpAddress) + @" \line \b Name: \b0 " + EscapeRtf(oppPlayer.Name)
-                + @" \line \b Hand Card: \b0 " + oppPlayer.HandList.Count + @" \line \b Deck Card: \b0 " + oppPlayer.DeckList.Count
-                + @" \line \b Stock Card: \b0 " + oppPlayer.StockList.Count + @" \line \b Clock Card: \b0 " + oppPlayer.ClockList.Count
-                + @" \line \b Memory Card: \b0 " + oppPlayer.MemoryList.Count + @" \line \b Waiting Room: \b0 " + oppPlayer.WaitingRoomList.Count
-                + @" \line \b Status: \b0 " + oppPlayer.Turns + " }";
-        }
-
         private void updateOppStockList()
         {
             oppStockNumber.Text = oppPlayer.StockList.Count.ToString();
@@ -97,17 +84,10 @@ namespace WSBuilder
         private void updateOppClockList()
         {
             for (int i = 0; i < oppClockPbList.Count; i++)
-            {
-                Card card = i < oppPlayer.ClockList.Count ? listCard.FindByNo(oppPlayer.ClockList[i]) : null;
-                oppClockPbList[i].Tag = card;
-                oppClockPbList[i].Image = null;
-                if (card != null)
-                {
-                    oppClockPbList[i].Image = getTexture(card);
-                    oppClockPbList[i].Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
-                    oppClockPbList[i].BringToFront();
-                }
-            }
+                oppClockPbList[i].Tag = i < oppPlayer.ClockList.Count ? listCard.FindByNo(oppPlayer.ClockList[i]) : null;
+            RefeshOppClock();
+            foreach (PictureBox clock in oppClockPbList.Where(p => p.Tag != null))
+                clock.BringToFront();
             updateOppDecklogList();
         }
 
@@ -208,40 +188,26 @@ namespace WSBuilder
         }
 
         /// <summary>
-        /// Shows the top card and the count of both waiting rooms.
+        /// Shows the top card and the count of both waiting rooms, as the field refresh draws them.
         /// </summary>
         private void UpdateWaitingRoom()
         {
-            myWRNumber.Text = waitingRoom.Count.ToString();
-            myWaitingRoom.Image = waitingRoom.Count > 0 ? getTexture(waitingRoom.Last()) : null;
-            myWaitingRoom.Tag = waitingRoom.Count > 0 ? waitingRoom.Last() : null;
-            oppWRNumber.Text = oppPlayer.WaitingRoomList.Count.ToString();
-            oppWaitingRoom.Image = null;
-            oppWaitingRoom.Tag = null;
-            if (oppPlayer.WaitingRoomList.Count > 0)
-            {
-                oppWaitingRoom.Tag = listCard.FindByNo(oppPlayer.WaitingRoomList.Last());
-                oppWaitingRoom.Image = getTexture((Card)oppWaitingRoom.Tag);
-                oppWaitingRoom.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
-            }
+            UpdateFieldNotSynchronize();
+            updateOppInfo();
         }
 
         /// <summary>
-        /// Holds the card shown in the box until RefreshDelayClockCard puts it on the opponent's
-        /// clock.
+        /// Puts the card shown in the box at the end of the opponent's clock list;
+        /// RefreshDelayClockCard shows it.
         /// </summary>
         private void AddToDelayClock(PictureBox from)
         {
             if (from.Tag is Card)
-            {
-                delayClock.Tag = from.Tag;
                 oppPlayer.ClockList.Add(((Card)from.Tag).CardNo);
-            }
         }
 
         private void RefreshDelayClockCard()
         {
-            delayClock.Tag = null;
             updateOppClockList();
         }
 
