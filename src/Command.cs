@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using System.Text;
 using Newtonsoft.Json;
 
@@ -69,12 +70,19 @@ namespace WSBuilder
 
         /// <summary>
         /// Reads a command from a receive buffer. The buffer may be longer than the message; the
-        /// NUL bytes after it are ignored.
+        /// NUL bytes after it are ignored. Text that is no command raises SerializationException.
         /// </summary>
         public Command(byte[] buffer)
         {
             string json = Encoding.UTF8.GetString(buffer).TrimEnd('\0');
-            JsonConvert.PopulateObject(json, this);
+            try
+            {
+                JsonConvert.PopulateObject(json, this);
+            }
+            catch (JsonException e)
+            {
+                throw new SerializationException(e.Message, e);
+            }
         }
 
         public byte[] Serialize()

@@ -1780,10 +1780,11 @@ namespace WSBuilder
             Color color = Color.Red;
             string time = DateTime.Now.ToString("HH:mm:ss tt");
             sb.Append(@"{\rtf1\ansi\deff0 {\colortbl;\red255\green0\blue0;\red0\green0\blue255;}");
-            sb.Append(@"\cf2 [" + time + "] " + EscapeRtf(name) + " " + EscapeRtf(log) + @" \line}");
+            sb.Append(@"\cf2 [" + time + "] " + EscapeRtf(name) + " " + EscapeRtf(log) + "}");
 
             txtLogger.Select(txtLogger.TextLength, 0);
             txtLogger.SelectedRtf = sb.ToString();
+            txtLogger.AppendText(Environment.NewLine);
             txtLogger.Focus();
             txtLogger.SelectionStart = txtLogger.TextLength;
         }

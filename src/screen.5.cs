@@ -506,10 +506,7 @@ namespace WSBuilder
                     builder.Append("[" + str2 + @"] \b " + me.Name + @": \b0  }");
                     txtChatLog.Select(txtChatLog.TextLength, 0);
                     txtChatLog.SelectedRtf = builder.ToString();
-                    txtChatLog.AppendText(text);
-                    string str3 = @"{\rtf1\ansi \line }";
-                    txtChatLog.Select(txtChatLog.TextLength, 0);
-                    txtChatLog.SelectedRtf = str3;
+                    txtChatLog.AppendText(text + Environment.NewLine);
                     txtChatLog.Focus();
                     // Focusing the log and moving the caret to the end scrolls it to the newest
                     // line before focus goes back to the input box.

@@ -715,10 +715,7 @@ namespace WSBuilder
             sb.Append(@"[" + timeLog + @"] \b " + oppPlayer.Name + @": \b0  }");
             txtChatLog.Select(txtChatLog.TextLength, 0);
             txtChatLog.SelectedRtf = sb.ToString();
-            txtChatLog.AppendText(chat);
-            String newLine = @"{\rtf1\ansi \line }";
-            txtChatLog.Select(txtChatLog.TextLength, 0);
-            txtChatLog.SelectedRtf = newLine;
+            txtChatLog.AppendText(chat + Environment.NewLine);
 
             //scroll down
             txtChatLog.Focus();

@@ -42,7 +42,7 @@ namespace WSBuilder.Tests
             List<string> texts = codes.Select(CommandAttribute.TextOf).ToList();
             Assert.Equal(texts.Count, texts.Distinct().Count());
             Assert.All(codes, code => Assert.Equal(code, new Command(new Command(code).Serialize()).Command_Code));
-            Assert.Throws<JsonSerializationException>(() => new Command(Encoding.UTF8.GetBytes("{\"Command_Code\":\"NO_SUCH\"}")));
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new Command(Encoding.UTF8.GetBytes("{\"Command_Code\":\"NO_SUCH\"}")));
         }
 
         static JsonSerializerSettings LobbySettings()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -33,6 +34,15 @@ namespace WSBuilder.Tests
         static void Start()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // WD-003 gets a mark in its top left corner, so that a turned card can be told from an
+            // upright one.
+            using (Bitmap picture = new Bitmap(130, 182))
+            using (Graphics paint = Graphics.FromImage(picture))
+            {
+                paint.Clear(Color.White);
+                paint.FillRectangle(Brushes.Black, 0, 0, 30, 30);
+                picture.Save("Resources/WD-003.png", System.Drawing.Imaging.ImageFormat.Png);
+            }
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {

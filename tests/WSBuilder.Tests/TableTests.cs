@@ -220,8 +220,22 @@ namespace WSBuilder.Tests
                 table.Echo(CommandCode.Character_Change_Zone);
                 PictureBox oppTarget = table.Get<PictureBox>("oppChar4");
                 Ui.WaitFor(() => oppTarget.Tag != null && opposite.Tag == null, "the opponent's card in the other slot");
-                Assert.Equal(Ui.Run(() => table.Get<PictureBox>("oppChar5").Location), Ui.Run(() => table.Get<PictureBox>("oppChar5").Location));
+
+                Assert.False(MarkAtTopLeft(oppTarget));
+                table.Menu(target, "Reverse");
+                Ui.WaitFor(() => !MarkAtTopLeft(target), "the card to turn");
+                table.Echo(CommandCode.Reverse_Card);
+                Ui.WaitFor(() => MarkAtTopLeft(oppTarget), "the opponent's card to turn");
             }
+        }
+
+        /// <summary>
+        /// Whether the box shows WD-003's mark at the top left, as an upright card of mine and a
+        /// reversed card of the opponent's do.
+        /// </summary>
+        static bool MarkAtTopLeft(PictureBox box)
+        {
+            return Ui.Run(() => box.Image != null && ((Bitmap)box.Image).GetPixel(5, 5).ToArgb() == Color.Black.ToArgb());
         }
 
         [Fact]
@@ -300,7 +314,7 @@ namespace WSBuilder.Tests
                 Assert.Same(card, Ui.Run(() => table.Get<PictureBox>("myLevel1").Tag));
                 Assert.Empty(table.Get<List<PictureBox>>("clockPicboxList"));
                 Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
-                Assert.Equal(CommandCode.Level_Up, table.Bob.Next(CommandCode.Level_Up).Command_Code);
+                Assert.Equal(3, (int)table.Bob.Next(CommandCode.Level_Up).Data1);
             }
         }
 
@@ -404,10 +418,14 @@ namespace WSBuilder.Tests
                 TextBox chat = table.Get<TextBox>("txtChat");
                 Ui.Run(() => chat.Text = "good game");
                 Ui.Run(() => Ui.Call(table.Screen, "txtChat_KeyDown", chat, new KeyEventArgs(Keys.Return)));
-                Assert.Matches("Alice: +good game", Ui.Run(() => table.Text("txtChatLog")));
                 Assert.Equal("", Ui.Run(() => chat.Text));
                 table.Echo(CommandCode.Send_Message);
-                Ui.WaitFor(() => System.Text.RegularExpressions.Regex.IsMatch(table.Text("txtChatLog"), "Bob: +good game"), "the opponent's line in the chat log");
+                Ui.WaitFor(() => table.Text("txtChatLog").Contains("Bob"), "the opponent's line in the chat log");
+                // Each message and each log entry stands on a line of its own.
+                string[] lines = Ui.Run(() => table.Get<RichTextBox>("txtChatLog").Lines);
+                Assert.Matches(@"^\[[^\]]*\] Alice: +good game$", lines[0]);
+                Assert.Matches(@"^\[[^\]]*\] Bob: +good game$", lines[1]);
+                Assert.Contains(Ui.Run(() => table.Get<RichTextBox>("txtLogger").Lines), line => System.Text.RegularExpressions.Regex.IsMatch(line, @"^\[[^\]]*\] Bob good game$"));
             }
         }
 
@@ -438,6 +456,21 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Get<System.Threading.Thread>("receiverThread") != receiver, "the receiver to restart");
                 table.Bob.Send(new Command(CommandCode.Send_Message, "still here"));
                 Ui.WaitFor(() => table.Text("txtChatLog").Contains("still here"), "the message after the restart");
+            }
+        }
+
+        [Fact]
+        public void AMessageCutShortDoesNotStopTheCommandsAfterIt()
+        {
+            using (Table table = new Table())
+            {
+                System.Threading.Thread receiver = table.Get<System.Threading.Thread>("receiverThread");
+                byte[] message = new Command(CommandCode.Send_Message, "lost").Serialize();
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", 43006))
+                    client.GetStream().Write(message, 0, message.Length / 2);
+                Ui.WaitFor(() => table.Get<System.Threading.Thread>("receiverThread") != receiver, "the receiver to start again");
+                table.Bob.Send(new Command(CommandCode.Send_Message, "next one"));
+                Ui.WaitFor(() => table.Text("txtChatLog").Contains("next one"), "the message after the cut-short one");
             }
         }
 
