@@ -60,7 +60,7 @@ namespace WSBuilder
                 newPic.SizeMode = PictureBoxSizeMode.StretchImage;
                 newPic.MouseHover += Card_MouseHover;
                 // A left click asks where the card goes; a right click opens its menu.
-                newPic.MouseClick += (sender, e) => { if (e.Button == MouseButtons.Left) pic_Click(sender, e); };
+                newPic.MouseClick += (sender, e) => { if (e.Button == MouseButtons.Left && IsMyZone) pic_Click(sender, e); };
                 // Each picture has its own strip, so SourceControl in contextMenu_ItemClicked
                 // resolves to this picture.
                 newPic.ContextMenuStrip = GetMenuStrip(c);
@@ -178,7 +178,7 @@ namespace WSBuilder
                         owner.tempCard = card;
                         owner.pb = Text == "Deck" ? owner.myDeck : Text == "Stock" ? owner.myStock1 : Text == "Memory" ? owner.myMemory : owner.myWaitingRoom;
                         owner.tempIndex = i;
-                        Dispose();
+                        Close();
                     }
                     else if(res== "To Waiting Room")
                     {
@@ -247,6 +247,11 @@ namespace WSBuilder
                             owner.deckList.RemoveAt(i);
                             owner.pb = owner.myDeck;
                         }
+                        else if (Text == "Stock")
+                        {
+                            owner.stockList.RemoveAt(i);
+                            owner.pb = owner.myStock1;
+                        }
                         owner.HandToMemory(card);
                         owner.Synchronize();
                         pb.Dispose();
@@ -291,6 +296,11 @@ namespace WSBuilder
                         {
                             owner.deckList.RemoveAt(i);
                         }
+                        else if (Text == "Stock")
+                        {
+                            owner.stockList.RemoveAt(i);
+                        }
+                        owner.levelSender(card, Text);
                         pb.Dispose();
                         rePositionCard();
                         owner.UpdateField();
@@ -351,6 +361,10 @@ namespace WSBuilder
                         {
                             owner.deckList.RemoveAt(i);
                         }
+                        else if (Text == "Stock")
+                        {
+                            owner.stockList.RemoveAt(i);
+                        }
                         pb.Dispose();
                         rePositionCard();
                         owner.UpdateField();
@@ -392,6 +406,10 @@ namespace WSBuilder
                         else if (Text == "Deck")
                         {
                             owner.deckList.RemoveAt(i);
+                        }
+                        else if (Text == "Stock")
+                        {
+                            owner.stockList.RemoveAt(i);
                         }
                         owner.UpdateField();
                         pb.Dispose();
@@ -438,6 +456,16 @@ namespace WSBuilder
 
         private void contextMenu_Opening(object sender,System.ComponentModel.CancelEventArgs e)
         {
+            e.Cancel = !IsMyZone;
+        }
+
+        /// <summary>
+        /// Whether this view shows one of my own zones, whose cards can be moved. The opponent's
+        /// zones are only looked at.
+        /// </summary>
+        private bool IsMyZone
+        {
+            get { return Text == "Deck" || Text == "Waiting Room" || Text == "Memory" || Text == "Stock"; }
         }
 
         /// <summary>
@@ -463,8 +491,8 @@ namespace WSBuilder
                 else if (Text == "Deck") { owner.pb = owner.myDeck; }
                 else if (Text == "Stock") { owner.pb = owner.myStock1; }
                 else if (Text == "Waiting Room") { owner.pb = owner.myWaitingRoom; }
-                // The dialog hides and is then disposed. The stage move is completed by the
-                // owner's toStage_Click handler, using tempCard and tempIndex.
+                // The dialog hides and then closes, which ends its modal run. The stage move is
+                // completed by the owner's toStage_Click handler, using tempCard and tempIndex.
                 Hide();
                 foreach (var Card in owner.stagePicboxList)
                 {
@@ -474,7 +502,7 @@ namespace WSBuilder
                 }
                 owner.tempCard = card;
                 owner.tempIndex = i;
-                Dispose();
+                Close();
             }
             else if(selectedText== "To Waiting Room")
             {

@@ -1092,6 +1092,15 @@ namespace WSBuilder
             Sender(CommandCode.Add_Card, card.CardNo, from, index);
         }
 
+        /// <summary>
+        /// Tells the opponent that the card went from the named zone to the level zone, as
+        /// HandToLevel does.
+        /// </summary>
+        public void levelSender(Card card, String from)
+        {
+            Sender(CommandCode.To_Level, card.CardNo, from, 0);
+        }
+
 
         //============================================= Direct mode event action =============================================
         private void fullDamage()

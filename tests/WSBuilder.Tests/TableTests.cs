@@ -405,8 +405,113 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
                 Ui.Post(() => Ui.Call(table.Screen, "viewOppWaitingRoom_Click", null, System.EventArgs.Empty));
                 Form theirs = OpenForm("Opponent Waiting Room");
-                Assert.Equal(card.CardNo, Ui.Run(() => ((Card)Ui.Get<Panel>(theirs, "mainPanel").Controls[0].Tag).CardNo));
+                PictureBox their = Ui.Run(() => (PictureBox)Ui.Get<Panel>(theirs, "mainPanel").Controls[0]);
+                Assert.Equal(card.CardNo, Ui.Run(() => ((Card)their.Tag).CardNo));
+                // The opponent's cards are only looked at: a click asks nothing, no menu opens.
+                Ui.Post(() => Ui.Call(their, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                MsgBox asked = Ui.Run(() => Application.OpenForms.OfType<MsgBox>().FirstOrDefault());
+                if (asked != null)
+                    Ui.Run(() => asked.Close());
+                Assert.Null(asked);
+                Assert.False(Ui.Run(() => { their.ContextMenuStrip.Show(their, new Point(1, 1)); return their.ContextMenuStrip.Visible; }));
                 Ui.Run(() => theirs.Close());
+            }
+        }
+
+        /// <summary>
+        /// Clicks the view's card at this index and picks the move in the choice that opens.
+        /// </summary>
+        static void Choose(Form view, int index, string move)
+        {
+            PictureBox picked = Ui.Run(() => (PictureBox)Ui.Get<Panel>(view, "mainPanel").Controls[index]);
+            Ui.Post(() => Ui.Call(view, "pic_Click", picked, System.EventArgs.Empty));
+            MsgBox choice = null;
+            Ui.WaitFor(() => (choice = Application.OpenForms.OfType<MsgBox>().FirstOrDefault(m => m.Visible)) != null, "the move choice");
+            Ui.Run(() => Ui.Get<FlowLayoutPanel>(choice, "movePanel").Controls.OfType<Button>().First(b => b.Text == move).PerformClick());
+        }
+
+        /// <summary>
+        /// How many windows Mono's X11 driver still counts as modal; while it counts one, no other
+        /// window of the program takes the pointer or the keyboard.
+        /// </summary>
+        static int ModalWindows()
+        {
+            System.Reflection.FieldInfo stack = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("ModalWindows", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            return Ui.Run(() => ((System.Collections.Stack)stack.GetValue(null)).Count);
+        }
+
+        [Fact]
+        public void ToStageFromAZoneViewEndsTheViewAndPutsTheCardOnStage()
+        {
+            using (Table table = new Table())
+            {
+                // From the deck view, through the move choice.
+                bool back = false;
+                ToolStripItem viewLibrary = Ui.Run(() => table.Get<PictureBox>("myDeck").ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "View Library"));
+                Ui.Post(() => { Ui.Call(table.Screen, "deck_ContextMenu_ItemClicked", null, new ToolStripItemClickedEventArgs(viewLibrary)); back = true; });
+                Form view = OpenForm("Deck");
+                Card card = Ui.Run(() => (Card)Ui.Get<Panel>(view, "mainPanel").Controls[0].Tag);
+                Choose(view, 0, "To Stage");
+                Ui.WaitFor(() => back, "the deck view to end");
+                Assert.Equal(0, ModalWindows());
+                PictureBox slot = table.Get<PictureBox>("myChar2");
+                Ui.Run(() => Ui.Call(table.Screen, "toStage_Click", slot, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Ui.WaitFor(() => slot.Tag != null, "the card on the stage");
+                Assert.Same(card, Ui.Run(() => slot.Tag));
+                Assert.Equal(49, table.Get<List<Card>>("deckList").Count);
+                table.Echo(CommandCode.My_Info);
+                Ui.WaitFor(() => table.Get<PictureBox>("oppChar2").Tag != null, "the card on the opponent's stage");
+
+                // From the memory view, through the card's own menu.
+                PictureBox hand = table.Draw("WD-004");
+                table.Menu(hand, "To Memory");
+                Ui.WaitFor(() => table.Get<List<Card>>("memoryList").Count == 1, "the card in memory");
+                back = false;
+                Ui.Post(() => { Ui.Call(table.Screen, "myMemory_Click", null, System.EventArgs.Empty); back = true; });
+                view = OpenForm("Memory");
+                table.Menu(Ui.Run(() => Ui.Get<Panel>(view, "mainPanel").Controls[0]), "To Stage");
+                Ui.WaitFor(() => back, "the memory view to end");
+                Assert.Equal(0, ModalWindows());
+                slot = table.Get<PictureBox>("myChar3");
+                Ui.Run(() => Ui.Call(table.Screen, "toStage_Click", slot, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Ui.WaitFor(() => slot.Tag != null, "the memory card on the stage");
+                Assert.Equal("WD-004", Ui.Run(() => ((Card)slot.Tag).CardNo));
+                Assert.Empty(table.Get<List<Card>>("memoryList"));
+            }
+        }
+
+        [Fact]
+        public void MovesFromTheStockViewTakeTheCardOutOfTheStock()
+        {
+            using (Table table = new Table())
+            {
+                List<Card> stock = table.Get<List<Card>>("stockList");
+                for (int i = 1; i <= 4; i++)
+                {
+                    table.Menu(table.Get<PictureBox>("myDeck"), "To Stock");
+                    Ui.WaitFor(() => stock.Count == i, "the card in stock");
+                }
+                List<Card> cards = Ui.Run(() => stock.ToList());
+                table.Menu(table.Get<PictureBox>("myStock1"), "View Stock");
+                Form view = OpenForm("Stock");
+
+                Choose(view, 0, "To Memory");
+                Ui.WaitFor(() => table.Get<List<Card>>("memoryList").Count == 1, "the card in memory");
+                Assert.Equal(3, stock.Count);
+                Choose(view, 0, "To Clock");
+                Assert.Same(cards[1], Ui.Run(() => table.Get<PictureBox>("myClock1").Tag));
+                Assert.Equal(2, stock.Count);
+                Choose(view, 0, "To Level Zone");
+                Assert.Same(cards[2], Ui.Run(() => table.Get<PictureBox>("myLevel1").Tag));
+                Assert.Equal(1, stock.Count);
+                Command level = table.Bob.Next(CommandCode.To_Level);
+                Assert.Equal(cards[2].CardNo, (string)level.Data1);
+                Assert.Equal("Stock", (string)level.Data2);
+                Choose(view, 0, "To Top Deck");
+                Assert.Same(cards[3], table.Get<List<Card>>("deckList").Last());
+                Assert.Empty(stock);
+                Assert.Equal("0", Ui.Run(() => table.Text("myStockNumber")));
+                Ui.Run(() => view.Close());
             }
         }
 
