@@ -20,7 +20,7 @@ namespace WSBuilder
         #region Main
         private void HandleCommand2(Command c)
         {
-            UpdateInfo update = new UpdateInfo(updateOppInfo);
+            update = new UpdateInfo(updateOppInfo);
             UpdateInfo updateField = new UpdateInfo(UpdateField);
             UpdateInfo updateNotSynchronize = new UpdateInfo(UpdateFieldNotSynchronize);
             RollDice rollDice = new RollDice(this.rollDice);
@@ -29,6 +29,10 @@ namespace WSBuilder
             Card card = null;
             MoveCard moveCard = null;
             int index = 0;
+            // Each move names the zone its card comes from; a card that leaves the climax box
+            // leaves the opponent's view of it too.
+            if ("Climax".Equals(c.Data2))
+                this.Invoke(new Action(() => defaultStatePicbox(oppClimax)));
             switch (c.Command_Code)
             {
                 case CommandCode.Check_Status:
@@ -1069,6 +1073,9 @@ namespace WSBuilder
                         AddToDelayClock(delayClock);
                         RefreshDelayClockCard();
                         RefreshClock();
+                        PictureBox level = oppLevel1.Image == null ? oppLevel1 : oppLevel2.Image == null ? oppLevel2 : oppLevel3.Image == null ? oppLevel3 : null;
+                        if (level != null)
+                            oppLevelToScreen(MyExtensions.FindByNo(listCard, (string)c.Data1), level);
                     };
 
                     this.Invoke(toLevel);
@@ -1081,6 +1088,12 @@ namespace WSBuilder
                         oppPlayer.DamageList.Add(card.CardNo);
                         oppPlayer.DeckList.Remove(card.CardNo);
                         updateOppDeckList();
+                        PictureBox damageCard = new PictureBox { Width = 65, Height = 91, Location = GetOppDamageLocation(), SizeMode = PictureBoxSizeMode.StretchImage };
+                        oppDamageZone.Add(damageCard);
+                        Controls.Add(damageCard);
+                        damageCard.BringToFront();
+                        UpdateDamage();
+                        oppDamageToScreen(card, damageCard);
                     };
                     this.Invoke(action);
                     break;
@@ -1088,6 +1101,13 @@ namespace WSBuilder
                     Action trigger = () =>
                     {
                         Sound(1);
+                        card = MyExtensions.FindByNo(listCard, (string)c.Data1);
+                        // The trigger card stands face up where the opponent's reveals stand.
+                        PictureBox triggerCard = new PictureBox { Location = new Point(590, 151), Width = 65, Height = 91, Image = getTexture(card), Tag = card, SizeMode = PictureBoxSizeMode.StretchImage, Visible = false };
+                        triggerCard.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
+                        triggerCard.MouseHover += SearchPicBox_MouseHover;
+                        Controls.Add(triggerCard);
+                        oppTriggerToStock(card, triggerCard);
                     };
                     this.Invoke(trigger);
                     break;
@@ -1096,6 +1116,7 @@ namespace WSBuilder
                     {
                         Sound(1);
                         setLog(oppPlayer.Name, "uses a climax card.");
+                        oppClimaxPhase(MyExtensions.FindByNo(listCard, (string)c.Data1));
                     };
                     this.Invoke(climax);
                     break;
@@ -1170,6 +1191,9 @@ namespace WSBuilder
                         }
 
                         RefeshOppClock();
+                        Action next = null;
+                        next = () => oppAnimateDamageToPlayer(next);
+                        next();
                     };
                     this.Invoke(itemDamage);
                     break;
@@ -1186,6 +1210,8 @@ namespace WSBuilder
                             oppDmgZone.Tag = null;
                             updateOppDeckList();
                         }
+                        if (oppDamageZone.Count > 0)
+                            oppCancelDamage();
                     };
 
                     this.Invoke(action);
@@ -1216,6 +1242,7 @@ namespace WSBuilder
                     Action levelUp = () =>
                     {
                         Sound(1);
+                        oppRemoveClock(c);
                     };
                     this.Invoke(levelUp);
                     break;

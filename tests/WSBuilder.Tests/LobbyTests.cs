@@ -227,8 +227,8 @@ namespace WSBuilder.Tests
         static void Leave(screen table)
         {
             // The table plays against itself here, since its opponent's address is this machine;
-            // it is left once its own handshake is over.
-            Ui.WaitFor(() => Ui.Get<bool>(table, "status"), "the table's handshake");
+            // it is left once its own handshake is over, which ends with its own information.
+            Ui.WaitFor(() => Ui.Get<bool>(table, "IsMyInfo"), "the table's handshake");
             Ui.Run(() =>
             {
                 table.End_Receiver();

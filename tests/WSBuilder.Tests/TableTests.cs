@@ -293,6 +293,7 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
                 table.Echo(CommandCode.Cancel_Damage, CommandCode.My_Info);
                 Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
+                Ui.WaitFor(() => table.Get<List<PictureBox>>("oppDamageZone").Count == 0, "the opponent's damage row to empty");
             }
         }
 
@@ -318,6 +319,57 @@ namespace WSBuilder.Tests
             }
         }
 
+        static string CardNo(PictureBox box)
+        {
+            return Ui.Run(() => box.Tag == null ? null : ((Card)box.Tag).CardNo);
+        }
+
+        [Fact]
+        public void TheOpponentsLevelClimaxDamageAndTriggerCardsShowOnMyTable()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox[] clock = Enumerable.Range(1, 7).Select(i => table.Get<PictureBox>("oppClock" + i)).ToArray();
+                table.Bob.Send(new Command(CommandCode.To_Level, "WD-006", "Hand", 0));
+                Ui.WaitFor(() => CardNo(table.Get<PictureBox>("oppLevel1")) == "WD-006", "the card on the opponent's level");
+
+                Player bob = new Player("Bob", "::1", System.IO.File.ReadAllLines("Resources/deck.txt").Take(40).ToList());
+                bob.ClockList.AddRange(new[] { "WD-001", "WD-002", "WD-004", "WD-005", "WD-007", "WD-008", "WD-009" });
+                table.Bob.Send(new Command(CommandCode.My_Info, bob));
+                Ui.WaitFor(() => CardNo(clock[6]) == "WD-009", "the opponent's full clock");
+                table.Bob.Send(new Command(CommandCode.Level_Up, 3));
+                Ui.WaitFor(() => CardNo(table.Get<PictureBox>("oppLevel2")) == "WD-004", "the chosen clock card on the opponent's level", 15);
+                Ui.WaitFor(() => clock.All(box => box.Tag == null), "the rest of the opponent's clock to leave", 15);
+
+                table.Bob.Send(new Command(CommandCode.Use_Climax, "WD-010"));
+                Ui.WaitFor(() => CardNo(table.Get<PictureBox>("oppClimax")) == "WD-010", "the opponent's climax");
+                table.Bob.Send(new Command(CommandCode.To_WaitingRoom, "WD-010", "Climax", 0));
+                Ui.WaitFor(() => table.Get<PictureBox>("oppClimax").Image == null, "the climax to leave the opponent's climax box");
+
+                List<PictureBox> damage = table.Get<List<PictureBox>>("oppDamageZone");
+                table.Bob.Send(new Command(CommandCode.Take_Damage, "WD-001"));
+                table.Bob.Send(new Command(CommandCode.Take_Damage, "WD-002"));
+                Ui.WaitFor(() => damage.Count == 2 && damage.All(box => box.Visible && box.Tag != null), "the opponent's damage row");
+                table.Bob.Send(new Command(CommandCode.Damage_To_Clock));
+                Ui.WaitFor(() => damage.Count == 0, "the damage to leave the row");
+                Assert.Equal(new[] { "WD-001", "WD-002" }, clock.Select(CardNo).Where(no => no != null));
+                bob.ClockList = new List<string> { "WD-001", "WD-002" };
+                table.Bob.Send(new Command(CommandCode.My_Info, bob));
+                Ui.WaitFor(() => table.Text("richTextBox3").Contains("Clock Card: 2"), "the opponent's information");
+                Assert.Equal(new[] { "WD-001", "WD-002" }, clock.Select(CardNo).Where(no => no != null));
+
+                table.Bob.Send(new Command(CommandCode.Take_Damage, "WD-003"));
+                Ui.WaitFor(() => damage.Count == 1, "a damage card");
+                table.Bob.Send(new Command(CommandCode.Cancel_Damage));
+                Ui.WaitFor(() => damage.Count == 0, "the cancelled damage to leave the row");
+
+                table.Bob.Send(new Command(CommandCode.Trigger, "WD-005"));
+                PictureBox shown = null;
+                Ui.WaitFor(() => (shown = table.Screen.Controls.OfType<PictureBox>().FirstOrDefault(p => p.Visible && p.Location == new Point(590, 151) && CardNo(p) == "WD-005")) != null, "the opponent's trigger card");
+                Ui.WaitFor(() => shown.IsDisposed, "the trigger card to go to the stock", 15);
+            }
+        }
+
         [Fact]
         public void TriggerPutsTheTopCardInStockAndConcentrateInTheWaitingRoom()
         {
@@ -330,7 +382,6 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Get<List<Card>>("stockList").Count == 1, "the trigger card in stock", 15);
                 Assert.Same(top, table.Get<List<Card>>("stockList")[0]);
                 Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
-                table.Bob.Send(trigger);
                 table.Echo(CommandCode.My_Info);
                 Ui.WaitFor(() => table.Text("oppStockNumber") == "1", "the opponent's stock");
 
