@@ -1261,36 +1261,20 @@ namespace WSBuilder
                     action = delegate ()
                     {
                         Sound(1);
-                        oppStagePbList[f].Image = null;
-                        oppStagePbList[t].Image = fromBitmap;
                         oppPlayer.StageList[f] = null;
                         oppPlayer.StageList[t] = card.CardNo;
-                        oppStagePbList[t].Tag = card;
-                        if ((fromRest == false && toRest == true) || (fromRest == true && toRest == true))
-                        {
-                            oppStagePbList[t].Height = 65;
-                            oppStagePbList[t].Width = 91;
-                            oppStagePbList[t].Location = new Point(oppStagePbList[t].Location.X - 12, oppStagePbList[t].Location.Y + 12);
-                        }
-                        else if (fromRest == true && toRest == false)
-                        {
-                            oppStagePbList[t].Height = 91;
-                            oppStagePbList[t].Width = 65;
-                            oppStagePbList[t].Location = new Point(oppStagePbList[t].Location.X + 12, oppStagePbList[t].Location.Y - 12);
-                        }
-                        else if (fromRest == false && toRest == false)
-                        {
-                            oppStagePbList[t].Height = 91;
-                            oppStagePbList[t].Width = 65;
-                        }
-
-                        oppStagePbList[f].Width = 65;
-                        oppStagePbList[f].Height = 91;
                         oppStagePbList[t].MouseClick += CharacterStageClick;
                         oppStagePbList[t].MouseClick += oppPlayChracter;
                     };
-
-                    this.Invoke(moveCard, card, oppStagePbList[f], oppStagePbList[t], RotateFlipType.Rotate180FlipNone, action, new object[0]);
+                    // Both slots take their cards before the move is shown: the mover's information,
+                    // which redraws a slot that holds another card, can come before the move ends.
+                    this.Invoke(new Action(() =>
+                    {
+                        PictureBox start = new PictureBox { Location = oppStagePbList[f].PointToScreen(Point.Empty) };
+                        defaultStatePicbox(oppStagePbList[f]);
+                        oppAnimateFieldMove(card, f, t, fromRest, toRest, fromBitmap);
+                        moveCard(card, start, oppStagePbList[t], RotateFlipType.Rotate180FlipNone, action);
+                    }));
 
                     break;
                 case CommandCode.Update_Power_Character:
@@ -1514,14 +1498,12 @@ namespace WSBuilder
                 oppMemory.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
                 oppMemory.Tag = oppPlayer.MemoryList.Last();
             }
+            // A filled slot keeps the power its card came with (updateOppStageList) or was given
+            // since (Update_Power_Character).
             foreach (PictureBox pb in oppStagePbList)
             {
-                if (pb.Tag != null)
-                {
-                    Card card = (Card)pb.Tag;
-                    oppPowerList[oppStagePbList.IndexOf(pb)].Text = card.CardPower.ToString();
-                }
-                else oppPowerList[oppStagePbList.IndexOf(pb)].Text = "";
+                if (pb.Tag == null)
+                    oppPowerList[oppStagePbList.IndexOf(pb)].Text = "";
             }
             RefeshOppClock();
             oppPlayer.ClockList.Clear();

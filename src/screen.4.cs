@@ -800,6 +800,7 @@ namespace WSBuilder
         private void btnEndTurn_Click(object sender, EventArgs e)
         {
             me.Turns = Player.Turn.End;
+            oppPlayer.Turns = Player.Turn.Start;
             UpdateFieldNotSynchronize();
             Sender(CommandCode.End_Turn);
         }

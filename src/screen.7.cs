@@ -559,7 +559,7 @@ namespace WSBuilder
                 }
             }
 
-            oppPowerList[touch].Text = "";
+            oppPowerList[touch].Text = oppStagePbList[touch].Tag == null ? "" : ((Card)oppStagePbList[touch].Tag).CardPower.ToString();
             oppStagePbList[target].Image = fromBitmap;
             oppStagePbList[target].Tag = card;
             oppStagePbList[target].SizeMode = PictureBoxSizeMode.StretchImage;

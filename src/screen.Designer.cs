@@ -1088,6 +1088,7 @@ namespace WSBuilder
             this.oppClock7.Location = new System.Drawing.Point(507, 12);
             this.oppClock7.Name = "oppClock7";
             this.oppClock7.Size = new System.Drawing.Size(65, 91);
+            this.oppClock7.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock7.TabIndex = 91;
             this.oppClock7.TabStop = false;
             // 
@@ -1097,6 +1098,7 @@ namespace WSBuilder
             this.oppClock6.Location = new System.Drawing.Point(532, 12);
             this.oppClock6.Name = "oppClock6";
             this.oppClock6.Size = new System.Drawing.Size(65, 91);
+            this.oppClock6.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock6.TabIndex = 90;
             this.oppClock6.TabStop = false;
             // 
@@ -1106,6 +1108,7 @@ namespace WSBuilder
             this.oppClock5.Location = new System.Drawing.Point(557, 12);
             this.oppClock5.Name = "oppClock5";
             this.oppClock5.Size = new System.Drawing.Size(65, 91);
+            this.oppClock5.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock5.TabIndex = 89;
             this.oppClock5.TabStop = false;
             // 
@@ -1115,6 +1118,7 @@ namespace WSBuilder
             this.oppClock4.Location = new System.Drawing.Point(582, 12);
             this.oppClock4.Name = "oppClock4";
             this.oppClock4.Size = new System.Drawing.Size(65, 91);
+            this.oppClock4.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock4.TabIndex = 88;
             this.oppClock4.TabStop = false;
             // 
@@ -1124,6 +1128,7 @@ namespace WSBuilder
             this.oppClock3.Location = new System.Drawing.Point(607, 12);
             this.oppClock3.Name = "oppClock3";
             this.oppClock3.Size = new System.Drawing.Size(65, 91);
+            this.oppClock3.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock3.TabIndex = 87;
             this.oppClock3.TabStop = false;
             // 
@@ -1133,6 +1138,7 @@ namespace WSBuilder
             this.oppClock2.Location = new System.Drawing.Point(632, 12);
             this.oppClock2.Name = "oppClock2";
             this.oppClock2.Size = new System.Drawing.Size(65, 91);
+            this.oppClock2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock2.TabIndex = 86;
             this.oppClock2.TabStop = false;
             // 
@@ -1142,6 +1148,7 @@ namespace WSBuilder
             this.oppClock1.Location = new System.Drawing.Point(657, 12);
             this.oppClock1.Name = "oppClock1";
             this.oppClock1.Size = new System.Drawing.Size(65, 91);
+            this.oppClock1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppClock1.TabIndex = 85;
             this.oppClock1.TabStop = false;
             // 
@@ -1250,6 +1257,7 @@ namespace WSBuilder
             this.oppWaitingRoom.Location = new System.Drawing.Point(381, 119);
             this.oppWaitingRoom.Name = "oppWaitingRoom";
             this.oppWaitingRoom.Size = new System.Drawing.Size(65, 91);
+            this.oppWaitingRoom.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppWaitingRoom.TabIndex = 78;
             this.oppWaitingRoom.TabStop = false;
             this.oppWaitingRoom.Click += new System.EventHandler(this.viewOppWaitingRoom_Click);
@@ -1270,6 +1278,7 @@ namespace WSBuilder
             this.oppMemory.Location = new System.Drawing.Point(369, 222);
             this.oppMemory.Name = "oppMemory";
             this.oppMemory.Size = new System.Drawing.Size(91, 65);
+            this.oppMemory.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.oppMemory.TabIndex = 76;
             this.oppMemory.TabStop = false;
             this.oppMemory.Click += new System.EventHandler(this.viewOppMemoryClick);

@@ -134,6 +134,13 @@ namespace WSBuilder.Tests
                 table.Bob.Send(change);
                 Ui.WaitFor(() => table.Text("OppCharPower3") == "6500", "the opponent's power box");
                 Assert.Equal("", Ui.Run(() => table.Text("OppCharPower2")));
+                // The power stays through the opponent's next move.
+                Player bob = new Player("Bob", "::1");
+                bob.StageList[2] = "WD-003";
+                bob.HandList.Add("WD-001");
+                table.Bob.Send(new Command(CommandCode.My_Info, bob));
+                Ui.WaitFor(() => table.Text("richTextBox3").Contains("Hand Card: 1"), "the opponent's next information");
+                Assert.Equal("6500", Ui.Run(() => table.Text("OppCharPower3")));
             }
         }
 
@@ -162,6 +169,8 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Get<PictureBox>("myClock1").Tag != null, "the card on the clock");
                 table.Echo(CommandCode.To_Clock, CommandCode.My_Info);
                 Ui.WaitFor(() => table.Get<PictureBox>("oppClock1").Tag != null, "the opponent's clock");
+                // The opponent's piles show the whole card, as mine do.
+                Assert.All(new[] { "oppClock1", "oppMemory", "oppWaitingRoom" }, box => Assert.Equal(PictureBoxSizeMode.StretchImage, Ui.Run(() => table.Get<PictureBox>(box).SizeMode)));
 
                 card = table.Draw("WD-004");
                 table.Menu(card, "To Stock");
@@ -201,32 +210,69 @@ namespace WSBuilder.Tests
         {
             using (Table table = new Table())
             {
-                PictureBox slot = OnStage(table, "WD-003", "myChar1");
-                PictureBox opposite = table.Get<PictureBox>("oppChar1");
-                table.Menu(slot, "Rest");
-                Ui.WaitFor(() => slot.Width == 91, "the card to rest");
-                table.Echo(CommandCode.Rest_Card);
-                Ui.WaitFor(() => opposite.Width == 91, "the opponent's card to rest");
-                table.Menu(slot, "Rest");
-                Ui.WaitFor(() => slot.Width == 65, "the card to stand");
-                table.Echo(CommandCode.Rest_Card);
-                Ui.WaitFor(() => opposite.Width == 65, "the opponent's card to stand");
-
-                table.Menu(slot, "Change Zone");
-                PictureBox target = table.Get<PictureBox>("myChar4");
-                Ui.WaitFor(() => target.BackColor == Color.Aqua, "the stage slots to light up");
-                Ui.Run(() => Ui.Call(table.Screen, "toOtherZone_Click", target, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
-                Ui.WaitFor(() => target.Tag != null && slot.Tag == null, "the card in the other slot");
-                table.Echo(CommandCode.Character_Change_Zone);
-                PictureBox oppTarget = table.Get<PictureBox>("oppChar4");
-                Ui.WaitFor(() => oppTarget.Tag != null && opposite.Tag == null, "the opponent's card in the other slot");
-
-                Assert.False(MarkAtTopLeft(oppTarget));
-                table.Menu(target, "Reverse");
-                Ui.WaitFor(() => !MarkAtTopLeft(target), "the card to turn");
+                PictureBox reversed = OnStage(table, "WD-003", "myChar1");
+                PictureBox[] theirs = Enumerable.Range(1, 5).Select(i => table.Get<PictureBox>("oppChar" + i)).ToArray();
+                Point[] places = Ui.Run(() => theirs.Select(box => box.Location).ToArray());
+                Assert.False(MarkAtTopLeft(theirs[0]));
+                table.Menu(reversed, "Reverse");
+                Ui.WaitFor(() => !MarkAtTopLeft(reversed), "the card to turn");
                 table.Echo(CommandCode.Reverse_Card);
-                Ui.WaitFor(() => MarkAtTopLeft(oppTarget), "the opponent's card to turn");
+                Ui.WaitFor(() => MarkAtTopLeft(theirs[0]), "the opponent's card to turn");
+
+                PictureBox rested = OnStage(table, "WD-001", "myChar4");
+                table.Menu(rested, "Rest");
+                Ui.WaitFor(() => rested.Width == 91, "the card to rest");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => theirs[3].Width == 91, "the opponent's card to rest");
+                table.Menu(rested, "Rest");
+                Ui.WaitFor(() => rested.Width == 65, "the card to stand");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => theirs[3].Width == 65, "the opponent's card to stand");
+                table.Menu(rested, "Rest");
+                table.Echo(CommandCode.Rest_Card);
+                Ui.WaitFor(() => theirs[3].Width == 91, "the opponent's card to rest again");
+
+                // The rested card changes places with the reversed one: each keeps its turn, in the
+                // slot's own place, with its power.
+                ChangeZone(table, rested, "myChar1");
+                // The mover's information comes while the card is still on its way.
+                table.Echo(CommandCode.Character_Change_Zone, CommandCode.My_Info);
+                Ui.WaitFor(() => CardNo(theirs[0]) == "WD-001" && CardNo(theirs[3]) == "WD-003", "the cards to change places on the opponent's side");
+                Settle(table);
+                Assert.Equal(new Rectangle(places[0].X - 12, places[0].Y + 12, 91, 65), Ui.Run(() => theirs[0].Bounds));
+                Assert.Equal(new Rectangle(places[3], new Size(65, 91)), Ui.Run(() => theirs[3].Bounds));
+                Assert.True(MarkAtTopLeft(theirs[3]));
+                Assert.Equal("5500", Ui.Run(() => table.Text("OppCharPower4")));
+
+                // The rested card goes on to an empty slot, and shows there whole.
+                ChangeZone(table, table.Get<PictureBox>("myChar1"), "myChar2");
+                table.Echo(CommandCode.Character_Change_Zone, CommandCode.My_Info);
+                Ui.WaitFor(() => CardNo(theirs[1]) == "WD-001" && theirs[0].Tag == null, "the card in the empty slot on the opponent's side");
+                Settle(table);
+                Assert.Equal(new Rectangle(places[1].X - 12, places[1].Y + 12, 91, 65), Ui.Run(() => theirs[1].Bounds));
+                Assert.Equal(PictureBoxSizeMode.StretchImage, Ui.Run(() => theirs[1].SizeMode));
+                Assert.Equal(new Rectangle(places[0], new Size(65, 91)), Ui.Run(() => theirs[0].Bounds));
             }
+        }
+
+        /// <summary>
+        /// Waits until the table has handled what the opponent sent before.
+        /// </summary>
+        static void Settle(Table table)
+        {
+            string mark = System.Guid.NewGuid().ToString("N");
+            table.Bob.Send(new Command(CommandCode.Send_Message, mark));
+            Ui.WaitFor(() => table.Text("txtChatLog").Contains(mark), "the opponent's commands to be handled");
+        }
+
+        static void ChangeZone(Table table, PictureBox slot, string targetName)
+        {
+            string moved = CardNo(slot);
+            table.Menu(slot, "Change Zone");
+            PictureBox target = table.Get<PictureBox>(targetName);
+            Ui.WaitFor(() => target.BackColor == Color.Aqua, "the stage slots to light up");
+            Ui.Run(() => Ui.Call(table.Screen, "toOtherZone_Click", target, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Ui.WaitFor(() => CardNo(target) == moved, "the card in the other slot");
         }
 
         /// <summary>
@@ -440,12 +486,8 @@ namespace WSBuilder.Tests
                 Form view = OpenForm("Deck");
                 Panel cards = Ui.Get<Panel>(view, "mainPanel");
                 Assert.Equal(50, Ui.Run(() => cards.Controls.Count));
-                PictureBox picked = Ui.Run(() => (PictureBox)cards.Controls[10]);
-                Card card = Ui.Run(() => (Card)picked.Tag);
-                Ui.Post(() => Ui.Call(view, "pic_Click", picked, System.EventArgs.Empty));
-                Form choice = OpenForm("Deck");
-                Ui.WaitFor(() => Application.OpenForms.OfType<MsgBox>().Any(), "the move choice");
-                Ui.Run(() => ((Button)Application.OpenForms.OfType<MsgBox>().First().Controls.Find("btnToWaitingRoom", true)[0]).PerformClick());
+                Card card = Ui.Run(() => (Card)cards.Controls[10].Tag);
+                Choose(view, 10, "To Waiting Room");
                 Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the picked card in the waiting room");
                 Assert.Same(card, table.Get<List<Card>>("waitingRoom")[0]);
                 Assert.Equal(49, table.Get<List<Card>>("deckList").Count);
@@ -470,7 +512,8 @@ namespace WSBuilder.Tests
         }
 
         /// <summary>
-        /// Clicks the view's card at this index and picks the move in the choice that opens.
+        /// Clicks the view's card at this index, picks the move in the choice that opens and waits
+        /// until the move is made (the choice is disposed after it).
         /// </summary>
         static void Choose(Form view, int index, string move)
         {
@@ -479,6 +522,7 @@ namespace WSBuilder.Tests
             MsgBox choice = null;
             Ui.WaitFor(() => (choice = Application.OpenForms.OfType<MsgBox>().FirstOrDefault(m => m.Visible)) != null, "the move choice");
             Ui.Run(() => Ui.Get<FlowLayoutPanel>(choice, "movePanel").Controls.OfType<Button>().First(b => b.Text == move).PerformClick());
+            Ui.WaitFor(() => choice.IsDisposed, "the move to be made");
         }
 
         /// <summary>
@@ -592,11 +636,14 @@ namespace WSBuilder.Tests
             {
                 PictureBox mine = table.Get<PictureBox>("myTurnDisplay");
                 PictureBox theirs = table.Get<PictureBox>("OppTurnDisplay");
-                Press(table, "btnEndTurn");
-                table.Echo(CommandCode.End_Turn);
+                table.Bob.Send(new Command(CommandCode.End_Turn));
                 Ui.WaitFor(() => mine.BackColor == SystemColors.ControlLight, "my turn to show");
                 Assert.Equal(SystemColors.ActiveCaption, Ui.Run(() => theirs.BackColor));
                 Assert.Contains("Status: End", Ui.Run(() => table.Text("richTextBox3")));
+                Press(table, "btnEndTurn");
+                table.Bob.Next(CommandCode.End_Turn);
+                Ui.WaitFor(() => theirs.BackColor == SystemColors.ControlLight, "the opponent's turn to show");
+                Assert.Equal(SystemColors.ActiveCaption, Ui.Run(() => mine.BackColor));
             }
         }
 
