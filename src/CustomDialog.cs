@@ -691,8 +691,9 @@ namespace WSBuilder
             }
             else if(selectedText== "To Level")
             {
-                // This level move also removes the card first and leaves slot handling to
-                // owner.HandToLevel.
+                // As with "To Level Zone", a full level zone leaves the card where it was.
+                if (owner.myLevel1.Image != null && owner.myLevel2.Image != null && owner.myLevel3.Image != null)
+                    return;
                 List.RemoveAt(i);
                 if (Text == "Memory")
                 {

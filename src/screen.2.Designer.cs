@@ -113,6 +113,11 @@ namespace WSBuilder
                 from = "Clock";
                 number = Convert.ToInt32(pb.Name.Replace("myClock", ""));
             }
+            else if (pb.Name.Contains("myLevel"))
+            {
+                from = "Level";
+                number = Convert.ToInt32(pb.Name.Replace("myLevel", ""));
+            }
             else
             {
                 from = "Hand";
@@ -147,6 +152,25 @@ namespace WSBuilder
         public delegate void MoveCardHandToLevel();
         public void HandToLevel(Card card)
         {
+            // With all three level slots full the card stays where it was and nothing is sent.
+            PictureBox destination = null;
+            if (myLevel1.Image == null)
+            {
+                destination = myLevel1;
+            }
+            else if (myLevel2.Image == null)
+            {
+                destination = myLevel2;
+            }
+            else if (myLevel3.Image == null)
+            {
+                destination = myLevel3;
+            }
+            else
+            {
+                return;
+            }
+
             int number = 0;
             string from;
 
@@ -213,24 +237,6 @@ namespace WSBuilder
                 defaultStatePicbox(pb);
 
             UpdateHand();
-
-            PictureBox destination = null;
-            if (myLevel1.Image == null)
-            {
-                destination = myLevel1;
-            }
-            else if (myLevel2.Image == null)
-            {
-                destination = myLevel2;
-            }
-            else if (myLevel3.Image == null)
-            {
-                destination = myLevel3;
-            }
-            else
-            {
-                return;
-            }
 
             MoveCard move = MovingOneStep;
             this.Invoke(move, card, newpb, destination, RotateFlipType.Rotate270FlipNone, new System.Action(() =>

@@ -29,10 +29,16 @@ namespace WSBuilder
             Card card = null;
             MoveCard moveCard = null;
             int index = 0;
-            // Each move names the zone its card comes from; a card that leaves the climax box
-            // leaves the opponent's view of it too.
+            // Each move names the zone its card comes from; a card that leaves the climax box or a
+            // level slot (1-3, named after the stage slot by Play_Charater) leaves the opponent's
+            // view of it too.
             if ("Climax".Equals(c.Data2))
                 this.Invoke(new Action(() => defaultStatePicbox(oppClimax)));
+            if ("Level".Equals(c.Data2))
+            {
+                PictureBox levelSlot = new[] { oppLevel1, oppLevel2, oppLevel3 }[Convert.ToInt32(c.Command_Code == CommandCode.Play_Charater ? c.Data4 : c.Data3) - 1];
+                this.Invoke(new Action(() => defaultStatePicbox(levelSlot)));
+            }
             switch (c.Command_Code)
             {
                 case CommandCode.Check_Status:

@@ -831,6 +831,11 @@ namespace WSBuilder
                 from = "Clock";
                 index = Convert.ToInt32(pb.Name.Replace("myClock", ""));
             }
+            else if (pb.Name.Contains("myLevel"))
+            {
+                from = "Level";
+                index = Convert.ToInt32(pb.Name.Replace("myLevel", ""));
+            }
             else
                 from = "Hand";
 
@@ -909,6 +914,11 @@ namespace WSBuilder
             {
                 from = "Clock";
                 index = Convert.ToInt32(pb.Name.Replace("myClock", ""));
+            }
+            else if (pb.Name.Contains("myLevel"))
+            {
+                from = "Level";
+                index = Convert.ToInt32(pb.Name.Replace("myLevel", ""));
             }
             else
                 from = "Hand";

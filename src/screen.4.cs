@@ -590,10 +590,16 @@ namespace WSBuilder
                     pb.Tag = null;
                     clockPicboxList.Remove(pb);
                     from = "Clock";
-                    // For a card taken from the clock, actionType carries the slot number; for
-                    // example "myClock4" gives 4. In all other cases it stays 0.
+                    // For a card taken from the clock or the level zone, actionType carries the
+                    // slot number; for example "myClock4" gives 4. In all other cases it stays 0.
                     actionType = Convert.ToInt32(pb.Name.Replace("myClock", ""));
                     RefreshClock();
+                }
+                if (pb.Name.StartsWith("myLevel"))
+                {
+                    from = "Level";
+                    actionType = Convert.ToInt32(pb.Name.Replace("myLevel", ""));
+                    defaultStatePicbox(pb);
                 }
                 Sender(CommandCode.Play_Charater, tempCard.CardNo, from, stageIndex, actionType);
                 UpdateHand();
@@ -819,6 +825,13 @@ namespace WSBuilder
 
         private void myClock_Click(object sender, EventArgs e)
         {
+            PictureBox destination = null;
+            // Level slots fill from 1 to 3. With all three full the card stays on the clock and
+            // nothing is sent.
+            if (myLevel1.Image == null) destination = myLevel1;
+            else if (myLevel2.Image == null) destination = myLevel2;
+            else if (myLevel3.Image == null) destination = myLevel3;
+            else return;
             pb = (PictureBox)sender;
             pb.Click -= new EventHandler(myClock_Click);
             String name = (String)pb.Name.Clone();
@@ -834,13 +847,6 @@ namespace WSBuilder
                 defaultStatePicbox(pb);
             }
             UpdateHand();
-            PictureBox destination = null;
-            // Level slots fill from 1 to 3. With all three full the method returns, after the
-            // opponent has already been told and the clock slot has already been cleared.
-            if (myLevel1.Image == null) destination = myLevel1;
-            else if (myLevel2.Image == null) destination = myLevel2;
-            else if (myLevel3.Image == null) destination = myLevel3;
-            else return;
             MoveCardCustomSpeed dlgt = new MoveCardCustomSpeed(MovingOneStep);
             Action callback = () =>
             {

@@ -370,6 +370,100 @@ namespace WSBuilder.Tests
             return Ui.Run(() => box.Tag == null ? null : ((Card)box.Tag).CardNo);
         }
 
+        /// <summary>
+        /// Draws the card, sends it to my level zone and lets it reach the opponent's view of it
+        /// in the same slot.
+        /// </summary>
+        static void ToLevel(Table table, string cardNo, int slot)
+        {
+            table.Menu(table.Draw(cardNo), "To Level");
+            Ui.WaitFor(() => table.Get<PictureBox>("myLevel" + slot).Tag != null, "the card on my level");
+            table.Echo(CommandCode.To_Level);
+            Ui.WaitFor(() => CardNo(table.Get<PictureBox>("oppLevel" + slot)) == cardNo, "the card on the opponent's view of my level");
+        }
+
+        [Fact]
+        public void EachLevelMenuMoveTakesTheCardOutOfMyLevelZoneOnBothTables()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox mine = table.Get<PictureBox>("myLevel2");
+                PictureBox theirs = table.Get<PictureBox>("oppLevel2");
+                ToLevel(table, "WD-001", 1);
+                Dictionary<string, CommandCode> moves = new Dictionary<string, CommandCode>
+                {
+                    { "To Waiting Room", CommandCode.To_WaitingRoom }, { "To Hand", CommandCode.To_Hand }, { "To Stock", CommandCode.To_Stock },
+                    { "To Top Deck", CommandCode.To_TopDeck }, { "To Bottom Deck", CommandCode.To_BottomDeck }, { "To Memory", CommandCode.To_Memory }
+                };
+                foreach (KeyValuePair<string, CommandCode> move in moves)
+                {
+                    // The slot the last move freed takes the next level card on both tables.
+                    ToLevel(table, "WD-002", 2);
+                    Card card = Ui.Run(() => (Card)mine.Tag);
+                    table.Menu(mine, move.Key);
+                    // The card has landed when no moving copy of it (a box without a name) is left.
+                    Ui.WaitFor(() => mine.Tag == null && !table.Screen.Controls.OfType<PictureBox>().Any(p => p.Name == "" && p.Tag == card), "the card to leave my level zone");
+                    table.Echo(move.Value);
+                    Ui.WaitFor(() => theirs.Tag == null, "the card to leave the opponent's view of my level after " + move.Key);
+                }
+                Assert.Equal("WD-001", CardNo(table.Get<PictureBox>("oppLevel1")));
+            }
+        }
+
+        [Fact]
+        public void ToStageFromTheLevelZonePutsTheCardOnStageAndOffTheLevelOnBothTables()
+        {
+            using (Table table = new Table())
+            {
+                ToLevel(table, "WD-006", 1);
+                table.Menu(table.Get<PictureBox>("myLevel1"), "To Stage");
+                PictureBox slot = table.Get<PictureBox>("myChar4");
+                Ui.WaitFor(() => slot.BackColor == Color.Aqua, "the stage slots to light up");
+                Ui.Run(() => Ui.Call(table.Screen, "toStage_Click", slot, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Ui.WaitFor(() => slot.Tag != null, "the card on the stage");
+                Assert.Equal("WD-006", CardNo(slot));
+                Assert.Null(CardNo(table.Get<PictureBox>("myLevel1")));
+                table.Echo(CommandCode.Play_Charater, CommandCode.My_Info);
+                Ui.WaitFor(() => CardNo(table.Get<PictureBox>("oppChar4")) == "WD-006", "the card on the opponent's stage");
+                Ui.WaitFor(() => table.Get<PictureBox>("oppLevel1").Tag == null, "the card to leave the opponent's view of my level");
+            }
+        }
+
+        [Fact]
+        public void AFullLevelZoneLeavesTheCardWhereItWas()
+        {
+            using (Table table = new Table())
+            {
+                for (int i = 1; i <= 3; i++)
+                {
+                    table.Menu(table.Draw("WD-00" + i), "To Level");
+                    Ui.WaitFor(() => table.Get<PictureBox>("myLevel" + i).Tag != null, "the card on my level");
+                }
+                Panel hand = table.Get<Panel>("myHandZone");
+                PictureBox card = table.Draw("WD-004");
+                table.Menu(card, "To Level");
+                Ui.Run(() => { });
+                Assert.Same(hand, Ui.Run(() => card.Parent));
+
+                table.Menu(card, "Discard");
+                Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 1, "the card in the waiting room");
+                table.Menu(table.Get<PictureBox>("myWaitingRoom"), "View Waiting Room");
+                Form view = OpenForm("Waiting Room");
+                table.Menu(Ui.Run(() => Ui.Get<Panel>(view, "mainPanel").Controls[0]), "To Level");
+                Ui.Run(() => { });
+                Assert.Single(table.Get<List<Card>>("waitingRoom"));
+                Assert.Equal(1, Ui.Run(() => Ui.Get<Panel>(view, "mainPanel").Controls.Count));
+                Ui.Run(() => view.Close());
+
+                table.Menu(table.Get<PictureBox>("myDeck"), "To Clock");
+                PictureBox clock = table.Get<PictureBox>("myClock1");
+                Ui.WaitFor(() => clock.Tag != null, "the card on the clock");
+                Ui.Run(() => Ui.Call(table.Screen, "myClock_Click", clock, System.EventArgs.Empty));
+                Assert.NotNull(CardNo(clock));
+                Assert.Equal("WD-003", CardNo(table.Get<PictureBox>("myLevel3")));
+            }
+        }
+
         [Fact]
         public void TheOpponentsLevelClimaxDamageAndTriggerCardsShowOnMyTable()
         {
