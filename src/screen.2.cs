@@ -382,6 +382,7 @@ namespace WSBuilder
                     {
                         Sound(1);
                         InfoZone = c.Data2;
+                        mode = c.Data1;
                         card = MyExtensions.FindByNo(listCard, c.Data1);
                         switch (c.Data1)
                         {
@@ -548,7 +549,9 @@ namespace WSBuilder
                                         newCard.Tag = waitingRoom[index];
                                         newCard.SizeMode = PictureBoxSizeMode.StretchImage;
                                         myHandZone.Controls.Add(newCard);
-                                        WaitingRoomList.RemoveAt(index);
+                                        // My lists are rebuilt from waitingRoom by Synchronize.
+                                        waitingRoom.RemoveAt(index);
+                                        WaitingRoomList = waitingRoom.getListNo();
                                         if (WaitingRoomList.Count == 0)
                                         {
                                             myWaitingRoom.Tag = myWaitingRoom.Image = null;
@@ -567,6 +570,7 @@ namespace WSBuilder
                                     {
                                         card = MyExtensions.FindByNo(listCard, c.Data5);
                                         WaitingRoomList.Remove(card.CardNo);
+                                        waitingRoom.RemoveAt(waitingRoom.FindIndex(w => w.CardNo == card.CardNo));
                                         UpdateWaitingRoom();
                                         PictureBox newCard = new PictureBox();
                                         Bitmap bitmap = getTexture(card);
@@ -911,7 +915,9 @@ namespace WSBuilder
                         switch (mode)
                         {
                             case "ToOpponent":
-                                oppPlayer.DeckList.Add(oppMemory.Tag as String);
+                                // The memory box holds a Card after To_Memory and a card number after
+                                // updateOppInfo.
+                                oppPlayer.DeckList.Add(oppMemory.Tag is Card ? ((Card)oppMemory.Tag).CardNo : oppMemory.Tag as String);
                                 oppMemory.Image = null;
                                 oppMemory.Tag = null;
                                 updateOppDeckList();
@@ -974,7 +980,7 @@ namespace WSBuilder
                         switch (mode)
                         {
                             case "ToOpponent":
-                                oppPlayer.DeckList.Insert(0, oppMemory.Tag as String);
+                                oppPlayer.DeckList.Insert(0, oppMemory.Tag is Card ? ((Card)oppMemory.Tag).CardNo : oppMemory.Tag as String);
                                 oppMemory.Image = null;
                                 oppMemory.Tag = null;
                                 updateOppDeckList();
@@ -1398,7 +1404,7 @@ namespace WSBuilder
             {
                 count++;
 
-                diceResult = random.Next(1, 6);
+                diceResult = random.Next(1, 7);
                 WindowsExtensions.BeginInvoke(lblDicePoint, () => lblDicePoint.Text = diceResult.ToString());
 
                 if (count >= 20)    //STOPS AFTER 2SEC ==> 2000miliseconds
@@ -1828,7 +1834,7 @@ namespace WSBuilder
             try
             {
                 if (deckList.Count > 0)
-                    for (int i = 0; i < number; i++)
+                    for (int i = 0; i < number && deckList.Count > 0; i++)
                     {
                         Card card = deckList.Last();
                         deckList.RemoveAt(deckList.Count - 1);

@@ -503,7 +503,7 @@ namespace WSBuilder
                     // itself is added with AppendText so braces or backslashes in user text are
                     // never parsed as RTF.
                     builder.Append(@"{\rtf1\ansi ");
-                    builder.Append("[" + str2 + @"] \b " + me.Name + @": \b0  }");
+                    builder.Append("[" + str2 + @"] \b " + EscapeRtf(me.Name) + @": \b0  }");
                     txtChatLog.Select(txtChatLog.TextLength, 0);
                     txtChatLog.SelectedRtf = builder.ToString();
                     txtChatLog.AppendText(text + Environment.NewLine);

@@ -199,7 +199,7 @@ namespace WSBuilder
                         oppStagePbList[index].Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                     }
                     card = (Card)oppStagePbList[index].Tag;
-                    setLog(oppPlayer.Name, "has just reversed \\cf1 " + System.Net.WebUtility.HtmlDecode(card.CardName) + " \\cf1 .");
+                    setLog(oppPlayer.Name, "has just reversed \\cf1 " + System.Net.WebUtility.HtmlDecode(card.CardName) + " \\cf2 .");
                 };
                 updateAction.Enqueue(reverse);
             }
@@ -396,8 +396,8 @@ namespace WSBuilder
                 card = MyExtensions.FindByNo(listCard, (string)command.Data1);
                 string from = (string)command.Data2;
                 // A card returned from hand to the deck is drawn face down by switching CardImg to
-                // the back image. This mutates the shared Card object in listCard, so every later
-                // use of that card number shows the back.
+                // the back image. FindByNo returns a copy, so the card in listCard keeps its
+                // picture.
                 if (from == "Hand") { startPb = oppHand; card.CardImg = "back.png"; oppPlayer.HandList.RemoveAt(oppPlayer.HandList.Count - 1); }
                 if (from == "Stock") { startPb = oppStock1; oppPlayer.StockList.RemoveAt(oppPlayer.StockList.Count - 1); }
                 if (from == "Stage")

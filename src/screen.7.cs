@@ -159,6 +159,7 @@ namespace WSBuilder
                 dialog.Owner = this;
                 dialog.Text = "Opponent Hand";
                 dialog.ShowDialog();
+                dialog.Dispose();
             };
             Invoke(action);
         }
@@ -182,11 +183,11 @@ namespace WSBuilder
             Action action = null;
             action = () =>
             {
+                // The card whose move just finished is added to the deck before the next card is
+                // taken.
+                oppPlayer.DeckList.Add(card.CardNo);
                 if (oppPlayer.WaitingRoomList.Count > 0)
                 {
-                    // The card whose move just finished is added to the deck before the next card
-                    // is taken.
-                    oppPlayer.DeckList.Add(card.CardNo);
                     card = MyExtensions.FindByNo(listCard, oppPlayer.WaitingRoomList.Last());
                     oppPlayer.WaitingRoomList.RemoveAt(oppPlayer.WaitingRoomList.Count - 1);
 
@@ -701,8 +702,9 @@ namespace WSBuilder
 
         #region oppChat
         /// <summary>
-        /// The timestamp and bold name are inserted as RTF. The chat text itself goes in through
-        /// AppendText, so RTF control words typed by the opponent are not interpreted.
+        /// The timestamp and bold name are inserted as RTF, the name escaped. The chat text itself
+        /// goes in through AppendText, so RTF control words typed by the opponent are not
+        /// interpreted.
         /// </summary>
         private void oppChat(Command c)
         {
@@ -712,7 +714,7 @@ namespace WSBuilder
 
             StringBuilder sb = new StringBuilder();
             sb.Append("{\\rtf1\\ansi ");
-            sb.Append(@"[" + timeLog + @"] \b " + oppPlayer.Name + @": \b0  }");
+            sb.Append(@"[" + timeLog + @"] \b " + EscapeRtf(oppPlayer.Name) + @": \b0  }");
             txtChatLog.Select(txtChatLog.TextLength, 0);
             txtChatLog.SelectedRtf = sb.ToString();
             txtChatLog.AppendText(chat + Environment.NewLine);

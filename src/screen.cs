@@ -457,21 +457,25 @@ namespace WSBuilder
 					else if (receiveTcp.Pending())
 			  {
 					System.Array.Clear(buffer, 0, buffer.Length);
-					TcpClient receiveClient = receiveTcp.AcceptTcpClient();
-					NetworkStream receiverStream = receiveClient.GetStream();
-					int i;
-					
-					while ((i = receiverStream.Read(buffer, 0, buffer.Length)) != 0)
+					using (TcpClient receiveClient = receiveTcp.AcceptTcpClient())
 					{
-						
-						Command c=new Command(buffer);
+						NetworkStream receiverStream = receiveClient.GetStream();
+						System.IO.MemoryStream message = new System.IO.MemoryStream();
+						int i;
+					
+						// The opponent sends one command a connection and closes it; the command may
+						// come in several reads.
+						while ((i = receiverStream.Read(buffer, 0, buffer.Length)) != 0)
+						{
+							message.Write(buffer, 0, i);
+						}
+						Command c=new Command(message.ToArray());
 						
 						new Thread(() =>
 						   {
 							   HandleCommand2(c);
 						   }) { IsBackground = true }.Start();
 					}
-					receiveClient.Close();
 			  }
 					Thread.Sleep(100);
 				}
@@ -484,6 +488,13 @@ namespace WSBuilder
 				}
 				else
 				{
+					// A connection that fails, such as one the opponent resets, does not end
+					// receiving unless End_Receiver stopped it.
+					if (receiverRun)
+					{
+						End_Receiver();
+						InitializeReceiver();
+					}
 					MessageBox.Show(e.Message);
 					Console.WriteLine(e.Message);
 				}

@@ -720,6 +720,16 @@ namespace WSBuilder.Tests
                 Assert.Matches(@"^\[[^\]]*\] Alice: +good game$", lines[0]);
                 Assert.Matches(@"^\[[^\]]*\] Bob: +good game$", lines[1]);
                 Assert.Contains(Ui.Run(() => table.Get<RichTextBox>("txtLogger").Lines), line => System.Text.RegularExpressions.Regex.IsMatch(line, @"^\[[^\]]*\] Bob good game$"));
+                // A name with braces is shown as typed.
+                Ui.Run(() => table.Get<Player>("me").Name = "{Alice}");
+                Ui.Run(() => chat.Text = "again");
+                Ui.Run(() => Ui.Call(table.Screen, "txtChat_KeyDown", chat, new KeyEventArgs(Keys.Return)));
+                table.Bob.Send(new Command(CommandCode.My_Info, new Player("{Bob}", "::1")));
+                table.Bob.Send(new Command(CommandCode.Send_Message, "again"));
+                Ui.WaitFor(() => table.Get<RichTextBox>("txtChatLog").Lines.Length > 4, "the opponent's second line");
+                lines = Ui.Run(() => table.Get<RichTextBox>("txtChatLog").Lines);
+                Assert.Matches(@"^\[[^\]]*\] \{Alice\}: +again$", lines[2]);
+                Assert.Matches(@"^\[[^\]]*\] \{Bob\}: +again$", lines[3]);
             }
         }
 
@@ -768,6 +778,25 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => table.Get<System.Threading.Thread>("receiverThread") != receiver, "the receiver to start again");
                 table.Bob.Send(new Command(CommandCode.Send_Message, "next one"));
                 Ui.WaitFor(() => table.Text("txtChatLog").Contains("next one"), "the message after the cut-short one");
+                // A message that comes in two parts is read whole.
+                message = new Command(CommandCode.Send_Message, "in two parts").Serialize();
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", 43006))
+                {
+                    client.GetStream().Write(message, 0, 10);
+                    System.Threading.Thread.Sleep(300);
+                    client.GetStream().Write(message, 10, message.Length - 10);
+                }
+                Ui.WaitFor(() => table.Text("txtChatLog").Contains("in two parts"), "the message sent in two parts");
+                // A connection the opponent resets is reported, and receiving goes on.
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", 43006))
+                {
+                    client.GetStream().Write(message, 0, 10);
+                    client.Client.LingerState = new System.Net.Sockets.LingerOption(true, 0);
+                    client.Client.Close();
+                }
+                Assert.Contains("reset", Ui.CloseMessage());
+                table.Bob.Send(new Command(CommandCode.Send_Message, "after the reset"));
+                Ui.WaitFor(() => table.Text("txtChatLog").Contains("after the reset"), "the message after the reset");
             }
         }
 
