@@ -106,8 +106,6 @@ namespace WSBuilder
             }
             catch (Exception ex)
             {
-                // Thread.Abort from End_FindHost surfaces as ThreadAbortException; it is filtered
-                // out so that stopping the search shows no message box.
                 if (!(ex is System.Threading.ThreadAbortException))
                 {
                     MessageBox.Show(ex.Message);
@@ -184,10 +182,18 @@ namespace WSBuilder
                 // The binder limits which types the embedded type names may create: only types
                 // from this program's assembly, primitives, strings, arrays of these and
                 // System.Collections.Generic collections of them. A name outside that set throws,
-                // which ends the receive loop.
-                Room _roomSentObj = JsonConvert.DeserializeObject<Room>(_roomSentJson, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple, Binder = new LocalTypeBinder() });
+                // as does text that is no room; that datagram is skipped.
+                Room _roomSentObj = null;
+                try
+                {
+                    _roomSentObj = JsonConvert.DeserializeObject<Room>(_roomSentJson, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple, Binder = new LocalTypeBinder() });
+                }
+                catch (JsonException)
+                {
+                }
+                // Rooms are checked on the UI thread, where CheckAndDeleteRoom also removes them.
                 if (_roomSentObj != null)
-                    Check_Room_Existed(_roomSentObj, client);
+                    this.Invoke(new Action(() => Check_Room_Existed(_roomSentObj, client)));
                 System.Threading.Thread.Sleep(300);
             }
         }
@@ -690,6 +696,8 @@ namespace WSBuilder
                 // The room list is cleared and searching stopped because the same list view now
                 // shows waiting players.
                 roomListView.Items.Clear();
+                listRoom.Clear();
+                List_Room_Recieve_Time.Clear();
                 this.End_FindHost();
                 this.room = new Room(txtName.Text, getLocalIP());
                 this.IPAddress = txtOppIP.Text;

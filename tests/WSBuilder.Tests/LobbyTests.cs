@@ -152,6 +152,12 @@ namespace WSBuilder.Tests
             HostAndJoin lobby = OpenLobby(main);
             string address = Ui.Run(() => Control<TextBox>(lobby, "txtIPAddress").Text);
             ListView rooms = Control<ListView>(lobby, "roomListView");
+            // Datagrams that are no room, or name a type no room holds, are passed over.
+            using (UdpClient other = new UdpClient())
+            {
+                foreach (string text in new[] { "hello", Announce("Dave").Replace("WSBuilder.Room, WSBuilder", "System.IO.FileInfo, mscorlib") })
+                    other.Send(Encoding.UTF8.GetBytes(text), Encoding.UTF8.GetByteCount(text), new IPEndPoint(IPAddress.Parse(address), 43001));
+            }
             using (new Host(address, Announce("Dave", new Player("Erin", "10.0.0.9"))))
             {
                 Ui.WaitFor(() => rooms.Items.Count == 1, "the room in the list");
@@ -159,6 +165,18 @@ namespace WSBuilder.Tests
                 string[] row = Ui.Run(() => rooms.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray());
                 Assert.Equal(new[] { "Dave", address, "1" }, row);
                 Assert.Equal(1, Ui.Run(() => rooms.Items.Count));
+
+                // Hosting and cancelling while the room is listed lists it again as before.
+                Ui.Run(() =>
+                {
+                    Control<TextBox>(lobby, "txtName").Text = "Carol";
+                    Control<TextBox>(lobby, "txtOppIP").Text = "127.0.0.9";
+                    Control<Button>(lobby, "btnHost").PerformClick();
+                    Control<Button>(lobby, "btnHost").PerformClick();
+                });
+                Ui.WaitFor(() => rooms.Items.Count == 1, "the room in the list again");
+                Thread.Sleep(1000);
+                Assert.Equal(row, Ui.Run(() => rooms.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()));
             }
             Ui.WaitFor(() => rooms.Items.Count == 0, "the room to be dropped", 4);
             Close(lobby);
