@@ -565,8 +565,6 @@ namespace WSBuilder
                             {
                                 MessageBox.Show("Can't join, the room is full.", "Can not Join");
                                 client.Close();
-                                receiveTcp2.Stop();
-                                waiting = false;
                                 break;
                             }
                         }

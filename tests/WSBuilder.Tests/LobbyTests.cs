@@ -308,8 +308,14 @@ namespace WSBuilder.Tests
             }
             Assert.Equal("Can't join, the room is full.", Ui.CloseMessage());
             Assert.False(Ui.Run(() => lobby.IsDisposed));
-            Ui.WaitFor(() => !Ui.Get<Thread>(lobby, "waitingRespond").IsAlive, "the joiner to stop waiting");
-            Close(lobby);
+            // The joiner still hears the answer of another room it asks.
+            using (TcpClient answer = new TcpClient("127.0.0.1", 43005))
+            {
+                byte[] data = new Command(CommandCode.OK_to_Join, "127.0.0.3").Serialize();
+                answer.GetStream().Write(data, 0, data.Length);
+            }
+            Leave(Table(main));
+            Assert.True(Ui.Run(() => lobby.IsDisposed));
             Ui.Run(() => main.Dispose());
         }
 
