@@ -312,7 +312,7 @@ namespace WSBuilder
                 {
                     // Type names are embedded so the receiver can rebuild the same types; the
                     // receiver's binder then has to accept every type this Room graph contains.
-                    String _roomSendJson = JsonConvert.SerializeObject(room, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple });
+                    String _roomSendJson = (String)this.Invoke(new Func<String>(() => JsonConvert.SerializeObject(room, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple })));
                     byte[] sendData = Encoding.UTF8.GetBytes(_roomSendJson);
                     socketSend.SendTo(sendData, endPoint);
                     // Announces every 300 ms, well inside the 2 second expiry used by listeners.
