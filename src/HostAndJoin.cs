@@ -106,8 +106,6 @@ namespace WSBuilder
             }
             catch (Exception ex)
             {
-                // Thread.Abort from End_FindHost surfaces as ThreadAbortException; it is filtered
-                // out so that stopping the search shows no message box.
                 if (!(ex is System.Threading.ThreadAbortException))
                 {
                     MessageBox.Show(ex.Message);
@@ -184,10 +182,18 @@ namespace WSBuilder
                 // The binder limits which types the embedded type names may create: only types
                 // from this program's assembly, primitives, strings, arrays of these and
                 // System.Collections.Generic collections of them. A name outside that set throws,
-                // which ends the receive loop.
-                Room _roomSentObj = JsonConvert.DeserializeObject<Room>(_roomSentJson, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple, Binder = new LocalTypeBinder() });
+                // as does text that is no room; that datagram is skipped.
+                Room _roomSentObj = null;
+                try
+                {
+                    _roomSentObj = JsonConvert.DeserializeObject<Room>(_roomSentJson, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple, Binder = new LocalTypeBinder() });
+                }
+                catch (JsonException)
+                {
+                }
+                // Rooms are checked on the UI thread, where CheckAndDeleteRoom also removes them.
                 if (_roomSentObj != null)
-                    Check_Room_Existed(_roomSentObj, client);
+                    this.Invoke(new Action(() => Check_Room_Existed(_roomSentObj, client)));
                 System.Threading.Thread.Sleep(300);
             }
         }
@@ -306,7 +312,7 @@ namespace WSBuilder
                 {
                     // Type names are embedded so the receiver can rebuild the same types; the
                     // receiver's binder then has to accept every type this Room graph contains.
-                    String _roomSendJson = JsonConvert.SerializeObject(room, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple });
+                    String _roomSendJson = (String)this.Invoke(new Func<String>(() => JsonConvert.SerializeObject(room, Newtonsoft.Json.Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple })));
                     byte[] sendData = Encoding.UTF8.GetBytes(_roomSendJson);
                     socketSend.SendTo(sendData, endPoint);
                     // Announces every 300 ms, well inside the 2 second expiry used by listeners.
@@ -559,8 +565,6 @@ namespace WSBuilder
                             {
                                 MessageBox.Show("Can't join, the room is full.", "Can not Join");
                                 client.Close();
-                                receiveTcp2.Stop();
-                                waiting = false;
                                 break;
                             }
                         }
@@ -690,6 +694,8 @@ namespace WSBuilder
                 // The room list is cleared and searching stopped because the same list view now
                 // shows waiting players.
                 roomListView.Items.Clear();
+                listRoom.Clear();
+                List_Room_Recieve_Time.Clear();
                 this.End_FindHost();
                 this.room = new Room(txtName.Text, getLocalIP());
                 this.IPAddress = txtOppIP.Text;

@@ -152,6 +152,12 @@ namespace WSBuilder.Tests
             HostAndJoin lobby = OpenLobby(main);
             string address = Ui.Run(() => Control<TextBox>(lobby, "txtIPAddress").Text);
             ListView rooms = Control<ListView>(lobby, "roomListView");
+            // Datagrams that are no room, or name a type no room holds, are passed over.
+            using (UdpClient other = new UdpClient())
+            {
+                foreach (string text in new[] { "hello", Announce("Dave").Replace("WSBuilder.Room, WSBuilder", "System.IO.FileInfo, mscorlib") })
+                    other.Send(Encoding.UTF8.GetBytes(text), Encoding.UTF8.GetByteCount(text), new IPEndPoint(IPAddress.Parse(address), 43001));
+            }
             using (new Host(address, Announce("Dave", new Player("Erin", "10.0.0.9"))))
             {
                 Ui.WaitFor(() => rooms.Items.Count == 1, "the room in the list");
@@ -159,6 +165,18 @@ namespace WSBuilder.Tests
                 string[] row = Ui.Run(() => rooms.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray());
                 Assert.Equal(new[] { "Dave", address, "1" }, row);
                 Assert.Equal(1, Ui.Run(() => rooms.Items.Count));
+
+                // Hosting and cancelling while the room is listed lists it again as before.
+                Ui.Run(() =>
+                {
+                    Control<TextBox>(lobby, "txtName").Text = "Carol";
+                    Control<TextBox>(lobby, "txtOppIP").Text = "127.0.0.9";
+                    Control<Button>(lobby, "btnHost").PerformClick();
+                    Control<Button>(lobby, "btnHost").PerformClick();
+                });
+                Ui.WaitFor(() => rooms.Items.Count == 1, "the room in the list again");
+                Thread.Sleep(1000);
+                Assert.Equal(row, Ui.Run(() => rooms.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()));
             }
             Ui.WaitFor(() => rooms.Items.Count == 0, "the room to be dropped", 4);
             Close(lobby);
@@ -290,8 +308,14 @@ namespace WSBuilder.Tests
             }
             Assert.Equal("Can't join, the room is full.", Ui.CloseMessage());
             Assert.False(Ui.Run(() => lobby.IsDisposed));
-            Ui.WaitFor(() => !Ui.Get<Thread>(lobby, "waitingRespond").IsAlive, "the joiner to stop waiting");
-            Close(lobby);
+            // The joiner still hears the answer of another room it asks.
+            using (TcpClient answer = new TcpClient("127.0.0.1", 43005))
+            {
+                byte[] data = new Command(CommandCode.OK_to_Join, "127.0.0.3").Serialize();
+                answer.GetStream().Write(data, 0, data.Length);
+            }
+            Leave(Table(main));
+            Assert.True(Ui.Run(() => lobby.IsDisposed));
             Ui.Run(() => main.Dispose());
         }
 
