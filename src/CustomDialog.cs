@@ -580,7 +580,7 @@ namespace WSBuilder
                 else if (Text == "Stock")
                 {
                     owner.stockList.RemoveAt(i);
-                    owner.pb = owner.myMemory;
+                    owner.pb = owner.myStock1;
                 }
                 owner.HandToMemory(card);
                 owner.UpdateField();

@@ -615,9 +615,9 @@ namespace WSBuilder
             Action myMethod = () =>
             {
                 CreateDummy(card);
-                waitingzoneBefore.Add(dummy);
+                waitingzoneBefore.Add(newpb);
                 toWaitingRoom(card, true);
-                dummy.Dispose();
+                newpb.Dispose();
                 waitingzoneBefore.Add(myWaitingRoom);
             };
             this.Invoke(myMethod);
@@ -648,7 +648,7 @@ namespace WSBuilder
         }
         /// <summary>
         /// Skipped while time is running, so a second memory move during an animation does nothing.
-        /// The old memory box is disposed, and the later tick then writes to that disposed control.
+        /// The card's own box is disposed, and the later tick shows the card on the memory box.
         /// </summary>
         public void toMemory(Card card)
         {
@@ -659,7 +659,7 @@ namespace WSBuilder
                 {
                     CreateDummy(card);
                     MovingEffect(590, 350, 20);
-                    myMemory.Dispose();
+                    pb.Dispose();
                     time = new System.Windows.Forms.Timer();
                     time.Tick += (object sender2, EventArgs e2) =>
                     {
@@ -715,6 +715,8 @@ namespace WSBuilder
                     MovingEffect(223, 421, 20);
                 else if (card.CardType == "Event")
                     MovingEffect(287, 421, 20);
+                else
+                    dummy = newpb;
                 
                 pb.Dispose();
                 time = new System.Windows.Forms.Timer();

@@ -138,10 +138,8 @@ namespace WSBuilder
                 {
                     Card card = waitingRoom.ElementAt(0);
                     waitingRoom.RemoveAt(0);
-                    // Only cards with a negative Grade go back into the deck. The waiting room is
-                    // emptied whatever the Grade, so cards with Grade 0 or more are dropped from
-                    // every list.
-                    if (card.Grade < 0) deckList.Add(card);
+                    // Every card goes back into the deck, whatever its Grade.
+                    deckList.Add(card);
                 }
                 foreach (PictureBox pb in stagePicboxList)
                 {
@@ -149,9 +147,8 @@ namespace WSBuilder
                     {
                         Card s = (Card)pb.Tag;
 
-                        // A stage card is always cleared from its slot, even when its Grade keeps
-                        // it out of the deck.
-                        if (s.Grade < 0) deckList.Add(s);
+                        // A stage card is cleared from its slot and goes into the deck as well.
+                        deckList.Add(s);
                         pb.Image = null;
                         pb.Tag = null;
                     }

@@ -53,23 +53,26 @@ namespace WSBuilder {
         }
 
         /// <summary>
-        /// Plays the shuffle animation and then invokes the shuffle action. The outer timer ticks
-        /// seven times, and on the seventh it removes and disposes the discard pile picture box,
-        /// which is the "dummy".
+        /// Plays the shuffle animation and then invokes the shuffle action once. The outer timer
+        /// starts six pairs of legs, one after the other, on a copy of the discard pile picture
+        /// box, the "dummy"; on its seventh tick it removes and disposes that copy.
         /// </summary>
         private void Shuffling(Action shuffle) {
-            PictureBox dummy = myWaitingRoom;
+            PictureBox dummy = new PictureBox { Location = myWaitingRoom.Location, Size = myWaitingRoom.Size, Image = myWaitingRoom.Image, SizeMode = PictureBoxSizeMode.StretchImage };
+            Controls.Add(dummy);
             myWaitingRoom.BringToFront();
             int shuffleTime = 6;
             int newX = 0, newY = 0;
             float speed = 0;
+            bool legsRunning = false;
             // Assigns the form's time field. The inner timers below are locals with the same name,
             // so inside the nested handlers "time" refers to the inner timer.
             time = new Timer();
             time.Tick += (sender, e) => {
+                // While a pair of legs is under way, the tick waits for it to end.
+                if (legsRunning) return;
                 shuffleTime--;
-                // Once the counter drops below zero, the dummy control is gone, so nothing that
-                // runs later may touch myWaitingRoom.
+                // Once the counter drops below zero, the last pair has ended and the copy goes.
                 if (shuffleTime < 0) {
                     Controls.Remove(dummy);
                     dummy.Dispose();
@@ -83,6 +86,7 @@ namespace WSBuilder {
                     newX = myDeck.Location.X - 30;  
                     newY = myDeck.Location.Y;
                     speed = 5;
+                    legsRunning = true;
                     Timer time = new Timer();
                     EventHandler moving = null;
                     moving = (sender2, e2) => {
@@ -113,10 +117,10 @@ namespace WSBuilder {
                                     speed--;
                                 } else {
                                     time.Stop();
-                                    // Every outer tick starts its own pair of legs, and each one
-                                    // invokes shuffle when it ends. The action can therefore run
-                                    // several times, and the legs from different ticks overlap.
-                                    this.Invoke(shuffle);
+                                    legsRunning = false;
+                                    // Only the last pair of legs invokes shuffle, so the action
+                                    // runs once.
+                                    if (shuffleTime == 0) this.Invoke(shuffle);
                                 }
                             };
                             time.Tick += moving2;
@@ -138,13 +142,16 @@ namespace WSBuilder {
         /// opponent deck instead of to the left.
         /// </summary>
         private void shuffleOppResolution(Action shuffle) {
-            PictureBox dummy = oppWaitingRoom;
+            PictureBox dummy = new PictureBox { Location = oppWaitingRoom.Location, Size = oppWaitingRoom.Size, Image = oppWaitingRoom.Image, SizeMode = PictureBoxSizeMode.StretchImage };
+            Controls.Add(dummy);
             oppWaitingRoom.BringToFront();
             int shuffleTime = 6;
             int newX = 0, newY = 0;
             float speed = 0;
+            bool legsRunning = false;
             time = new Timer();
             time.Tick += (sender, e) => {
+                if (legsRunning) return;
                 shuffleTime--;
                 if (shuffleTime < 0) {
                     Controls.Remove(dummy);
@@ -156,6 +163,7 @@ namespace WSBuilder {
                     newX = oppDeck.Location.X + 30;  
                     newY = oppDeck.Location.Y;
                     speed = 5;
+                    legsRunning = true;
                     Timer time = new Timer();
                     EventHandler moving = null;
                     moving = (sender2, e2) => {
@@ -183,7 +191,8 @@ namespace WSBuilder {
                                     speed--;
                                 } else {
                                     time.Stop();
-                                    this.Invoke(shuffle);
+                                    legsRunning = false;
+                                    if (shuffleTime == 0) this.Invoke(shuffle);
                                 }
                             };
                             time.Tick += moving2;

@@ -548,6 +548,8 @@ namespace WSBuilder.Tests
                 table.Echo(CommandCode.Discard_All_Hand, CommandCode.My_Info);
                 Ui.WaitFor(() => table.Text("oppWRNumber") == "2", "the opponent's waiting room");
 
+                // A card of any grade goes back.
+                Ui.Run(() => table.Get<List<Card>>("waitingRoom")[0].Grade = 0);
                 table.Menu(table.Get<PictureBox>("myWaitingRoom"), "Return to Deck");
                 Ui.WaitFor(() => table.Get<List<Card>>("deckList").Count == 50, "the waiting room back in the deck");
                 Assert.Empty(table.Get<List<Card>>("waitingRoom"));
@@ -701,6 +703,86 @@ namespace WSBuilder.Tests
                 Assert.Empty(stock);
                 Assert.Equal("0", Ui.Run(() => table.Text("myStockNumber")));
                 Ui.Run(() => view.Close());
+            }
+        }
+
+        [Fact]
+        public void ToMemoryFromTheStockViewsMenuTellsTheOpponentTheCardLeftTheStock()
+        {
+            using (Table table = new Table())
+            {
+                table.Menu(table.Get<PictureBox>("myDeck"), "To Stock");
+                Ui.WaitFor(() => table.Get<List<Card>>("stockList").Count == 1, "the card in stock");
+                table.Menu(table.Get<PictureBox>("myStock1"), "View Stock");
+                Form view = OpenForm("Stock");
+                table.Menu(Ui.Run(() => Ui.Get<Panel>(view, "mainPanel").Controls[0]), "To Memory");
+                Assert.Equal("Stock", (string)table.Bob.Next(CommandCode.To_Memory).Data2);
+                Ui.WaitFor(() => table.Get<List<Card>>("memoryList").Count == 1, "the card in memory");
+                Ui.Run(() => view.Close());
+            }
+        }
+
+        [Fact]
+        public void ShufflingTheWaitingRoomIntoTheDeckMovesEachCardOnceAndKeepsThePiles()
+        {
+            using (Table table = new Table())
+            {
+                table.Draw("WD-001");
+                table.Draw("WD-002");
+                table.Draw("WD-003");
+                Press(table, "btnDiscard");
+                List<Card> room = table.Get<List<Card>>("waitingRoom");
+                List<Card> deck = table.Get<List<Card>>("deckList");
+                Ui.WaitFor(() => room.Count == 3, "the hand in the waiting room");
+                Ui.Run(() => Ui.Call(table.Screen, "shuffleDeck", null, new object[0]));
+                Ui.WaitFor(() => room.Count == 0 && deck.Count == 50, "the waiting room in the deck", 15);
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(50, Ui.Run(() => deck.Distinct().Count()));
+                Assert.Empty(room);
+                Assert.False(Ui.Run(() => table.Get<PictureBox>("myWaitingRoom").IsDisposed));
+
+                // The opponent's pile plays the same animation and runs its action once.
+                int runs = 0;
+                Ui.Run(() => Ui.Call(table.Screen, "shuffleOppResolution", new System.Action(() => runs++)));
+                Ui.WaitFor(() => runs > 0, "the opponent's shuffle action");
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(1, runs);
+                Assert.False(Ui.Run(() => table.Get<PictureBox>("oppWaitingRoom").IsDisposed));
+            }
+        }
+
+        /// <summary>
+        /// Whether a moving copy of the card (a box without a name) is still on the table.
+        /// </summary>
+        static bool CopyLeft(Table table, Card card)
+        {
+            return Ui.Run(() => table.Screen.Controls.OfType<PictureBox>().Any(p => p.Name == "" && p.Tag == card));
+        }
+
+        [Fact]
+        public void ThePublicMovesToMemoryWaitingRoomAndHandKeepTheZonesAndLeaveNoCopy()
+        {
+            using (Table table = new Table())
+            {
+                PictureBox card = table.Draw("WD-004");
+                Card memoryCard = Ui.Run(() => (Card)card.Tag);
+                Ui.Run(() => { table.Screen.pb = card; table.Screen.toMemory(memoryCard); });
+                PictureBox memory = table.Get<PictureBox>("myMemory");
+                Ui.WaitFor(() => memory.Tag == memoryCard && !CopyLeft(table, memoryCard), "the card on the memory");
+                Assert.False(Ui.Run(() => memory.IsDisposed));
+
+                List<Card> deck = table.Get<List<Card>>("deckList");
+                Card milled = Ui.Run(() => { Card top = deck.Last(); deck.Remove(top); return top; });
+                Ui.Run(() => { table.Screen.pb = table.Get<PictureBox>("myDeck"); table.Screen.toWaitingRoom(milled); });
+                Assert.Same(milled, table.Get<List<Card>>("waitingRoom").Last());
+                Assert.False(CopyLeft(table, milled));
+
+                PictureBox climax = table.Draw("WD-009");
+                Card climaxCard = Ui.Run(() => (Card)climax.Tag);
+                Ui.Run(() => { table.Screen.pb = climax; table.Screen.toHand(climaxCard); });
+                Panel hand = table.Get<Panel>("myHandZone");
+                Ui.WaitFor(() => hand.Controls.Cast<Control>().Any(c => c.Tag == climaxCard), "the climax back in the hand");
+                Assert.False(CopyLeft(table, climaxCard));
             }
         }
 
