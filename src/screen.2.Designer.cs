@@ -246,6 +246,7 @@ namespace WSBuilder
                 destination.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
                 destination.Tag = card;
                 destination.SizeMode = PictureBoxSizeMode.StretchImage;
+                destination.MouseHover -= SearchPicBox_MouseHover;
                 destination.MouseHover += SearchPicBox_MouseHover;
                 destination.BringToFront();
                 UpdateField();

@@ -365,8 +365,8 @@ namespace WSBuilder
             // an upright card whose image was altered any other way is reported as Reverse. The
             // Tag must hold a Card and the Image must not be null.
             Card c = (Card)pb.Tag;
-            Bitmap b = (Bitmap)pb.Image.Clone();
-            Bitmap compare = getTexture(c);
+            using (Bitmap b = (Bitmap)pb.Image.Clone())
+            using (Bitmap compare = getTexture(c))
             if (pb.Width == 65 && pb.Height == 91)
             {
                 if (ImageCompare(compare, b))
@@ -1031,15 +1031,17 @@ namespace WSBuilder
         }
 
         /// <summary>
-        /// Each call adds another pair of hover and click handlers. Calling it again on the same
-        /// box makes these events fire more than once.
+        /// The hover and click handlers are taken off before they are added, so a box drawn again
+        /// keeps one of each.
         /// </summary>
         public void clockDraw(PictureBox pic, Bitmap bitmap, Card card)
         {
             pic.Image = bitmap;
             pic.Tag = card;
             pic.SizeMode = PictureBoxSizeMode.StretchImage;
+            pic.MouseHover -= new System.EventHandler(SearchPicBox_MouseHover);
             pic.MouseHover += new System.EventHandler(SearchPicBox_MouseHover);
+            pic.Click -= new EventHandler(ClockAction_Click);
             pic.Click += new EventHandler(ClockAction_Click);
             pic.Visible = true;
             pic.BringToFront();

@@ -526,7 +526,7 @@ namespace WSBuilder
             }
             else
             {
-                if (picture.ContextMenuStrip.ClientRectangle.Contains(picture.PointToClient(Control.MousePosition)))
+                if (picture.ContextMenuStrip.ClientRectangle.Contains(picture.ContextMenuStrip.PointToClient(Control.MousePosition)))
                 {
                     return;
                 }

@@ -117,6 +117,7 @@ namespace WSBuilder {
                                     speed--;
                                 } else {
                                     time.Stop();
+                                    time.Dispose();
                                     legsRunning = false;
                                     // Only the last pair of legs invokes shuffle, so the action
                                     // runs once.
@@ -191,6 +192,7 @@ namespace WSBuilder {
                                     speed--;
                                 } else {
                                     time.Stop();
+                                    time.Dispose();
                                     legsRunning = false;
                                     if (shuffleTime == 0) this.Invoke(shuffle);
                                 }
