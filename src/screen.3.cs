@@ -365,8 +365,8 @@ namespace WSBuilder
             // an upright card whose image was altered any other way is reported as Reverse. The
             // Tag must hold a Card and the Image must not be null.
             Card c = (Card)pb.Tag;
-            Bitmap b = (Bitmap)pb.Image.Clone();
-            Bitmap compare = getTexture(c);
+            using (Bitmap b = (Bitmap)pb.Image.Clone())
+            using (Bitmap compare = getTexture(c))
             if (pb.Width == 65 && pb.Height == 91)
             {
                 if (ImageCompare(compare, b))
@@ -615,9 +615,9 @@ namespace WSBuilder
             Action myMethod = () =>
             {
                 CreateDummy(card);
-                waitingzoneBefore.Add(dummy);
+                waitingzoneBefore.Add(newpb);
                 toWaitingRoom(card, true);
-                dummy.Dispose();
+                newpb.Dispose();
                 waitingzoneBefore.Add(myWaitingRoom);
             };
             this.Invoke(myMethod);
@@ -648,7 +648,7 @@ namespace WSBuilder
         }
         /// <summary>
         /// Skipped while time is running, so a second memory move during an animation does nothing.
-        /// The old memory box is disposed, and the later tick then writes to that disposed control.
+        /// The card's own box is disposed, and the later tick shows the card on the memory box.
         /// </summary>
         public void toMemory(Card card)
         {
@@ -659,7 +659,7 @@ namespace WSBuilder
                 {
                     CreateDummy(card);
                     MovingEffect(590, 350, 20);
-                    myMemory.Dispose();
+                    pb.Dispose();
                     time = new System.Windows.Forms.Timer();
                     time.Tick += (object sender2, EventArgs e2) =>
                     {
@@ -715,6 +715,8 @@ namespace WSBuilder
                     MovingEffect(223, 421, 20);
                 else if (card.CardType == "Event")
                     MovingEffect(287, 421, 20);
+                else
+                    dummy = newpb;
                 
                 pb.Dispose();
                 time = new System.Windows.Forms.Timer();
@@ -1029,15 +1031,17 @@ namespace WSBuilder
         }
 
         /// <summary>
-        /// Each call adds another pair of hover and click handlers. Calling it again on the same
-        /// box makes these events fire more than once.
+        /// The hover and click handlers are taken off before they are added, so a box drawn again
+        /// keeps one of each.
         /// </summary>
         public void clockDraw(PictureBox pic, Bitmap bitmap, Card card)
         {
             pic.Image = bitmap;
             pic.Tag = card;
             pic.SizeMode = PictureBoxSizeMode.StretchImage;
+            pic.MouseHover -= new System.EventHandler(SearchPicBox_MouseHover);
             pic.MouseHover += new System.EventHandler(SearchPicBox_MouseHover);
+            pic.Click -= new EventHandler(ClockAction_Click);
             pic.Click += new EventHandler(ClockAction_Click);
             pic.Visible = true;
             pic.BringToFront();
