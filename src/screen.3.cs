@@ -367,15 +367,17 @@ namespace WSBuilder
             Card c = (Card)pb.Tag;
             using (Bitmap b = (Bitmap)pb.Image.Clone())
             using (Bitmap compare = getTexture(c))
-            if (pb.Width == 65 && pb.Height == 91)
             {
-                if (ImageCompare(compare, b))
-                    return StateCard.Normal;
+                if (pb.Width == 65 && pb.Height == 91)
+                {
+                    if (ImageCompare(compare, b))
+                        return StateCard.Normal;
+                    else
+                        return StateCard.Reverse;
+                }
                 else
-                    return StateCard.Reverse;
+                    return StateCard.Rest;
             }
-            else
-                return StateCard.Rest;
         }
         /// <summary>
         /// Animates a temporary copy of the card from start to destination, in screen coordinates,
