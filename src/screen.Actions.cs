@@ -923,7 +923,7 @@ namespace WSBuilder
             Sender(CommandCode.Reveal_All_Hand, me.HandList);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnQuit_Click(object sender, EventArgs e)
         {
             Form1 frmMain = (Form1)this.Owner;
             frmMain.Visible = true;

@@ -25,16 +25,16 @@ namespace WSBuilder
         {
         
             try {
-                richTextBox1.Clear();
-                richTextBox1.SelectionFont = richTextBox1.Font;
+                txtCardDetails.Clear();
+                txtCardDetails.SelectionFont = txtCardDetails.Font;
                 StringBuilder sb = new StringBuilder();
                 sb.Append(@"{\rtf1\ansi ");
                 sb.Append(@"\b Name: \b0  }");
                 // An empty selection at the end makes SelectedRtf append rather than replace the
                 // existing text.
-                richTextBox1.Select(richTextBox1.TextLength, 0);
-                richTextBox1.SelectedRtf = sb.ToString();
-                richTextBox1.AppendText(WebUtility.HtmlDecode(_card.CardName));
+                txtCardDetails.Select(txtCardDetails.TextLength, 0);
+                txtCardDetails.SelectedRtf = sb.ToString();
+                txtCardDetails.AppendText(WebUtility.HtmlDecode(_card.CardName));
 
                 StringBuilder sb2 = new StringBuilder();
                 sb2.Append(@"{\rtf1\ansi \line ");
@@ -47,18 +47,18 @@ namespace WSBuilder
                 sb2.Append(@"\b Soul: \b0 " + _card.CardSoul + @" \line ");
                 sb2.Append(@"\b Trigger: \b0 " + WSBuilder.Update.symbolEncryption(_card.CardTrigger) + @" \line ");
                 sb2.Append(@"\b Traits 1: \b0  }");
-                richTextBox1.Select(richTextBox1.TextLength, 0);
-                richTextBox1.SelectedRtf = sb2.ToString();
-                richTextBox1.AppendText(_card.CardTrail1);
+                txtCardDetails.Select(txtCardDetails.TextLength, 0);
+                txtCardDetails.SelectedRtf = sb2.ToString();
+                txtCardDetails.AppendText(_card.CardTrail1);
                 // The bold state of the inserted RTF can carry over to appended text, so the font
                 // is set back to the box default here.
-                richTextBox1.SelectionFont = richTextBox1.Font; // reset font
+                txtCardDetails.SelectionFont = txtCardDetails.Font; // reset font
 
                 string text2 = @"{\rtf1\ansi \line \b Traits 2: \b0  }";
-                richTextBox1.Select(richTextBox1.TextLength, 0);
-                richTextBox1.SelectedRtf = text2;
-                richTextBox1.Select(richTextBox1.TextLength, 0);
-                richTextBox1.AppendText(_card.CardTrail2);
+                txtCardDetails.Select(txtCardDetails.TextLength, 0);
+                txtCardDetails.SelectedRtf = text2;
+                txtCardDetails.Select(txtCardDetails.TextLength, 0);
+                txtCardDetails.AppendText(_card.CardTrail2);
 
                 // Card text passes through symbolEncryption before it goes into the RTF, so its
                 // result is treated as RTF markup, not plain text.
@@ -73,7 +73,7 @@ namespace WSBuilder
                     sb3.Append(Form1.GetClimaxTriggerText(_card.CardTrigger));
 
                 sb3.Append(@"}");
-                richTextBox2.Rtf = sb3.ToString();
+                txtCardText.Rtf = sb3.ToString();
 
                 // Every "gif" in the image name becomes "data", so the file is read from Resources
                 // under that name.

@@ -1542,7 +1542,7 @@ namespace WSBuilder
         /// </summary>
         private void updateOppDecklogList()
         {
-            richTextBox3.Clear();
+            txtOppInfo.Clear();
             StringBuilder sb = new StringBuilder();
             sb.Append(@"{\rtf1\ansi ");
             sb.Append(@"\b IP: \b0 " + EscapeRtf(oppPlayer.IpAddress) + @" \line ");
@@ -1555,8 +1555,8 @@ namespace WSBuilder
             sb.Append(@"\b Waiting Room: \b0 " + oppPlayer.WaitingRoomList.Count + @" \line ");
             sb.Append(@"\b Status: \b0 " + oppPlayer.Turns + " }");
 
-            richTextBox3.Select(richTextBox3.TextLength, 0);
-            richTextBox3.SelectedRtf = sb.ToString();
+            txtOppInfo.Select(txtOppInfo.TextLength, 0);
+            txtOppInfo.SelectedRtf = sb.ToString();
         }
 
         public void UpdateField()

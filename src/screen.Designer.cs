@@ -10,8 +10,8 @@ namespace WSBuilder
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.richTextBox1 = new System.Windows.Forms.RichTextBox();
-            this.richTextBox2 = new System.Windows.Forms.RichTextBox();
+            this.txtCardDetails = new System.Windows.Forms.RichTextBox();
+            this.txtCardText = new System.Windows.Forms.RichTextBox();
             this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.ChangeZone = new System.Windows.Forms.ToolStripMenuItem();
             this.Rest = new System.Windows.Forms.ToolStripMenuItem();
@@ -34,38 +34,38 @@ namespace WSBuilder
             this.toStockToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toClockToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.WR_ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem23 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem24 = new System.Windows.Forms.ToolStripMenuItem();
+            this.viewWaitingRoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.returnToDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.returnTopCardToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clock_ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem11 = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToStageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToWaitingRoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToHandMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToStockMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToTopDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToBottomDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToLevelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clockToMemoryMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Level_ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem12 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem13 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem14 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem16 = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToStageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToWaitingRoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToHandMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToStockMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToTopDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToBottomDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.levelToMemoryMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Climax_ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem17 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem18 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem19 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem20 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem21 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem15 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem22 = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToWaitingRoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToHandMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToStockMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToTopDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToBottomDeckMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToClockMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.climaxToMemoryMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Stock_ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuItem25 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem26 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem27 = new System.Windows.Forms.ToolStripMenuItem();
+            this.payCostMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.viewStockMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.stockToWaitingRoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.myHandZone = new System.Windows.Forms.Panel();
             this.btnDraw = new System.Windows.Forms.Button();
             this.myDeckNumber = new System.Windows.Forms.Label();
@@ -90,17 +90,17 @@ namespace WSBuilder
             this.powerChar5 = new System.Windows.Forms.NumericUpDown();
             this.btnDiscard = new System.Windows.Forms.Button();
             this.btnReveal = new System.Windows.Forms.Button();
-            this.richTextBox3 = new System.Windows.Forms.RichTextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.txtOppInfo = new System.Windows.Forms.RichTextBox();
+            this.lblOppInfo = new System.Windows.Forms.Label();
             this.txtLogger = new System.Windows.Forms.RichTextBox();
             this.txtChat = new System.Windows.Forms.TextBox();
             this.myMemoryNumber = new System.Windows.Forms.Label();
             this.oppMemoryNumber = new System.Windows.Forms.Label();
             this.logTab = new System.Windows.Forms.TabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.chatTabPage = new System.Windows.Forms.TabPage();
             this.txtChatLog = new System.Windows.Forms.RichTextBox();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
-            this.button2 = new System.Windows.Forms.Button();
+            this.logsTabPage = new System.Windows.Forms.TabPage();
+            this.btnReconnect = new System.Windows.Forms.Button();
             this.oppHand = new System.Windows.Forms.PictureBox();
             this.oppClock7 = new System.Windows.Forms.PictureBox();
             this.oppClock6 = new System.Windows.Forms.PictureBox();
@@ -152,9 +152,9 @@ namespace WSBuilder
             this.btnToClock = new System.Windows.Forms.Button();
             this.btnTakeDamage = new System.Windows.Forms.Button();
             this.btnEndTurn = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnQuit = new System.Windows.Forms.Button();
             this.btnCancelDamage = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
+            this.btnStartReceive = new System.Windows.Forms.Button();
             this.txtMainPlayerName = new System.Windows.Forms.Label();
             this.btnRollDice = new System.Windows.Forms.Button();
             this.lblDicePoint = new System.Windows.Forms.Label();
@@ -172,8 +172,8 @@ namespace WSBuilder
             ((System.ComponentModel.ISupportInitialize)(this.powerChar4)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.powerChar5)).BeginInit();
             this.logTab.SuspendLayout();
-            this.tabPage1.SuspendLayout();
-            this.tabPage2.SuspendLayout();
+            this.chatTabPage.SuspendLayout();
+            this.logsTabPage.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.oppHand)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.oppClock7)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.oppClock6)).BeginInit();
@@ -224,26 +224,26 @@ namespace WSBuilder
             this.menuGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
-            // richTextBox1
+            // txtCardDetails
             // 
-            this.richTextBox1.Location = new System.Drawing.Point(12, 227);
-            this.richTextBox1.Name = "richTextBox1";
-            this.richTextBox1.ReadOnly = true;
-            this.richTextBox1.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.ForcedBoth;
-            this.richTextBox1.Size = new System.Drawing.Size(210, 236);
-            this.richTextBox1.TabIndex = 20;
-            this.richTextBox1.Text = "";
+            this.txtCardDetails.Location = new System.Drawing.Point(12, 227);
+            this.txtCardDetails.Name = "txtCardDetails";
+            this.txtCardDetails.ReadOnly = true;
+            this.txtCardDetails.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.ForcedBoth;
+            this.txtCardDetails.Size = new System.Drawing.Size(210, 236);
+            this.txtCardDetails.TabIndex = 20;
+            this.txtCardDetails.Text = "";
             // 
-            // richTextBox2
+            // txtCardText
             // 
-            this.richTextBox2.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.richTextBox2.Location = new System.Drawing.Point(12, 478);
-            this.richTextBox2.Name = "richTextBox2";
-            this.richTextBox2.ReadOnly = true;
-            this.richTextBox2.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.ForcedBoth;
-            this.richTextBox2.Size = new System.Drawing.Size(210, 240);
-            this.richTextBox2.TabIndex = 21;
-            this.richTextBox2.Text = "";
+            this.txtCardText.Font = new System.Drawing.Font("Microsoft Sans Serif", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.txtCardText.Location = new System.Drawing.Point(12, 478);
+            this.txtCardText.Name = "txtCardText";
+            this.txtCardText.ReadOnly = true;
+            this.txtCardText.ScrollBars = System.Windows.Forms.RichTextBoxScrollBars.ForcedBoth;
+            this.txtCardText.Size = new System.Drawing.Size(210, 240);
+            this.txtCardText.TabIndex = 21;
+            this.txtCardText.Text = "";
             // 
             // contextMenu
             // 
@@ -259,7 +259,7 @@ namespace WSBuilder
             this.Clock,
             this.Level,
             this.Memory});
-            this.contextMenu.Name = "handCard_ContextMenu";
+            this.contextMenu.Name = "contextMenu";
             this.contextMenu.Size = new System.Drawing.Size(168, 246);
             this.contextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenu_Opening);
             this.contextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
@@ -402,8 +402,8 @@ namespace WSBuilder
             // WR_ContextMenu
             // 
             this.WR_ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem23,
-            this.toolStripMenuItem24,
+            this.viewWaitingRoomMenuItem,
+            this.returnToDeckMenuItem,
             this.returnTopCardToolStripMenuItem});
             this.WR_ContextMenu.Name = "WR_ContextMenu";
             this.WR_ContextMenu.Size = new System.Drawing.Size(179, 70);
@@ -411,17 +411,17 @@ namespace WSBuilder
             this.WR_ContextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
             this.WR_ContextMenu.MouseLeave += new System.EventHandler(this.deck_ContextMenu_MouseLeave);
             // 
-            // toolStripMenuItem23
+            // viewWaitingRoomMenuItem
             // 
-            this.toolStripMenuItem23.Name = "toolStripMenuItem23";
-            this.toolStripMenuItem23.Size = new System.Drawing.Size(178, 22);
-            this.toolStripMenuItem23.Text = "View Waiting Room";
+            this.viewWaitingRoomMenuItem.Name = "viewWaitingRoomMenuItem";
+            this.viewWaitingRoomMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.viewWaitingRoomMenuItem.Text = "View Waiting Room";
             // 
-            // toolStripMenuItem24
+            // returnToDeckMenuItem
             // 
-            this.toolStripMenuItem24.Name = "toolStripMenuItem24";
-            this.toolStripMenuItem24.Size = new System.Drawing.Size(178, 22);
-            this.toolStripMenuItem24.Text = "Return to Deck";
+            this.returnToDeckMenuItem.Name = "returnToDeckMenuItem";
+            this.returnToDeckMenuItem.Size = new System.Drawing.Size(178, 22);
+            this.returnToDeckMenuItem.Text = "Return to Deck";
             // 
             // returnTopCardToolStripMenuItem
             // 
@@ -432,217 +432,217 @@ namespace WSBuilder
             // clock_ContextMenu
             // 
             this.clock_ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
-            this.toolStripMenuItem4,
-            this.toolStripMenuItem5,
-            this.toolStripMenuItem6,
-            this.toolStripMenuItem7,
-            this.toolStripMenuItem8,
-            this.toolStripMenuItem10,
-            this.toolStripMenuItem11});
-            this.clock_ContextMenu.Name = "handCard_ContextMenu";
+            this.clockToStageMenuItem,
+            this.clockToWaitingRoomMenuItem,
+            this.clockToHandMenuItem,
+            this.clockToStockMenuItem,
+            this.clockToTopDeckMenuItem,
+            this.clockToBottomDeckMenuItem,
+            this.clockToLevelMenuItem,
+            this.clockToMemoryMenuItem});
+            this.clock_ContextMenu.Name = "clock_ContextMenu";
             this.clock_ContextMenu.Size = new System.Drawing.Size(168, 180);
             this.clock_ContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenu_Opening);
             this.clock_ContextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
             this.clock_ContextMenu.MouseLeave += new System.EventHandler(this.deck_ContextMenu_MouseLeave);
             // 
-            // toolStripMenuItem1
+            // clockToStageMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem1.Text = "To Stage";
+            this.clockToStageMenuItem.Name = "clockToStageMenuItem";
+            this.clockToStageMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToStageMenuItem.Text = "To Stage";
             // 
-            // toolStripMenuItem4
+            // clockToWaitingRoomMenuItem
             // 
-            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-            this.toolStripMenuItem4.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem4.Text = "To Waiting Room";
+            this.clockToWaitingRoomMenuItem.Name = "clockToWaitingRoomMenuItem";
+            this.clockToWaitingRoomMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToWaitingRoomMenuItem.Text = "To Waiting Room";
             // 
-            // toolStripMenuItem5
+            // clockToHandMenuItem
             // 
-            this.toolStripMenuItem5.Name = "toolStripMenuItem5";
-            this.toolStripMenuItem5.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem5.Text = "To Hand";
+            this.clockToHandMenuItem.Name = "clockToHandMenuItem";
+            this.clockToHandMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToHandMenuItem.Text = "To Hand";
             // 
-            // toolStripMenuItem6
+            // clockToStockMenuItem
             // 
-            this.toolStripMenuItem6.Name = "toolStripMenuItem6";
-            this.toolStripMenuItem6.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem6.Text = "To Stock";
+            this.clockToStockMenuItem.Name = "clockToStockMenuItem";
+            this.clockToStockMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToStockMenuItem.Text = "To Stock";
             // 
-            // toolStripMenuItem7
+            // clockToTopDeckMenuItem
             // 
-            this.toolStripMenuItem7.Name = "toolStripMenuItem7";
-            this.toolStripMenuItem7.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem7.Text = "To Top Deck";
+            this.clockToTopDeckMenuItem.Name = "clockToTopDeckMenuItem";
+            this.clockToTopDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToTopDeckMenuItem.Text = "To Top Deck";
             // 
-            // toolStripMenuItem8
+            // clockToBottomDeckMenuItem
             // 
-            this.toolStripMenuItem8.Name = "toolStripMenuItem8";
-            this.toolStripMenuItem8.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem8.Text = "To Bottom Deck";
+            this.clockToBottomDeckMenuItem.Name = "clockToBottomDeckMenuItem";
+            this.clockToBottomDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToBottomDeckMenuItem.Text = "To Bottom Deck";
             // 
-            // toolStripMenuItem10
+            // clockToLevelMenuItem
             // 
-            this.toolStripMenuItem10.Name = "toolStripMenuItem10";
-            this.toolStripMenuItem10.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem10.Text = "To Level";
+            this.clockToLevelMenuItem.Name = "clockToLevelMenuItem";
+            this.clockToLevelMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToLevelMenuItem.Text = "To Level";
             // 
-            // toolStripMenuItem11
+            // clockToMemoryMenuItem
             // 
-            this.toolStripMenuItem11.Name = "toolStripMenuItem11";
-            this.toolStripMenuItem11.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem11.Text = "To Memory";
+            this.clockToMemoryMenuItem.Name = "clockToMemoryMenuItem";
+            this.clockToMemoryMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.clockToMemoryMenuItem.Text = "To Memory";
             // 
             // Level_ContextMenu
             // 
             this.Level_ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem2,
-            this.toolStripMenuItem3,
-            this.toolStripMenuItem9,
-            this.toolStripMenuItem12,
-            this.toolStripMenuItem13,
-            this.toolStripMenuItem14,
-            this.toolStripMenuItem16});
-            this.Level_ContextMenu.Name = "handCard_ContextMenu";
+            this.levelToStageMenuItem,
+            this.levelToWaitingRoomMenuItem,
+            this.levelToHandMenuItem,
+            this.levelToStockMenuItem,
+            this.levelToTopDeckMenuItem,
+            this.levelToBottomDeckMenuItem,
+            this.levelToMemoryMenuItem});
+            this.Level_ContextMenu.Name = "Level_ContextMenu";
             this.Level_ContextMenu.Size = new System.Drawing.Size(168, 158);
             this.Level_ContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenu_Opening);
             this.Level_ContextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
             this.Level_ContextMenu.MouseLeave += new System.EventHandler(this.deck_ContextMenu_MouseLeave);
             // 
-            // toolStripMenuItem2
+            // levelToStageMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem2.Text = "To Stage";
-            this.toolStripMenuItem2.Visible = false;
+            this.levelToStageMenuItem.Name = "levelToStageMenuItem";
+            this.levelToStageMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToStageMenuItem.Text = "To Stage";
+            this.levelToStageMenuItem.Visible = false;
             // 
-            // toolStripMenuItem3
+            // levelToWaitingRoomMenuItem
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem3.Text = "To Waiting Room";
+            this.levelToWaitingRoomMenuItem.Name = "levelToWaitingRoomMenuItem";
+            this.levelToWaitingRoomMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToWaitingRoomMenuItem.Text = "To Waiting Room";
             // 
-            // toolStripMenuItem9
+            // levelToHandMenuItem
             // 
-            this.toolStripMenuItem9.Name = "toolStripMenuItem9";
-            this.toolStripMenuItem9.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem9.Text = "To Hand";
+            this.levelToHandMenuItem.Name = "levelToHandMenuItem";
+            this.levelToHandMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToHandMenuItem.Text = "To Hand";
             // 
-            // toolStripMenuItem12
+            // levelToStockMenuItem
             // 
-            this.toolStripMenuItem12.Name = "toolStripMenuItem12";
-            this.toolStripMenuItem12.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem12.Text = "To Stock";
+            this.levelToStockMenuItem.Name = "levelToStockMenuItem";
+            this.levelToStockMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToStockMenuItem.Text = "To Stock";
             // 
-            // toolStripMenuItem13
+            // levelToTopDeckMenuItem
             // 
-            this.toolStripMenuItem13.Name = "toolStripMenuItem13";
-            this.toolStripMenuItem13.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem13.Text = "To Top Deck";
+            this.levelToTopDeckMenuItem.Name = "levelToTopDeckMenuItem";
+            this.levelToTopDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToTopDeckMenuItem.Text = "To Top Deck";
             // 
-            // toolStripMenuItem14
+            // levelToBottomDeckMenuItem
             // 
-            this.toolStripMenuItem14.Name = "toolStripMenuItem14";
-            this.toolStripMenuItem14.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem14.Text = "To Bottom Deck";
+            this.levelToBottomDeckMenuItem.Name = "levelToBottomDeckMenuItem";
+            this.levelToBottomDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToBottomDeckMenuItem.Text = "To Bottom Deck";
             // 
-            // toolStripMenuItem16
+            // levelToMemoryMenuItem
             // 
-            this.toolStripMenuItem16.Name = "toolStripMenuItem16";
-            this.toolStripMenuItem16.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem16.Text = "To Memory";
+            this.levelToMemoryMenuItem.Name = "levelToMemoryMenuItem";
+            this.levelToMemoryMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.levelToMemoryMenuItem.Text = "To Memory";
             // 
             // Climax_ContextMenu
             // 
             this.Climax_ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem17,
-            this.toolStripMenuItem18,
-            this.toolStripMenuItem19,
-            this.toolStripMenuItem20,
-            this.toolStripMenuItem21,
-            this.toolStripMenuItem15,
-            this.toolStripMenuItem22});
-            this.Climax_ContextMenu.Name = "handCard_ContextMenu";
+            this.climaxToWaitingRoomMenuItem,
+            this.climaxToHandMenuItem,
+            this.climaxToStockMenuItem,
+            this.climaxToTopDeckMenuItem,
+            this.climaxToBottomDeckMenuItem,
+            this.climaxToClockMenuItem,
+            this.climaxToMemoryMenuItem});
+            this.Climax_ContextMenu.Name = "Climax_ContextMenu";
             this.Climax_ContextMenu.Size = new System.Drawing.Size(168, 158);
             this.Climax_ContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenu_Opening);
             this.Climax_ContextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
             this.Climax_ContextMenu.MouseLeave += new System.EventHandler(this.deck_ContextMenu_MouseLeave);
             // 
-            // toolStripMenuItem17
+            // climaxToWaitingRoomMenuItem
             // 
-            this.toolStripMenuItem17.Name = "toolStripMenuItem17";
-            this.toolStripMenuItem17.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem17.Text = "To Waiting Room";
+            this.climaxToWaitingRoomMenuItem.Name = "climaxToWaitingRoomMenuItem";
+            this.climaxToWaitingRoomMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToWaitingRoomMenuItem.Text = "To Waiting Room";
             // 
-            // toolStripMenuItem18
+            // climaxToHandMenuItem
             // 
-            this.toolStripMenuItem18.Name = "toolStripMenuItem18";
-            this.toolStripMenuItem18.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem18.Text = "To Hand";
+            this.climaxToHandMenuItem.Name = "climaxToHandMenuItem";
+            this.climaxToHandMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToHandMenuItem.Text = "To Hand";
             // 
-            // toolStripMenuItem19
+            // climaxToStockMenuItem
             // 
-            this.toolStripMenuItem19.Name = "toolStripMenuItem19";
-            this.toolStripMenuItem19.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem19.Text = "To Stock";
+            this.climaxToStockMenuItem.Name = "climaxToStockMenuItem";
+            this.climaxToStockMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToStockMenuItem.Text = "To Stock";
             // 
-            // toolStripMenuItem20
+            // climaxToTopDeckMenuItem
             // 
-            this.toolStripMenuItem20.Name = "toolStripMenuItem20";
-            this.toolStripMenuItem20.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem20.Text = "To Top Deck";
+            this.climaxToTopDeckMenuItem.Name = "climaxToTopDeckMenuItem";
+            this.climaxToTopDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToTopDeckMenuItem.Text = "To Top Deck";
             // 
-            // toolStripMenuItem21
+            // climaxToBottomDeckMenuItem
             // 
-            this.toolStripMenuItem21.Name = "toolStripMenuItem21";
-            this.toolStripMenuItem21.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem21.Text = "To Bottom Deck";
+            this.climaxToBottomDeckMenuItem.Name = "climaxToBottomDeckMenuItem";
+            this.climaxToBottomDeckMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToBottomDeckMenuItem.Text = "To Bottom Deck";
             // 
-            // toolStripMenuItem15
+            // climaxToClockMenuItem
             // 
-            this.toolStripMenuItem15.Name = "toolStripMenuItem15";
-            this.toolStripMenuItem15.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem15.Text = "To Clock";
+            this.climaxToClockMenuItem.Name = "climaxToClockMenuItem";
+            this.climaxToClockMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToClockMenuItem.Text = "To Clock";
             // 
-            // toolStripMenuItem22
+            // climaxToMemoryMenuItem
             // 
-            this.toolStripMenuItem22.Name = "toolStripMenuItem22";
-            this.toolStripMenuItem22.Size = new System.Drawing.Size(167, 22);
-            this.toolStripMenuItem22.Text = "To Memory";
+            this.climaxToMemoryMenuItem.Name = "climaxToMemoryMenuItem";
+            this.climaxToMemoryMenuItem.Size = new System.Drawing.Size(167, 22);
+            this.climaxToMemoryMenuItem.Text = "To Memory";
             // 
             // Stock_ContextMenu
             // 
             this.Stock_ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem25,
-            this.toolStripMenuItem26,
-            this.toolStripMenuItem27});
-            this.Stock_ContextMenu.Name = "deck_ContextMenu";
+            this.payCostMenuItem,
+            this.viewStockMenuItem,
+            this.stockToWaitingRoomMenuItem});
+            this.Stock_ContextMenu.Name = "Stock_ContextMenu";
             this.Stock_ContextMenu.Size = new System.Drawing.Size(194, 70);
             this.Stock_ContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.Stock_ContextMenu_Opening);
             this.Stock_ContextMenu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenu_ItemClicked);
             this.Stock_ContextMenu.MouseLeave += new System.EventHandler(this.deck_ContextMenu_MouseLeave);
             // 
-            // toolStripMenuItem25
+            // payCostMenuItem
             // 
-            this.toolStripMenuItem25.Name = "toolStripMenuItem25";
-            this.toolStripMenuItem25.Size = new System.Drawing.Size(193, 22);
-            this.toolStripMenuItem25.Text = "Pay Cost";
-            this.toolStripMenuItem25.ToolTipText = "Pay one cost";
+            this.payCostMenuItem.Name = "payCostMenuItem";
+            this.payCostMenuItem.Size = new System.Drawing.Size(193, 22);
+            this.payCostMenuItem.Text = "Pay Cost";
+            this.payCostMenuItem.ToolTipText = "Pay one cost";
             // 
-            // toolStripMenuItem26
+            // viewStockMenuItem
             // 
-            this.toolStripMenuItem26.Name = "toolStripMenuItem26";
-            this.toolStripMenuItem26.Size = new System.Drawing.Size(193, 22);
-            this.toolStripMenuItem26.Text = "View Stock";
-            this.toolStripMenuItem26.ToolTipText = "View all stock card";
+            this.viewStockMenuItem.Name = "viewStockMenuItem";
+            this.viewStockMenuItem.Size = new System.Drawing.Size(193, 22);
+            this.viewStockMenuItem.Text = "View Stock";
+            this.viewStockMenuItem.ToolTipText = "View all stock card";
             // 
-            // toolStripMenuItem27
+            // stockToWaitingRoomMenuItem
             // 
-            this.toolStripMenuItem27.Name = "toolStripMenuItem27";
-            this.toolStripMenuItem27.Size = new System.Drawing.Size(193, 22);
-            this.toolStripMenuItem27.Text = "Send to Waiting Room";
-            this.toolStripMenuItem27.ToolTipText = "Send one card in stock to Waiting Room";
+            this.stockToWaitingRoomMenuItem.Name = "stockToWaitingRoomMenuItem";
+            this.stockToWaitingRoomMenuItem.Size = new System.Drawing.Size(193, 22);
+            this.stockToWaitingRoomMenuItem.Text = "Send to Waiting Room";
+            this.stockToWaitingRoomMenuItem.ToolTipText = "Send one card in stock to Waiting Room";
             // 
             // myHandZone
             // 
@@ -960,24 +960,24 @@ namespace WSBuilder
             this.btnReveal.UseVisualStyleBackColor = true;
             this.btnReveal.Click += new System.EventHandler(this.btnReveal_Click);
             // 
-            // richTextBox3
+            // txtOppInfo
             // 
-            this.richTextBox3.Location = new System.Drawing.Point(1017, 55);
-            this.richTextBox3.Name = "richTextBox3";
-            this.richTextBox3.ReadOnly = true;
-            this.richTextBox3.Size = new System.Drawing.Size(245, 145);
-            this.richTextBox3.TabIndex = 128;
-            this.richTextBox3.Text = "";
+            this.txtOppInfo.Location = new System.Drawing.Point(1017, 55);
+            this.txtOppInfo.Name = "txtOppInfo";
+            this.txtOppInfo.ReadOnly = true;
+            this.txtOppInfo.Size = new System.Drawing.Size(245, 145);
+            this.txtOppInfo.TabIndex = 128;
+            this.txtOppInfo.Text = "";
             // 
-            // label1
+            // lblOppInfo
             // 
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
-            this.label1.Location = new System.Drawing.Point(1024, 21);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(228, 20);
-            this.label1.TabIndex = 129;
-            this.label1.Text = "Your Opponent Information";
+            this.lblOppInfo.AutoSize = true;
+            this.lblOppInfo.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.lblOppInfo.Location = new System.Drawing.Point(1024, 21);
+            this.lblOppInfo.Name = "lblOppInfo";
+            this.lblOppInfo.Size = new System.Drawing.Size(228, 20);
+            this.lblOppInfo.TabIndex = 129;
+            this.lblOppInfo.Text = "Your Opponent Information";
             // 
             // txtLogger
             // 
@@ -1022,24 +1022,24 @@ namespace WSBuilder
             // 
             // logTab
             // 
-            this.logTab.Controls.Add(this.tabPage1);
-            this.logTab.Controls.Add(this.tabPage2);
+            this.logTab.Controls.Add(this.chatTabPage);
+            this.logTab.Controls.Add(this.logsTabPage);
             this.logTab.Location = new System.Drawing.Point(1017, 209);
             this.logTab.Name = "logTab";
             this.logTab.SelectedIndex = 0;
             this.logTab.Size = new System.Drawing.Size(245, 302);
             this.logTab.TabIndex = 148;
             // 
-            // tabPage1
+            // chatTabPage
             // 
-            this.tabPage1.Controls.Add(this.txtChatLog);
-            this.tabPage1.Location = new System.Drawing.Point(4, 22);
-            this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage1.Size = new System.Drawing.Size(237, 276);
-            this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "Chat";
-            this.tabPage1.UseVisualStyleBackColor = true;
+            this.chatTabPage.Controls.Add(this.txtChatLog);
+            this.chatTabPage.Location = new System.Drawing.Point(4, 22);
+            this.chatTabPage.Name = "chatTabPage";
+            this.chatTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.chatTabPage.Size = new System.Drawing.Size(237, 276);
+            this.chatTabPage.TabIndex = 0;
+            this.chatTabPage.Text = "Chat";
+            this.chatTabPage.UseVisualStyleBackColor = true;
             // 
             // txtChatLog
             // 
@@ -1050,26 +1050,26 @@ namespace WSBuilder
             this.txtChatLog.TabIndex = 133;
             this.txtChatLog.Text = "";
             // 
-            // tabPage2
+            // logsTabPage
             // 
-            this.tabPage2.Controls.Add(this.txtLogger);
-            this.tabPage2.Location = new System.Drawing.Point(4, 22);
-            this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
-            this.tabPage2.Size = new System.Drawing.Size(237, 276);
-            this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "Logs";
-            this.tabPage2.UseVisualStyleBackColor = true;
+            this.logsTabPage.Controls.Add(this.txtLogger);
+            this.logsTabPage.Location = new System.Drawing.Point(4, 22);
+            this.logsTabPage.Name = "logsTabPage";
+            this.logsTabPage.Padding = new System.Windows.Forms.Padding(3);
+            this.logsTabPage.Size = new System.Drawing.Size(237, 276);
+            this.logsTabPage.TabIndex = 1;
+            this.logsTabPage.Text = "Logs";
+            this.logsTabPage.UseVisualStyleBackColor = true;
             // 
-            // button2
+            // btnReconnect
             // 
-            this.button2.Location = new System.Drawing.Point(1017, 543);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 149;
-            this.button2.Text = "Reconnect";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btnReconnect.Location = new System.Drawing.Point(1017, 543);
+            this.btnReconnect.Name = "btnReconnect";
+            this.btnReconnect.Size = new System.Drawing.Size(75, 23);
+            this.btnReconnect.TabIndex = 149;
+            this.btnReconnect.Text = "Reconnect";
+            this.btnReconnect.UseVisualStyleBackColor = true;
+            this.btnReconnect.Click += new System.EventHandler(this.btnReconnect_Click);
             // 
             // oppHand
             // 
@@ -1610,7 +1610,7 @@ namespace WSBuilder
             this.menuGroupBox.Controls.Add(this.btnToClock);
             this.menuGroupBox.Controls.Add(this.btnTakeDamage);
             this.menuGroupBox.Controls.Add(this.btnEndTurn);
-            this.menuGroupBox.Controls.Add(this.button1);
+            this.menuGroupBox.Controls.Add(this.btnQuit);
             this.menuGroupBox.Controls.Add(this.btnCancelDamage);
             this.menuGroupBox.Location = new System.Drawing.Point(972, 591);
             this.menuGroupBox.Name = "menuGroupBox";
@@ -1659,15 +1659,15 @@ namespace WSBuilder
             this.btnEndTurn.UseVisualStyleBackColor = true;
             this.btnEndTurn.Click += new System.EventHandler(this.btnEndTurn_Click);
             // 
-            // button1
+            // btnQuit
             // 
-            this.button1.Location = new System.Drawing.Point(166, 81);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(70, 55);
-            this.button1.TabIndex = 133;
-            this.button1.Text = "Quit to Deck Edit";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnQuit.Location = new System.Drawing.Point(166, 81);
+            this.btnQuit.Name = "btnQuit";
+            this.btnQuit.Size = new System.Drawing.Size(70, 55);
+            this.btnQuit.TabIndex = 133;
+            this.btnQuit.Text = "Quit to Deck Edit";
+            this.btnQuit.UseVisualStyleBackColor = true;
+            this.btnQuit.Click += new System.EventHandler(this.btnQuit_Click);
             // 
             // btnCancelDamage
             // 
@@ -1679,15 +1679,15 @@ namespace WSBuilder
             this.btnCancelDamage.UseVisualStyleBackColor = true;
             this.btnCancelDamage.Click += new System.EventHandler(this.btnCancelDamage_Click);
             // 
-            // button3
+            // btnStartReceive
             // 
-            this.button3.Location = new System.Drawing.Point(1098, 543);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(95, 23);
-            this.button3.TabIndex = 150;
-            this.button3.Text = "Start Receive";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.btnStartReceive.Location = new System.Drawing.Point(1098, 543);
+            this.btnStartReceive.Name = "btnStartReceive";
+            this.btnStartReceive.Size = new System.Drawing.Size(95, 23);
+            this.btnStartReceive.TabIndex = 150;
+            this.btnStartReceive.Text = "Start Receive";
+            this.btnStartReceive.UseVisualStyleBackColor = true;
+            this.btnStartReceive.Click += new System.EventHandler(this.btnStartReceive_Click);
             // 
             // txtMainPlayerName
             // 
@@ -1737,8 +1737,8 @@ namespace WSBuilder
             this.Controls.Add(this.btnRollDice);
             this.Controls.Add(this.lblDicePoint);
             this.Controls.Add(this.oppDmgZone);
-            this.Controls.Add(this.button3);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.btnStartReceive);
+            this.Controls.Add(this.btnReconnect);
             this.Controls.Add(this.logTab);
             this.Controls.Add(this.oppMemoryNumber);
             this.Controls.Add(this.myMemoryNumber);
@@ -1755,8 +1755,8 @@ namespace WSBuilder
             this.Controls.Add(this.oppClock2);
             this.Controls.Add(this.oppClock1);
             this.Controls.Add(this.pictureBox2);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.richTextBox3);
+            this.Controls.Add(this.lblOppInfo);
+            this.Controls.Add(this.txtOppInfo);
             this.Controls.Add(this.powerChar5);
             this.Controls.Add(this.powerChar4);
             this.Controls.Add(this.powerChar3);
@@ -1813,8 +1813,8 @@ namespace WSBuilder
             this.Controls.Add(this.myChar3);
             this.Controls.Add(this.myChar2);
             this.Controls.Add(this.myChar1);
-            this.Controls.Add(this.richTextBox2);
-            this.Controls.Add(this.richTextBox1);
+            this.Controls.Add(this.txtCardText);
+            this.Controls.Add(this.txtCardDetails);
             this.Controls.Add(this.PreviewCard);
             this.Controls.Add(this.myTurnDisplay);
             this.Controls.Add(this.OppTurnDisplay);
@@ -1838,8 +1838,8 @@ namespace WSBuilder
             ((System.ComponentModel.ISupportInitialize)(this.powerChar4)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.powerChar5)).EndInit();
             this.logTab.ResumeLayout(false);
-            this.tabPage1.ResumeLayout(false);
-            this.tabPage2.ResumeLayout(false);
+            this.chatTabPage.ResumeLayout(false);
+            this.logsTabPage.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.oppHand)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.oppClock7)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.oppClock6)).EndInit();

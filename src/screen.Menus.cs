@@ -565,7 +565,7 @@ namespace WSBuilder
             }
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnReconnect_Click(object sender, EventArgs e)
         {
             try
             {
@@ -577,7 +577,7 @@ namespace WSBuilder
             }
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnStartReceive_Click(object sender, EventArgs e)
         {
             // The receiver is ended before it is created again, so the old listener does not stay
             // open alongside the new one.

@@ -38,7 +38,7 @@ namespace WSBuilder.Tests
             Bob.Send(new Command(CommandCode.Start_Game, "Bob", null, "::1"));
             Bob.Next(CommandCode.My_Info);
             Bob.Send(new Command(CommandCode.My_Info, new Player("Bob", "::1", deck)));
-            Ui.WaitFor(() => Text("richTextBox3").Contains("Deck Card: 50"), "Bob's information");
+            Ui.WaitFor(() => Text("txtOppInfo").Contains("Deck Card: 50"), "Bob's information");
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace WSBuilder.Tests
             using (Table table = new Table())
             {
                 Assert.Equal("Alice VS   Bob", Ui.Run(() => table.Text("txtMainPlayerName")));
-                string panel = Ui.Run(() => table.Text("richTextBox3"));
+                string panel = Ui.Run(() => table.Text("txtOppInfo"));
                 Assert.Contains("IP: ::1", panel);
                 Assert.Contains("Deck Card: 50", panel);
                 int dice = int.Parse(Ui.Run(() => table.Text("lblDicePoint")));
@@ -35,8 +35,8 @@ namespace WSBuilder.Tests
                 Assert.Same(top, Ui.Run(() => hand.Controls[0].Tag));
                 Assert.Equal("49", Ui.Run(() => table.Text("myDeckNumber")));
                 table.Echo(CommandCode.Draw_X_Card, CommandCode.My_Info);
-                Ui.WaitFor(() => table.Text("richTextBox3").Contains("Hand Card: 1"), "the opponent's hand to grow");
-                Assert.Contains("Deck Card: 49", Ui.Run(() => table.Text("richTextBox3")));
+                Ui.WaitFor(() => table.Text("txtOppInfo").Contains("Hand Card: 1"), "the opponent's hand to grow");
+                Assert.Contains("Deck Card: 49", Ui.Run(() => table.Text("txtOppInfo")));
                 Assert.Equal("49", Ui.Run(() => table.Text("oppDeckNumber")));
             }
         }
@@ -74,10 +74,10 @@ namespace WSBuilder.Tests
             {
                 PictureBox climax = table.Draw("WD-009");
                 Ui.Run(() => Ui.Call(table.Screen, "SearchPicBox_MouseHover", climax, System.EventArgs.Empty));
-                string details = Ui.Run(() => table.Text("richTextBox1"));
+                string details = Ui.Run(() => table.Text("txtCardDetails"));
                 Assert.Contains("Festival Night", details);
                 Assert.Contains("Card No: WD-009", details);
-                Assert.Contains("Climax Trigger: soul", Ui.Run(() => table.Text("richTextBox2")));
+                Assert.Contains("Climax Trigger: soul", Ui.Run(() => table.Text("txtCardText")));
                 PictureBox preview = table.Get<PictureBox>("PreviewCard");
                 Assert.NotNull(Ui.Run(() => preview.Image));
                 Assert.Equal(182, Ui.Run(() => preview.Width));
@@ -139,7 +139,7 @@ namespace WSBuilder.Tests
                 bob.StageList[2] = "WD-003";
                 bob.HandList.Add("WD-001");
                 table.Bob.Send(new Command(CommandCode.My_Info, bob));
-                Ui.WaitFor(() => table.Text("richTextBox3").Contains("Hand Card: 1"), "the opponent's next information");
+                Ui.WaitFor(() => table.Text("txtOppInfo").Contains("Hand Card: 1"), "the opponent's next information");
                 Assert.Equal("6500", Ui.Run(() => table.Text("OppCharPower3")));
             }
         }
@@ -495,7 +495,7 @@ namespace WSBuilder.Tests
                 Assert.Equal(new[] { "WD-001", "WD-002" }, clock.Select(CardNo).Where(no => no != null));
                 bob.ClockList = new List<string> { "WD-001", "WD-002" };
                 table.Bob.Send(new Command(CommandCode.My_Info, bob));
-                Ui.WaitFor(() => table.Text("richTextBox3").Contains("Clock Card: 2"), "the opponent's information");
+                Ui.WaitFor(() => table.Text("txtOppInfo").Contains("Clock Card: 2"), "the opponent's information");
                 Assert.Equal(new[] { "WD-001", "WD-002" }, clock.Select(CardNo).Where(no => no != null));
 
                 table.Bob.Send(new Command(CommandCode.Take_Damage, "WD-003"));
@@ -825,7 +825,7 @@ namespace WSBuilder.Tests
                 table.Bob.Send(new Command(CommandCode.End_Turn));
                 Ui.WaitFor(() => mine.BackColor == SystemColors.ControlLight, "my turn to show");
                 Assert.Equal(SystemColors.ActiveCaption, Ui.Run(() => theirs.BackColor));
-                Assert.Contains("Status: End", Ui.Run(() => table.Text("richTextBox3")));
+                Assert.Contains("Status: End", Ui.Run(() => table.Text("txtOppInfo")));
                 Press(table, "btnEndTurn");
                 table.Bob.Next(CommandCode.End_Turn);
                 Ui.WaitFor(() => theirs.BackColor == SystemColors.ControlLight, "the opponent's turn to show");
@@ -838,10 +838,10 @@ namespace WSBuilder.Tests
         {
             using (Table table = new Table())
             {
-                Press(table, "button2");
+                Press(table, "btnReconnect");
                 Assert.Equal("Alice", (string)table.Bob.Next(CommandCode.My_Info).Data1["Name"]);
                 System.Threading.Thread receiver = table.Get<System.Threading.Thread>("receiverThread");
-                Press(table, "button3");
+                Press(table, "btnStartReceive");
                 Ui.WaitFor(() => table.Get<System.Threading.Thread>("receiverThread") != receiver, "the receiver to restart");
                 table.Bob.Send(new Command(CommandCode.Send_Message, "still here"));
                 Ui.WaitFor(() => table.Text("txtChatLog").Contains("still here"), "the message after the restart");
@@ -888,7 +888,7 @@ namespace WSBuilder.Tests
             using (Table table = new Table())
             {
                 Ui.Run(() => table.Main.Visible = false);
-                Press(table, "button1");
+                Press(table, "btnQuit");
                 Ui.WaitFor(() => table.Screen.IsDisposed, "the table to close");
                 Assert.True(Ui.Run(() => table.Main.Visible));
                 System.Net.Sockets.TcpListener port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, 43006);
