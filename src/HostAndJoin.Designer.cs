@@ -30,26 +30,26 @@ namespace WSBuilder
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HostAndJoin));
             this.roomListView = new System.Windows.Forms.ListView();
-            this.cl1 = new System.Windows.Forms.ColumnHeader();
-            this.cl2 = new System.Windows.Forms.ColumnHeader();
-            this.cl3 = new System.Windows.Forms.ColumnHeader();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.nameColumn = new System.Windows.Forms.ColumnHeader();
+            this.ipColumn = new System.Windows.Forms.ColumnHeader();
+            this.playersColumn = new System.Windows.Forms.ColumnHeader();
+            this.lblName = new System.Windows.Forms.Label();
+            this.lblYourIP = new System.Windows.Forms.Label();
             this.txtIPAddress = new System.Windows.Forms.TextBox();
             this.txtName = new System.Windows.Forms.TextBox();
             this.btnHost = new System.Windows.Forms.Button();
             this.btnJoin = new System.Windows.Forms.Button();
             this.btnEditDeck = new System.Windows.Forms.Button();
             this.txtOppIP = new System.Windows.Forms.TextBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lblOppIP = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // roomListView
             // 
             this.roomListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.cl1,
-            this.cl2,
-            this.cl3});
+            this.nameColumn,
+            this.ipColumn,
+            this.playersColumn});
             this.roomListView.Location = new System.Drawing.Point(12, 24);
             this.roomListView.Name = "roomListView";
             this.roomListView.Size = new System.Drawing.Size(573, 314);
@@ -59,38 +59,38 @@ namespace WSBuilder
             this.roomListView.DoubleClick += new System.EventHandler(this.roomListView_DoubleClick);
             this.roomListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.roomListView_MouseDoubleClick);
             // 
-            // cl1
+            // nameColumn
             // 
-            this.cl1.Text = "Name";
-            this.cl1.Width = 201;
+            this.nameColumn.Text = "Name";
+            this.nameColumn.Width = 201;
             // 
-            // cl2
+            // ipColumn
             // 
-            this.cl2.Text = "IPAddress";
-            this.cl2.Width = 229;
+            this.ipColumn.Text = "IPAddress";
+            this.ipColumn.Width = 229;
             // 
-            // cl3
+            // playersColumn
             // 
-            this.cl3.Text = "Players";
-            this.cl3.Width = 105;
+            this.playersColumn.Text = "Players";
+            this.playersColumn.Width = 105;
             // 
-            // label1
+            // lblName
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 423);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(38, 13);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "Name:";
+            this.lblName.AutoSize = true;
+            this.lblName.Location = new System.Drawing.Point(12, 423);
+            this.lblName.Name = "lblName";
+            this.lblName.Size = new System.Drawing.Size(38, 13);
+            this.lblName.TabIndex = 1;
+            this.lblName.Text = "Name:";
             // 
-            // label2
+            // lblYourIP
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(10, 396);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(45, 13);
-            this.label2.TabIndex = 2;
-            this.label2.Text = "Your IP:";
+            this.lblYourIP.AutoSize = true;
+            this.lblYourIP.Location = new System.Drawing.Point(10, 396);
+            this.lblYourIP.Name = "lblYourIP";
+            this.lblYourIP.Size = new System.Drawing.Size(45, 13);
+            this.lblYourIP.TabIndex = 2;
+            this.lblYourIP.Text = "Your IP:";
             // 
             // txtIPAddress
             // 
@@ -147,14 +147,14 @@ namespace WSBuilder
             this.txtOppIP.Text = "255.255.255.255";
             this.txtOppIP.Enter += new System.EventHandler(this.txtOppIP_Enter);
             // 
-            // label3
+            // lblOppIP
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(12, 370);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(43, 13);
-            this.label3.TabIndex = 9;
-            this.label3.Text = "Opp IP:";
+            this.lblOppIP.AutoSize = true;
+            this.lblOppIP.Location = new System.Drawing.Point(12, 370);
+            this.lblOppIP.Name = "lblOppIP";
+            this.lblOppIP.Size = new System.Drawing.Size(43, 13);
+            this.lblOppIP.TabIndex = 9;
+            this.lblOppIP.Text = "Opp IP:";
             // 
             // HostAndJoin
             // 
@@ -162,15 +162,15 @@ namespace WSBuilder
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.ActiveCaption;
             this.ClientSize = new System.Drawing.Size(598, 457);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.lblOppIP);
             this.Controls.Add(this.txtOppIP);
             this.Controls.Add(this.btnEditDeck);
             this.Controls.Add(this.btnJoin);
             this.Controls.Add(this.btnHost);
             this.Controls.Add(this.txtName);
             this.Controls.Add(this.txtIPAddress);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lblYourIP);
+            this.Controls.Add(this.lblName);
             this.Controls.Add(this.roomListView);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
@@ -189,17 +189,17 @@ namespace WSBuilder
         #endregion
 
         private System.Windows.Forms.ListView roomListView;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblName;
+        private System.Windows.Forms.Label lblYourIP;
         private System.Windows.Forms.TextBox txtIPAddress;
         private System.Windows.Forms.TextBox txtName;
         private System.Windows.Forms.Button btnHost;
         private System.Windows.Forms.Button btnJoin;
         private System.Windows.Forms.Button btnEditDeck;
-        private System.Windows.Forms.ColumnHeader cl1;
-        private System.Windows.Forms.ColumnHeader cl2;
-        private System.Windows.Forms.ColumnHeader cl3;
+        private System.Windows.Forms.ColumnHeader nameColumn;
+        private System.Windows.Forms.ColumnHeader ipColumn;
+        private System.Windows.Forms.ColumnHeader playersColumn;
         private System.Windows.Forms.TextBox txtOppIP;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lblOppIP;
     }
 }

@@ -44,7 +44,7 @@ namespace WSBuilder
         List<Card> deckList = new List<Card>();
         List<Room> listRoom = new List<Room>();
         List<Card> oppDeckList = new List<Card>();
-        List<DateTime> List_Room_Recieve_Time = new List<DateTime>();
+        List<DateTime> listRoomReceiveTime = new List<DateTime>();
 
        public HostAndJoin(List<Card> _deckList)
        {
@@ -58,12 +58,10 @@ namespace WSBuilder
             // The UDP socket is created here but bound on the receiving thread, because the bind
             // address is read from the form.
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            ThreadStart ts = new ThreadStart(FindHost);
-            ThreadStart ts2 = new ThreadStart(CheckAndDeleteRoom);
-            checkRoomThread = new Thread(ts2);
+            checkRoomThread = new Thread(CheckAndDeleteRoom);
             checkRoomThread.IsBackground = true;
             checkRoomThread.Start();
-            receivingThread = new Thread(ts);
+            receivingThread = new Thread(FindHost);
             receivingThread.IsBackground = true;
             receivingThread.Start();
         }
@@ -82,9 +80,9 @@ namespace WSBuilder
                     {
                         room.Ip = endPoint.Address.ToString();
                         listRoom[i] = room;
-                        // Index i must match in listRoom, List_Room_Recieve_Time and
+                        // Index i must match in listRoom, listRoomReceiveTime and
                         // roomListView.Items; every add and remove keeps all three in step.
-                        List_Room_Recieve_Time[i] = DateTime.Now;
+                        listRoomReceiveTime[i] = DateTime.Now;
                         Console.WriteLine("duplicate room");
                         Action update = () =>
                          {
@@ -98,7 +96,7 @@ namespace WSBuilder
                 }
                 room.Ip = endPoint.Address.ToString();
                 listRoom.Add(room);
-                List_Room_Recieve_Time.Add(DateTime.Now);
+                listRoomReceiveTime.Add(DateTime.Now);
                 Console.WriteLine("new room");
                 SetRoomList srl = new SetRoomList(updateRoom);
                 this.Invoke(srl, new object[] { room });
@@ -121,19 +119,19 @@ namespace WSBuilder
             {
                 while (true)
                 {
-                    for (int i = 0; i < List_Room_Recieve_Time.Count; i++)
+                    for (int i = 0; i < listRoomReceiveTime.Count; i++)
                     {
                         // A room is dropped once no announcement has come from its address for
                         // more than 2 seconds; hosts announce every 300 ms, so about six
                         // announcements in a row must be lost first.
-                        if (DateTime.Now - List_Room_Recieve_Time[i] > new TimeSpan(0, 0, 2))
+                        if (DateTime.Now - listRoomReceiveTime[i] > new TimeSpan(0, 0, 2))
                         {
                             // The removal runs on the UI thread so that the two lists and the list
                             // view stay at the same indexes as Check_Room_Existed, which also
                             // updates them there.
                             Action an = () =>
                             {
-                                List_Room_Recieve_Time.RemoveAt(i);
+                                listRoomReceiveTime.RemoveAt(i);
                                 listRoom.RemoveAt(i);
                                 roomListView.Items[i].Remove();
                             };
@@ -262,11 +260,11 @@ namespace WSBuilder
         {
             var request = System.Net.WebRequest.Create("http://checkip.dyndns.org");
             var response = request.GetResponse();
-            var MyIP = new StreamReader(response.GetResponseStream());
-            string fmyip = MyIP.ReadToEnd();
+            var reader = new StreamReader(response.GetResponseStream());
+            string page = reader.ReadToEnd();
             // Strips the fixed HTML wrapper of the checkip reply so only the address text remains;
             // any change in that wrapper leaves HTML in the result.
-            return fmyip.Replace("<html><head><title>Current IP Check</title></head><body>Current IP Address: ", string.Empty)
+            return page.Replace("<html><head><title>Current IP Check</title></head><body>Current IP Address: ", string.Empty)
                         .Replace("</body></html>", string.Empty);
         }
 
@@ -294,8 +292,7 @@ namespace WSBuilder
         {
             socketSend = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
-            ThreadStart ts = new ThreadStart(Broadcaster);
-            broadcastingThread = new Thread(ts);
+            broadcastingThread = new Thread(Broadcaster);
             broadcastingThread.IsBackground = true;
             broadcastingThread.Start();
         }
@@ -350,8 +347,7 @@ namespace WSBuilder
             receiveTcp = new TcpListener(ep);
             receiveTcp.Start();
 
-            ThreadStart ts = new ThreadStart(ServerReceiver);
-            waitingThread = new Thread(ts);
+            waitingThread = new Thread(ServerReceiver);
             waitingThread.IsBackground = true;
             waitingThread.Start();
         }
@@ -374,7 +370,7 @@ namespace WSBuilder
                     if (receiveTcp.Pending())
                     {
                         var client = receiveTcp.AcceptTcpClient();
-                        Byte[] data2 = new Byte[1024 * 100];
+                        Byte[] buffer = new Byte[1024 * 100];
                         _player = null;
                         var stream = client.GetStream();
 
@@ -382,16 +378,16 @@ namespace WSBuilder
 
                         // Reads until the joiner closes its side; RequestJoin sends one command
                         // and closes, so normally one read carries the whole message.
-                        while ((i = stream.Read(data2, 0, data2.Length)) != 0)
+                        while ((i = stream.Read(buffer, 0, buffer.Length)) != 0)
                         {
-                            string data = System.Text.Encoding.UTF8.GetString(data2);
-                            Command error = JsonConvert.DeserializeObject<Command>(data);
+                            string data = System.Text.Encoding.UTF8.GetString(buffer);
+                            Command command = JsonConvert.DeserializeObject<Command>(data);
 
-                            if (error.Command_Code == CommandCode.Can_I_Join)
+                            if (command.Command_Code == CommandCode.Can_I_Join)
                             {
-                                Action act1 = () =>
+                                Action addPlayer = () =>
                                 {
-                                    var playerJson = error.Data1 as Newtonsoft.Json.Linq.JObject;
+                                    var playerJson = command.Data1 as Newtonsoft.Json.Linq.JObject;
                                     _player = playerJson.ToObject<Player>();
                                     // The address the joiner reported is shown, then replaced by
                                     // the address the connection actually came from, which is what
@@ -418,7 +414,7 @@ namespace WSBuilder
                                 };
                                 // The whole handling runs on the UI thread because it touches text
                                 // boxes and room.Pending, which the broadcaster also serializes.
-                                this.Invoke(act1);
+                                this.Invoke(addPlayer);
                             }
                         }
                         client.Close();
@@ -476,13 +472,11 @@ namespace WSBuilder
             End_Broadcast();
             End_FindHost();
             End_Host();
-            EndWatingHost();
+            EndWaitingHost();
             List<string> cardlist = new List<string>();
             foreach (Card c in deckList)
             {
-                String no;
-                no = (String)c.CardNo;
-                cardlist.Add(no);
+                cardlist.Add(c.CardNo);
             }
             Form1 owner = (Form1)Owner;
 
@@ -544,24 +538,24 @@ namespace WSBuilder
                         {
                             // The answer is parsed from the full 1 MB buffer, not only the i bytes
                             // read.
-                            Command c2 = new Command(data);
-                            if (c2.Command_Code == CommandCode.OK_to_Join)
+                            Command answer = new Command(data);
+                            if (answer.Command_Code == CommandCode.OK_to_Join)
                             {
-                                Action ac2 = () =>
+                                Action accepted = () =>
                             {
                                 String oppIP = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString();
-                                txtIPAddress.Text = (String)c2.Data1;
+                                txtIPAddress.Text = (String)answer.Data1;
                                 client.Close();
-                                // The listener stops before switching screens so EndWatingHost,
+                                // The listener stops before switching screens so EndWaitingHost,
                                 // called from ChangeToGameScreen, finds nothing still accepting.
                                 receiveTcp2.Stop();
                                 waiting = false;
                                 ChangeScreen cc = new ChangeScreen(ChangeToGameScreen);
                                 this.Invoke(cc, new object[] { oppIP });
                             };
-                                this.Invoke(ac2);
+                                this.Invoke(accepted);
                             }
-                            else if (c2.Command_Code == CommandCode.Cant_Join_Room_Full)
+                            else if (answer.Command_Code == CommandCode.Cant_Join_Room_Full)
                             {
                                 MessageBox.Show("Can't join, the room is full.", "Can not Join");
                                 client.Close();
@@ -590,7 +584,7 @@ namespace WSBuilder
         }
 
         //End Waiting For Host to Accept
-        private void EndWatingHost()
+        private void EndWaitingHost()
         {
             waiting = false;
             // receiveTcp2 is assigned only once WaitingHostRespond starts, so calling this before
@@ -648,9 +642,9 @@ namespace WSBuilder
                 else
                 {
                     XmlNode node = xmldoc.DocumentElement;
-                    XmlElement name_E = xmldoc.CreateElement("player-name");
-                    name_E.InnerText = name;
-                    node.AppendChild(name_E);
+                    XmlElement nameElement = xmldoc.CreateElement("player-name");
+                    nameElement.InnerText = name;
+                    node.AppendChild(nameElement);
                 }
                 reader.Close();
                 // The reader is closed before saving, since it still holds the file open.
@@ -695,7 +689,7 @@ namespace WSBuilder
                 // shows waiting players.
                 roomListView.Items.Clear();
                 listRoom.Clear();
-                List_Room_Recieve_Time.Clear();
+                listRoomReceiveTime.Clear();
                 this.End_FindHost();
                 this.room = new Room(txtName.Text, getLocalIP());
                 this.IPAddress = txtOppIP.Text;
@@ -711,7 +705,6 @@ namespace WSBuilder
 
                 if (roomListView.SelectedItems.Count == 1)
                 {
-                    String roomName = roomListView.SelectedItems[0].SubItems[0].Text;
                     String roomIp = roomListView.SelectedItems[0].SubItems[1].Text;
                     // The accepted player's own address is sent back in Data1; the joiner shows it
                     // as its IP.
@@ -759,7 +752,6 @@ namespace WSBuilder
         {
             if (roomListView.SelectedItems.Count == 1)
             {
-                String roomName = roomListView.SelectedItems[0].SubItems[0].Text;
                 String roomIp = roomListView.SelectedItems[0].SubItems[1].Text;
                 Command accepted = new Command(CommandCode.OK_to_Join, roomIp);
                 byte[] senddata = accepted.Serialize();
@@ -806,7 +798,7 @@ namespace WSBuilder
             End_Broadcast();
             End_FindHost();
             End_Host();
-            EndWatingHost();
+            EndWaitingHost();
             Form1 owner = (Form1)Owner;
             owner.Visible = true;
 
@@ -841,8 +833,7 @@ namespace WSBuilder
             txtName.Text = getPlayerName();
             try { 
             Start_FindHost();
-            ThreadStart ts2 = new ThreadStart(WaitingHostRespond);
-            waitingRespond = new Thread(ts2);
+            waitingRespond = new Thread(WaitingHostRespond);
             waitingRespond.IsBackground = true;
             waitingRespond.Start();
             }
@@ -861,8 +852,7 @@ namespace WSBuilder
         /// </summary>
         private void txtName_TextChanged(object sender, EventArgs e)
         {
-            String name = txtName.Text;
-            writeNameSetting(name);
+            writeNameSetting(txtName.Text);
         }
     }
 }
