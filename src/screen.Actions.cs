@@ -45,13 +45,11 @@ namespace WSBuilder
                 if (clockPicboxList.Count == 7) { fullDamage(); return; }
                 if (!time.Enabled)
                 {
-                    pb = damageZone.ToList().First();
+                    pb = damageZone.First();
                     Card card = (Card)pb.Tag;
                     // If the seventh slot is taken, the method returns before any card leaves the
                     // damage zone, so the zone is left unchanged.
                     if (myClock7.Image != null) return;
-                    Bitmap bitmap = getTexture(card);
-                    Point locDamage = pb.PointToScreen(Point.Empty);
                     PictureBox startPb = new PictureBox() { Location = pb.PointToScreen(Point.Empty) };
                     // The first damage card is removed and its picture box disposed before the
                     // animation starts, so its start point is saved beforehand as a bare
@@ -91,7 +89,7 @@ namespace WSBuilder
             // slot is the one that moves to the waiting room. An empty list only unlocks the
             // buttons.
             if (clockPicboxList.Count == 0) { EnableControl(); }
-            else if (clockPicboxList.ToList().Last().Name == name) { clockPicboxList.RemoveAt(clockPicboxList.Count - 1); clockToWaitingRoom(name); }
+            else if (clockPicboxList.Last().Name == name) { clockPicboxList.RemoveAt(clockPicboxList.Count - 1); clockToWaitingRoom(name); }
             else
             {
                 pb = clockPicboxList.Last();
@@ -116,7 +114,7 @@ namespace WSBuilder
             if (damageZone.Count == 0) { EnableControl(); }
             else
             {
-                pb = damageZone.ToList().Last();
+                pb = damageZone.Last();
                 Card card = (Card)pb.Tag;
                 if (!time.Enabled)
                 {
@@ -145,10 +143,10 @@ namespace WSBuilder
                 {
                     if (pb.Tag != null)
                     {
-                        Card s = (Card)pb.Tag;
+                        Card stageCard = (Card)pb.Tag;
 
                         // A stage card is cleared from its slot and goes into the deck as well.
-                        deckList.Add(s);
+                        deckList.Add(stageCard);
                         pb.Image = null;
                         pb.Tag = null;
                     }
@@ -453,7 +451,7 @@ namespace WSBuilder
 
         }
 
-        private void RefeshOppClock()
+        private void RefreshOppClock()
         {
             List<Card> temp = new List<Card>();
             foreach (PictureBox p in oppClockPbList)
@@ -576,8 +574,7 @@ namespace WSBuilder
                 // The source zone is worked out from the pb field set when the card was picked,
                 // and not from the clicked stage slot.
                 if (pb.Parent.Name == "myHandZone") from = "Hand"; else if (pb.Name == "myWaitingRoom") { from = "Waiting Room"; } else if (pb.Name == "myStock1") { from = "Stock"; } else if (pb.Name == "myMemory") { from = "Memory"; } else from = "Deck";
-                Bitmap bitmap = getTexture(tempCard);
-                PictureBox startPb = new PictureBox() { Location = pb.PointToScreen(System.Drawing.Point.Empty) };
+                PictureBox startPb = new PictureBox() { Location = pb.PointToScreen(Point.Empty) };
                 PictureBox destination = new PictureBox() { Location = PointToScreen(pb2) };
                 // The start point is taken before a hand card's picture box is disposed.
                 if (pb.Parent.Name == "myHandZone") pb.Dispose();
@@ -645,18 +642,17 @@ namespace WSBuilder
                 }
 
                 PictureBox pb2 = (PictureBox)sender;
-                Bitmap bitmap = (Bitmap)pb.Image;
                 StateCard stateFrom = getStateCard(pb);
                 pb.Image = null;
                 pb.Tag = null;
                 pb.MouseHover -= new EventHandler(SearchPicBox_MouseHover);
                 pb.MouseClick -= new MouseEventHandler(stageCard_MouseClick);
-                string msg1 ,msg2;
+                string fromSlot ,toSlot;
                 // Slot numbers for the opponent are taken from the control names; for example
                 // "myChar3" gives 3.
-                msg1 = pb.Name.Replace("myChar", "");
-                msg2 = pb2.Name.Replace("myChar", "");
-                Sender(CommandCode.Character_Change_Zone, tempCard.CardNo,Convert.ToInt32(msg1),Convert.ToInt32(msg2));
+                fromSlot = pb.Name.Replace("myChar", "");
+                toSlot = pb2.Name.Replace("myChar", "");
+                Sender(CommandCode.Character_Change_Zone, tempCard.CardNo,Convert.ToInt32(fromSlot),Convert.ToInt32(toSlot));
                 MoveCard dlgt = new MoveCard(MovingOneStep);
                 Action callback = () =>
                 {
@@ -690,7 +686,6 @@ namespace WSBuilder
             if (e.Button == MouseButtons.Left)
             {
                 pb = (PictureBox)sender;
-                Card c = (Card)pb.Tag;
             }
         }
 
@@ -831,7 +826,7 @@ namespace WSBuilder
             else return;
             pb = (PictureBox)sender;
             pb.Click -= new EventHandler(myClock_Click);
-            String name = (String)pb.Name.Clone();
+            String name = pb.Name;
             Card card = (Card)pb.Tag;
             string s = pb.Name.Replace("myClock", "");
             Sender(CommandCode.Level_Up, Convert.ToInt32(s));
@@ -875,7 +870,7 @@ namespace WSBuilder
             }
         }
 
-        private void FrontCharPower1_KeyDown(object sender, KeyEventArgs e)
+        private void powerChar_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

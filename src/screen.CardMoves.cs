@@ -62,10 +62,10 @@ namespace WSBuilder
 
                 // Card text passes through symbolEncryption before it goes into the RTF, so its
                 // result is treated as RTF markup, not plain text.
-                String Text = WSBuilder.Update.symbolEncryption( _card.CardText);
+                String text = WSBuilder.Update.symbolEncryption( _card.CardText);
                 StringBuilder sb3 = new StringBuilder();
                 sb3.Append(@"{\rtf1\ansi ");
-                sb3.Append(Text + @" \line ");
+                sb3.Append(text + @" \line ");
 
                 // Only Climax cards get the extra trigger text. The match is case-sensitive,
                 // unlike the lower-cased checks in the menu builders.
@@ -77,8 +77,8 @@ namespace WSBuilder
 
                 // Every "gif" in the image name becomes "data", so the file is read from Resources
                 // under that name.
-                String a = _card.CardImg.Replace("gif", "data");
-                Image b = Form1.BinaryToImage(@"Resources/" +a);
+                String imageName = _card.CardImg.Replace("gif", "data");
+                Image image = Form1.BinaryToImage(@"Resources/" +imageName);
                 // Climax art is landscape, so the box is 182x130 and shifted to stay within the
                 // same panel area as the 130x182 portrait box.
                 if (_card.CardType == "Climax")
@@ -86,7 +86,7 @@ namespace WSBuilder
                     PreviewCard.Width = 182;
                     PreviewCard.Height = 130;
                     PreviewCard.Location = new Point(28, 44);
-                    PreviewCard.Image = b;
+                    PreviewCard.Image = image;
                     PreviewCard.SizeMode = PictureBoxSizeMode.StretchImage;
                 }
                 else
@@ -94,7 +94,7 @@ namespace WSBuilder
                     PreviewCard.Width = 130;
                     PreviewCard.Height = 182;
                     PreviewCard.Location = new Point(48, 21);
-                    PreviewCard.Image = b;
+                    PreviewCard.Image = image;
                     PreviewCard.SizeMode = PictureBoxSizeMode.StretchImage;
                 }
 
@@ -111,16 +111,13 @@ namespace WSBuilder
         {
             // The next hand card goes at the right edge of the last control, so cards are placed
             // edge to edge until UpdateHand spaces them out. An empty hand starts at (5, 10).
-            Point result;
             if (myHandZone.Controls.Count > 0)
             {
-                result = new Point(myHandZone.Controls[myHandZone.Controls.Count - 1].Right, 10);
-                return result;
+                return new Point(myHandZone.Controls[myHandZone.Controls.Count - 1].Right, 10);
             }
             else
             {
-                result = new Point(5, 10);
-                return result;
+                return new Point(5, 10);
             }
         }
 
@@ -129,16 +126,13 @@ namespace WSBuilder
         /// </summary>
         public Point GetDamageLocation()
         {
-            Point result;
             if (damageZone.Count > 0)
             {
-                result = new Point(damageZone.Last().Right + 5, 358);
-                return result;
+                return new Point(damageZone.Last().Right + 5, 358);
             }
             else
             {
-                result = new Point(466, 358);
-                return result;
+                return new Point(466, 358);
             }
         }
         /// <summary>
@@ -147,17 +141,14 @@ namespace WSBuilder
         /// </summary>
         public Point GetOppDamageLocation()
         {
-            Point result;
             if (oppDamageZone.Count > 0)
             {
 
-                result = new Point(oppDamageZone.Last().Left-70, 151);
-                return result;
+                return new Point(oppDamageZone.Last().Left-70, 151);
             }
             else
             {
-                result = new Point(690, 151);
-                return result;
+                return new Point(690, 151);
             }
         }
         /// <summary>
@@ -178,8 +169,7 @@ namespace WSBuilder
                 {
                     // Integer division, so up to count - 1 pixels of overflow can remain past 580.
                     padding = margin / myHandZone.Controls.Count;
-                    Point location = new Point(5, 10);
-                    myHandZone.Controls[0].Location = location;
+                    myHandZone.Controls[0].Location = new Point(5, 10);
                     for (int num = 1; num < myHandZone.Controls.Count; num++)
                     {
                         Point point = new Point(5 + myHandZone.Controls[num].Width * num - padding * num, 10);
@@ -191,8 +181,7 @@ namespace WSBuilder
                 else
                 {
                     padding = 5;
-                    Point location2 = new Point(5, 10);
-                    myHandZone.Controls[0].Location = location2;
+                    myHandZone.Controls[0].Location = new Point(5, 10);
                     for (int num = 1; num < myHandZone.Controls.Count; num++)
                     {
                         Point point = new Point(5 + (myHandZone.Controls[num].Width + padding) * num, 10);
@@ -297,8 +286,7 @@ namespace WSBuilder
                 if (margin > 0)
                 {
                     padding = margin / damageZone.Count;
-                    Point location = new Point(466, 358);
-                    damageZone[0].Location = location;
+                    damageZone[0].Location = new Point(466, 358);
                     for (int num = 1; num < damageZone.Count; num++)
                     {
                         Point point = new Point(466 + damageZone[num].Width * num - padding * num, 358);
@@ -310,8 +298,7 @@ namespace WSBuilder
                 else
                 {
                     padding = 5;
-                    Point location2 = new Point(466, 358);
-                    damageZone[0].Location = location2;
+                    damageZone[0].Location = new Point(466, 358);
                     for (int num = 1; num < damageZone.Count; num++)
                     {
                         Point point = new Point(466 + (damageZone[num].Width + padding) * num, 358);
@@ -330,8 +317,7 @@ namespace WSBuilder
                     // The opponent's row overlaps leftwards: each card moves (Width - padding) px
                     // to the left of the one before it.
                     padding = margin / oppDamageZone.Count;
-                    Point location = new Point(690, 151);
-                    oppDamageZone[0].Location = location;
+                    oppDamageZone[0].Location = new Point(690, 151);
                     for (int num = 1; num < oppDamageZone.Count; num++)
                     {
                         Point point = new Point(690 - oppDamageZone[num].Width * num + padding * num, 151);
@@ -343,8 +329,7 @@ namespace WSBuilder
                 else
                 {
                     padding = 5;
-                    Point location2 = new Point(690, 151);
-                    oppDamageZone[0].Location = location2;
+                    oppDamageZone[0].Location = new Point(690, 151);
                     for (int num = 1; num < oppDamageZone.Count; num++)
                     {
                         Point point = new Point(690 - (oppDamageZone[num].Width + padding) * num, 151);
@@ -388,48 +373,47 @@ namespace WSBuilder
         private void MovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method, params Object[] args)
         {
 
-            MoveEvent me = new MoveEvent();
-            me.method = method;
-            me.args = args;
+            MoveEvent move = new MoveEvent();
+            move.method = method;
+            move.args = args;
             try
             {
 
 
-                me.AfterFinish = () =>
+                move.AfterFinish = () =>
                 {
-                    me.method.DynamicInvoke(me.args);
+                    move.method.DynamicInvoke(move.args);
                 };
 
 
-                Bitmap bitmap = getTexture(card);
                 Point startPoint = PointToScreen(start);
                 Point destinationPoint = PointToScreen(destination);
 
-                me.dummy = new PictureBox();
-                me.dummy.Width = 65;
-                me.dummy.Height = 91;
-                me.dummy.Image = getTexture(card);
-                me.dummy.Tag = card;
-                me.dummy.SizeMode = PictureBoxSizeMode.StretchImage;
-                me.dummy.Location = startPoint;
-                this.Controls.Add(me.dummy);
-                me.dummy.BringToFront();
+                move.dummy = new PictureBox();
+                move.dummy.Width = 65;
+                move.dummy.Height = 91;
+                move.dummy.Image = getTexture(card);
+                move.dummy.Tag = card;
+                move.dummy.SizeMode = PictureBoxSizeMode.StretchImage;
+                move.dummy.Location = startPoint;
+                this.Controls.Add(move.dummy);
+                move.dummy.BringToFront();
                 // The rotation changes the copy's own image, so for quarter turns the box is
                 // swapped to 91x65 to match the landscape picture.
-                me.dummy.Image.RotateFlip(flipCard);
+                move.dummy.Image.RotateFlip(flipCard);
                 if (flipCard == RotateFlipType.Rotate270FlipNone || flipCard == RotateFlipType.Rotate90FlipNone)
                 {
-                    me.dummy.Width = 91;
-                    me.dummy.Height = 65;
+                    move.dummy.Width = 91;
+                    move.dummy.Height = 65;
                 }
                 defaultStatePicbox(start);
-                me.newX = destinationPoint.X;
-                me.newY = destinationPoint.Y;
-                me.speed = 20;
-                me.time = new System.Windows.Forms.Timer();
-                me.time.Tick += new EventHandler(me.timer_Tick);
-                me.time.Interval = 10;
-                me.time.Start();
+                move.newX = destinationPoint.X;
+                move.newY = destinationPoint.Y;
+                move.speed = 20;
+                move.time = new System.Windows.Forms.Timer();
+                move.time.Tick += new EventHandler(move.timer_Tick);
+                move.time.Interval = 10;
+                move.time.Start();
 
             }
             catch (Exception e)
@@ -445,45 +429,45 @@ namespace WSBuilder
         private void MovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, int moveSpeed, Delegate method, params Object[] args)
         {
 
-            MoveEvent me = new MoveEvent();
-            me.method = method;
-            me.args = args;
+            MoveEvent move = new MoveEvent();
+            move.method = method;
+            move.args = args;
             try
             {
 
 
-                me.AfterFinish = () =>
+                move.AfterFinish = () =>
                 {
-                    me.method.DynamicInvoke(me.args);
+                    move.method.DynamicInvoke(move.args);
                 };
 
 
                 Point startPoint = PointToScreen(start);
                 Point destinationPoint = PointToScreen(destination);
 
-                me.dummy = new PictureBox();
-                me.dummy.Width = 65;
-                me.dummy.Height = 91;
-                me.dummy.Image = getTexture(card);
-                me.dummy.Tag = card;
-                me.dummy.SizeMode = PictureBoxSizeMode.StretchImage;
-                me.dummy.Location = startPoint;
-                this.Controls.Add(me.dummy);
-                me.dummy.BringToFront();
-                me.dummy.Image.RotateFlip(flipCard);
+                move.dummy = new PictureBox();
+                move.dummy.Width = 65;
+                move.dummy.Height = 91;
+                move.dummy.Image = getTexture(card);
+                move.dummy.Tag = card;
+                move.dummy.SizeMode = PictureBoxSizeMode.StretchImage;
+                move.dummy.Location = startPoint;
+                this.Controls.Add(move.dummy);
+                move.dummy.BringToFront();
+                move.dummy.Image.RotateFlip(flipCard);
                 if (flipCard == RotateFlipType.Rotate270FlipNone || flipCard == RotateFlipType.Rotate90FlipNone)
                 {
-                    me.dummy.Width = 91;
-                    me.dummy.Height = 65;
+                    move.dummy.Width = 91;
+                    move.dummy.Height = 65;
                 }
                 defaultStatePicbox(start);
-                me.newX = destinationPoint.X;
-                me.newY = destinationPoint.Y;
-                me.speed = moveSpeed;
-                me.time = new System.Windows.Forms.Timer();
-                me.time.Tick += new EventHandler(me.timer_Tick);
-                me.time.Interval = 10;
-                me.time.Start();
+                move.newX = destinationPoint.X;
+                move.newY = destinationPoint.Y;
+                move.speed = moveSpeed;
+                move.time = new System.Windows.Forms.Timer();
+                move.time.Tick += new EventHandler(move.timer_Tick);
+                move.time.Interval = 10;
+                move.time.Start();
 
             }
             catch (Exception e)
@@ -528,15 +512,15 @@ namespace WSBuilder
         //=================================================== Moving Card Zone ==================================================
         private void MovingEffect(int x, int y, float _speed)
         {
-            MoveEvent me = new MoveEvent();
-            me.form = this;
-            me.newX = x;
-            me.newY = y;
-            me.speed = _speed;
-            me.time = new System.Windows.Forms.Timer();
-            me.time.Tick += new EventHandler(me.timer_Tick);
-            me.time.Interval = 10;
-            me.time.Start();
+            MoveEvent move = new MoveEvent();
+            move.form = this;
+            move.newX = x;
+            move.newY = y;
+            move.speed = _speed;
+            move.time = new System.Windows.Forms.Timer();
+            move.time.Tick += new EventHandler(move.timer_Tick);
+            move.time.Interval = 10;
+            move.time.Start();
 
         }
         /// <summary>
@@ -545,15 +529,15 @@ namespace WSBuilder
         /// </summary>
         private void MovingEffect2(int x, int y, float _speed)
         {
-            MoveEvent2 me = new MoveEvent2();
-            me.form = this;
-            me.newX = x;
-            me.newY = y;
-            me.speed = _speed;
-            me.time = new System.Windows.Forms.Timer();
-            me.time.Tick += new EventHandler(me.timer_Tick);
-            me.time.Interval = 10;
-            me.time.Start();
+            MoveEvent2 move = new MoveEvent2();
+            move.form = this;
+            move.newX = x;
+            move.newY = y;
+            move.speed = _speed;
+            move.time = new System.Windows.Forms.Timer();
+            move.time.Tick += new EventHandler(move.timer_Tick);
+            move.time.Interval = 10;
+            move.time.Start();
 
         }
         /// <summary>
@@ -844,10 +828,10 @@ namespace WSBuilder
                 from = "Hand";
 
             Sender(CommandCode.To_TopDeck, newCard.CardNo, from, index);
-            // _pb is never shown. It only carries the start point for MovingOneStep, taken before
+            // startPb is never shown. It only carries the start point for MovingOneStep, taken before
             // pb may be disposed.
-            PictureBox _pb = new PictureBox();
-            _pb.Location = pb.PointToScreen(Point.Empty);
+            PictureBox startPb = new PictureBox();
+            startPb.Location = pb.PointToScreen(Point.Empty);
             // Boxes placed straight on the form are fixed zone slots, so they are reset and kept.
             // Others, such as hand cards, are disposed.
             if (pb.Parent.Name != "screen")
@@ -868,7 +852,7 @@ namespace WSBuilder
             };
             // Invoke with the argument array calls the MovingOneStep overload without a speed. The
             // card goes on top of the deck when the move ends.
-            this.Invoke((Delegate)mc, new Object[] { card, _pb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
+            this.Invoke(mc, new Object[] { card, startPb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
         }
 
         /// <summary>
@@ -927,8 +911,8 @@ namespace WSBuilder
             else
                 from = "Hand";
             Sender(CommandCode.To_BottomDeck, card.CardNo, from, index);
-            PictureBox _pb = new PictureBox();
-            _pb.Location = pb.PointToScreen(Point.Empty);
+            PictureBox startPb = new PictureBox();
+            startPb.Location = pb.PointToScreen(Point.Empty);
             if (pb.Parent.Name != "screen")
                 pb.Dispose();
             else
@@ -943,7 +927,7 @@ namespace WSBuilder
                 deckList.Insert(0, card);
                 UpdateField();
             };
-            this.Invoke((Delegate)mc, new Object[] { card, _pb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
+            this.Invoke(mc, new Object[] { card, startPb, myDeck, RotateFlipType.RotateNoneFlipNone, act, new Object[0] });
         }
         /// <summary>
         /// Ignored while an animation timer runs. The climax moves as a 91x65 landscape copy using
@@ -987,7 +971,6 @@ namespace WSBuilder
             {
 
                 Sender(CommandCode.Use_Event, card.CardNo);
-                Bitmap bitmap = getTexture(card);
                 CreateDummy(card);
                 pb.Dispose();
                 UpdateHand();
@@ -1089,18 +1072,18 @@ namespace WSBuilder
         /// </summary>
         public void addCardToHand(Card card)
         {
-            PictureBox _pb = new PictureBox();
-            _pb.Width = 65;
-            _pb.Height = 91;
-            _pb.SizeMode = PictureBoxSizeMode.StretchImage;
-            _pb.Location = GetLocation();
-            _pb.Image = getTexture(card);
-            _pb.Tag = card;
-            _pb.MouseClick += new MouseEventHandler(CardClick);
-            _pb.ContextMenuStrip = GetHandMenu(card);
-            _pb.MouseHover += new EventHandler(SearchPicBox_MouseHover);
-            _pb.MouseLeave += new System.EventHandler(ViewCard_MouseLeave);
-            myHandZone.Controls.Add(_pb);
+            PictureBox newCard = new PictureBox();
+            newCard.Width = 65;
+            newCard.Height = 91;
+            newCard.SizeMode = PictureBoxSizeMode.StretchImage;
+            newCard.Location = GetLocation();
+            newCard.Image = getTexture(card);
+            newCard.Tag = card;
+            newCard.MouseClick += new MouseEventHandler(CardClick);
+            newCard.ContextMenuStrip = GetHandMenu(card);
+            newCard.MouseHover += new EventHandler(SearchPicBox_MouseHover);
+            newCard.MouseLeave += new System.EventHandler(ViewCard_MouseLeave);
+            myHandZone.Controls.Add(newCard);
             UpdateHand();
         }
         public void addCardSender(Card card, String from, int index)
@@ -1174,7 +1157,6 @@ namespace WSBuilder
                     pb = myDeck;
                     Card card = deckList.Last();
                     deckList.RemoveAt(deckList.Count() - 1);
-                    Bitmap bitmap = getTexture(card);
                     CreateDummy(card);
                     Sender(CommandCode.Trigger, card.CardNo);
                     int newX = 590;

@@ -18,7 +18,7 @@ namespace WSBuilder
     public partial class screen : Form
     {
         #region Main
-        private void HandleCommand2(Command c)
+        private void HandleCommand(Command c)
         {
             update = new UpdateInfo(updateOppInfo);
             UpdateInfo updateField = new UpdateInfo(UpdateField);
@@ -231,7 +231,7 @@ namespace WSBuilder
                     Action toWaitingRoom = delegate ()
                     {
                         Sound(1);
-                        InfoWaitingRoomList = MyExtensions.FindByNo(listCard, c.Data1);
+                        InfoWaitingRoomCard = MyExtensions.FindByNo(listCard, c.Data1);
                         InfoZone = c.Data2;
                         mode = c.Data1;
                         LocationSource = c.Data2;
@@ -259,7 +259,7 @@ namespace WSBuilder
                                 oppStagePbList[index].Height = 91;
                                 oppStagePbList[index].Tag = null;
                                 oppStagePbList[index].SizeMode = PictureBoxSizeMode.StretchImage;
-                                oppStagePbList[index].MouseClick -= oppPlayChracter;
+                                oppStagePbList[index].MouseClick -= oppPlayCharacter;
                                 oppStagePbList[index].MouseClick -= CharacterStageClick;
                                 updateOppStageList();
                                 break;
@@ -297,7 +297,7 @@ namespace WSBuilder
                                                         oppClockPbList[0].Image = null;
                                                         oppClockPbList[0].Tag = null;
                                                         updateOppClockList();
-                                                        RefeshOppClock();
+                                                        RefreshOppClock();
                                                         break;
                                                     }
                                                     else
@@ -305,7 +305,7 @@ namespace WSBuilder
                                                         oppClockPbList[Convert.ToInt32(c.Data4)].Image = null;
                                                         oppClockPbList[Convert.ToInt32(c.Data4)].Tag = null;
                                                         updateOppClockList();
-                                                        RefeshOppClock();
+                                                        RefreshOppClock();
                                                         break;
                                                     }
 
@@ -320,13 +320,13 @@ namespace WSBuilder
                                                     oppClockPbList[oppClockPbList.Count - 1].Image = null;
                                                     oppClockPbList[oppClockPbList.Count - 1].Tag = null;
                                                     updateOppClockList();
-                                                    RefeshOppClock();
+                                                    RefreshOppClock();
                                                     break;
                                                 }
                                             }
                                         }
 
-                                        if (int.Parse(InfoWaitingRoomList.CardLevel) < oppPlayer.Level)
+                                        if (int.Parse(InfoWaitingRoomCard.CardLevel) < oppPlayer.Level)
                                             refreshClock = false;
                                         break;
                                     default:
@@ -336,7 +336,7 @@ namespace WSBuilder
 
                                 }
                                 if (refreshClock)
-                                    RefeshOppClock();
+                                    RefreshOppClock();
                                 break;
                             case "memory":
                                 oppMemory.Tag = null;
@@ -452,7 +452,7 @@ namespace WSBuilder
                                                 oppClockPbList[0].Image = null;
                                                 oppClockPbList[0].Tag = null;
                                                 updateOppClockList();
-                                                RefeshOppClock();
+                                                RefreshOppClock();
                                                 break;
                                             }
                                             else
@@ -460,7 +460,7 @@ namespace WSBuilder
                                                 oppClockPbList[Convert.ToInt32(c.Data4)].Image = null;
                                                 oppClockPbList[Convert.ToInt32(c.Data4)].Tag = null;
                                                 updateOppClockList();
-                                                RefeshOppClock();
+                                                RefreshOppClock();
                                                 break;
                                             }
 
@@ -475,14 +475,14 @@ namespace WSBuilder
                                             oppClockPbList[oppClockPbList.Count - 1].Image = null;
                                             oppClockPbList[oppClockPbList.Count - 1].Tag = null;
                                             updateOppClockList();
-                                            RefeshOppClock();
+                                            RefreshOppClock();
                                             break;
                                         }
                                     }
                                 }
 
 
-                                RefeshOppClock();
+                                RefreshOppClock();
                                 break;
                             case "memory":
                                 oppMemory.Tag = null;
@@ -1051,7 +1051,7 @@ namespace WSBuilder
                                         oppClockPbList[0].Image = null;
                                         oppClockPbList[0].Tag = null;
                                         updateOppClockList();
-                                        RefeshOppClock();
+                                        RefreshOppClock();
                                         break;
                                     }
                                     else
@@ -1059,7 +1059,7 @@ namespace WSBuilder
                                         oppClockPbList[Convert.ToInt32(c.Data4)].Image = null;
                                         oppClockPbList[Convert.ToInt32(c.Data4)].Tag = null;
                                         updateOppClockList();
-                                        RefeshOppClock();
+                                        RefreshOppClock();
                                         break;
                                     }
 
@@ -1074,13 +1074,13 @@ namespace WSBuilder
                                     oppClockPbList[oppClockPbList.Count - 1].Image = null;
                                     oppClockPbList[oppClockPbList.Count - 1].Tag = null;
                                     updateOppClockList();
-                                    RefeshOppClock();
+                                    RefreshOppClock();
                                     break;
                                 }
                             }
                         }
 
-                        RefeshOppClock();
+                        RefreshOppClock();
 
                         AddToDelayClock(delayClock);
                         RefreshDelayClockCard();
@@ -1166,7 +1166,7 @@ namespace WSBuilder
                                         oppClockPbList[0].Image = null;
                                         oppClockPbList[0].Tag = null;
                                         updateOppClockList();
-                                        RefeshOppClock();
+                                        RefreshOppClock();
                                         break;
                                     }
                                     else
@@ -1178,7 +1178,7 @@ namespace WSBuilder
                                                 oppClockPbList[i].Image = null;
                                                 oppClockPbList[i].Tag = null;
                                                 updateOppClockList();
-                                                RefeshOppClock();
+                                                RefreshOppClock();
                                                 break;
                                             }
                                         }
@@ -1196,13 +1196,13 @@ namespace WSBuilder
                                     oppClockPbList[oppClockPbList.Count - 1].Image = null;
                                     oppClockPbList[oppClockPbList.Count - 1].Tag = null;
                                     updateOppClockList();
-                                    RefeshOppClock();
+                                    RefreshOppClock();
                                     break;
                                 }
                             }
                         }
 
-                        RefeshOppClock();
+                        RefreshOppClock();
                         Action next = null;
                         next = () => oppAnimateDamageToPlayer(next);
                         next();
@@ -1276,7 +1276,7 @@ namespace WSBuilder
                         oppPlayer.StageList[f] = null;
                         oppPlayer.StageList[t] = card.CardNo;
                         oppStagePbList[t].MouseClick += CharacterStageClick;
-                        oppStagePbList[t].MouseClick += oppPlayChracter;
+                        oppStagePbList[t].MouseClick += oppPlayCharacter;
                     };
                     // Both slots take their cards before the move is shown: the mover's information,
                     // which redraws a slot that holds another card, can come before the move ends.
@@ -1517,7 +1517,7 @@ namespace WSBuilder
                 if (pb.Tag == null)
                     oppPowerList[oppStagePbList.IndexOf(pb)].Text = "";
             }
-            RefeshOppClock();
+            RefreshOppClock();
             oppPlayer.ClockList.Clear();
             foreach (PictureBox pb in oppClockPbList)
             {

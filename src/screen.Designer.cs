@@ -850,7 +850,7 @@ namespace WSBuilder
             this.powerChar1.Tag = "1";
             this.powerChar1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.powerChar1.ValueChanged += new System.EventHandler(this.powerChar_ValueChanged);
-            this.powerChar1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrontCharPower1_KeyDown);
+            this.powerChar1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.powerChar_KeyDown);
             // 
             // powerChar2
             // 
@@ -872,7 +872,7 @@ namespace WSBuilder
             this.powerChar2.Tag = "2";
             this.powerChar2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.powerChar2.ValueChanged += new System.EventHandler(this.powerChar_ValueChanged);
-            this.powerChar2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrontCharPower1_KeyDown);
+            this.powerChar2.KeyDown += new System.Windows.Forms.KeyEventHandler(this.powerChar_KeyDown);
             // 
             // powerChar3
             // 
@@ -894,7 +894,7 @@ namespace WSBuilder
             this.powerChar3.Tag = "3";
             this.powerChar3.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.powerChar3.ValueChanged += new System.EventHandler(this.powerChar_ValueChanged);
-            this.powerChar3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrontCharPower1_KeyDown);
+            this.powerChar3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.powerChar_KeyDown);
             // 
             // powerChar4
             // 
@@ -916,7 +916,7 @@ namespace WSBuilder
             this.powerChar4.Tag = "4";
             this.powerChar4.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.powerChar4.ValueChanged += new System.EventHandler(this.powerChar_ValueChanged);
-            this.powerChar4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrontCharPower1_KeyDown);
+            this.powerChar4.KeyDown += new System.Windows.Forms.KeyEventHandler(this.powerChar_KeyDown);
             // 
             // powerChar5
             // 
@@ -938,7 +938,7 @@ namespace WSBuilder
             this.powerChar5.Tag = "5";
             this.powerChar5.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.powerChar5.ValueChanged += new System.EventHandler(this.powerChar_ValueChanged);
-            this.powerChar5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrontCharPower1_KeyDown);
+            this.powerChar5.KeyDown += new System.Windows.Forms.KeyEventHandler(this.powerChar_KeyDown);
             // 
             // btnDiscard
             // 

@@ -26,7 +26,7 @@ namespace WSBuilder
         int OppDotNATReceiver = 0;
         // What a waiting-room command of the opponent names: the card, the zone it concerns, whose
         // pile it is ("ToPlayer" or "ToOpponent") and where the card comes from.
-        Card InfoWaitingRoomList;
+        Card InfoWaitingRoomCard;
         string InfoZone;
         string InfoMemoryZone;
         string mode;
@@ -85,7 +85,7 @@ namespace WSBuilder
         {
             for (int i = 0; i < oppClockPbList.Count; i++)
                 oppClockPbList[i].Tag = i < oppPlayer.ClockList.Count ? listCard.FindByNo(oppPlayer.ClockList[i]) : null;
-            RefeshOppClock();
+            RefreshOppClock();
             foreach (PictureBox clock in oppClockPbList.Where(p => p.Tag != null))
                 clock.BringToFront();
             updateOppDecklogList();
@@ -140,7 +140,7 @@ namespace WSBuilder
             slot.Location = new Point(slot.Location.X + 12, slot.Location.Y - 12);
         }
 
-        private void oppPlayChracter(object sender, MouseEventArgs e)
+        private void oppPlayCharacter(object sender, MouseEventArgs e)
         {
             PictureBox slot = (PictureBox)sender;
             if (slot.Tag != null)
@@ -171,17 +171,17 @@ namespace WSBuilder
         /// </summary>
         private void AddCardToWaitingRoom()
         {
-            if (InfoWaitingRoomList == null)
+            if (InfoWaitingRoomCard == null)
                 return;
-            WaitingRoomList.Add(InfoWaitingRoomList.CardNo);
+            WaitingRoomList.Add(InfoWaitingRoomCard.CardNo);
             if (mode == "ToPlayer")
-                waitingRoom.Add(InfoWaitingRoomList);
+                waitingRoom.Add(InfoWaitingRoomCard);
             UpdateWaitingRoom();
         }
 
         private void ClearWaitingRoom()
         {
-            InfoWaitingRoomList = null;
+            InfoWaitingRoomCard = null;
             InfoZone = null;
             mode = null;
             LocationSource = null;
@@ -270,7 +270,7 @@ namespace WSBuilder
             };
         }
 
-        delegate void MothodOneSend(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method);
+        delegate void MethodOneSend(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method);
         delegate void MoveCardDamageClock(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, string name, Delegate method);
 
         private void MethodMovingOneStep(Card card, PictureBox start, PictureBox destination, RotateFlipType flipCard, Delegate method)

@@ -712,7 +712,7 @@ namespace WSBuilder
 
             Bitmap bitmap = getTexture(card);
 
-            MothodOneSend move = MethodMovingOneStep;
+            MethodOneSend move = MethodMovingOneStep;
             this.Invoke(move, card, newpb, destination, RotateFlipType.RotateNoneFlipNone, new System.Action(() =>
             {
                 destination.Visible = true;

@@ -30,7 +30,7 @@ namespace WSBuilder
                 // The deck is shuffled locally first and then the resulting card-number order is
                 // sent, so the opponent mirrors this exact order instead of shuffling
                 // independently.
-                deckList.Shuffle<Card>();
+                deckList.Shuffle();
                 // me.DeckList must be refreshed before Sender so the transmitted order matches
                 // deckList after the shuffle.
                 me.DeckList = deckList.getListNo();
@@ -44,16 +44,14 @@ namespace WSBuilder
             }
             else
             {
-                Exception ex;
                 if (clickedItem.Name == "Draw")
                 {
                     try
                     {
                         this.DrawCardWithEffect(1);
                     }
-                    catch (Exception exception)
+                    catch (Exception ex)
                     {
-                        ex = exception;
                         if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                         {
                             MessageBox.Show("Deck Out! Please Return Deck");
@@ -70,9 +68,8 @@ namespace WSBuilder
                     {
                         this.ConcentrateCard();
                     }
-                    catch (Exception exception2)
+                    catch (Exception ex)
                     {
-                        ex = exception2;
                         if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                         {
                             MessageBox.Show("Deck Out! Please Return Deck");
@@ -89,9 +86,8 @@ namespace WSBuilder
                     {
                         this.TriggerCard();
                     }
-                    catch (Exception exception3)
+                    catch (Exception ex)
                     {
-                        ex = exception3;
                         if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                         {
                             MessageBox.Show("Deck Out! Please Return Deck");
@@ -112,16 +108,15 @@ namespace WSBuilder
                             // Last<Card>() throws InvalidOperationException on an empty deck,
                             // which the catch below reports as a deck-out; nothing is removed or
                             // sent in that case.
-                            card = deckList.Last<Card>();
+                            card = deckList.Last();
                             // The opponent is told the card number before it leaves the local
                             // deck; if Sender throws, the card stays in deckList.
                             Sender(CommandCode.Reveal_Top, card.CardNo);
                             deckList.RemoveAt(deckList.Count - 1);
                             RevealTop(card);
                         }
-                        catch (Exception exception4)
+                        catch (Exception ex)
                         {
-                            ex = exception4;
                             if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                             {
                                 MessageBox.Show("Deck Out! Please Return Deck");
@@ -142,13 +137,12 @@ namespace WSBuilder
                             pb = myDeck;
                             // The top of the deck is the last list element; an empty deck throws
                             // here and is reported as a deck-out.
-                            card = deckList.Last<Card>();
+                            card = deckList.Last();
                             deckList.RemoveAt(deckList.Count - 1);
                             HandToStock(card);
                         }
-                        catch (Exception exception5)
+                        catch (Exception ex)
                         {
-                            ex = exception5;
                             if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                             {
                                 MessageBox.Show("Deck Out! Please Return Deck");
@@ -166,13 +160,12 @@ namespace WSBuilder
                             // As with the stock move, pb is pointed at the deck so toClock sees
                             // the deck as the source.
                             pb = myDeck;
-                            card = deckList.Last<Card>();
+                            card = deckList.Last();
                             deckList.RemoveAt(deckList.Count - 1);
                             HandToClock(card);
                         }
-                        catch (Exception exception6)
+                        catch (Exception ex)
                         {
-                            ex = exception6;
                             if ((ex is InvalidOperationException) || (ex is IndexOutOfRangeException))
                             {
                                 MessageBox.Show("Deck Out! Please Return Deck");
@@ -189,64 +182,62 @@ namespace WSBuilder
 
 	/// <summary>
 	/// Slides the menu panel down 5 pixels per tick until its top passes Y 700. A fresh timer
-	/// replaces time7 each time so any running slide-up stops first; desLoc is not used.
+	/// replaces menuSlideTimer each time so any running slide-up stops first.
 	/// </summary>
-	private void groupBox1_Leave(object sender, EventArgs e)
+	private void menuGroupBox_MouseLeave(object sender, EventArgs e)
 	{ 
 		if (menuGroupBox.Location.Y > 700)
 		{
-			time7.Stop();
+			menuSlideTimer.Stop();
 		}
 		else
 		{
 			{
-				time7.Stop();
-				Point desLoc = new Point(972, 700);
-				time7 = new System.Windows.Forms.Timer();
-				time7.Tick += delegate (object sender2, EventArgs e2)
+				menuSlideTimer.Stop();
+				menuSlideTimer = new System.Windows.Forms.Timer();
+				menuSlideTimer.Tick += delegate (object sender2, EventArgs e2)
 				{
 					if (menuGroupBox.Location.Y > 700)
 					{
-						time7.Stop();
+						menuSlideTimer.Stop();
 					}
 					else
 						menuGroupBox.Location = new Point(menuGroupBox.Location.X, menuGroupBox.Location.Y + 5);
 				};
 				// An interval of 1 ms only asks for the fastest tick; Windows Forms timers fire
 				// far less often, so the slide speed depends on the system timer resolution.
-				time7.Interval = 1;
-				time7.Start();
+				menuSlideTimer.Interval = 1;
+				menuSlideTimer.Start();
 			}
 		}
 	}
 
 	/// <summary>
-	/// Counterpart of groupBox1_Leave: slides the panel up 5 pixels per tick until its top is above
-	/// Y 580. Stopping time7 first keeps both slides from moving the panel at once.
+	/// Counterpart of menuGroupBox_MouseLeave: slides the panel up 5 pixels per tick until its top is above
+	/// Y 580. Stopping menuSlideTimer first keeps both slides from moving the panel at once.
 	/// </summary>
 	private void menuGroupBox_MouseHover(object sender, MouseEventArgs e)
 	{
 		if (menuGroupBox.Location.Y < 580)
 		{
-			time7.Stop();
+			menuSlideTimer.Stop();
 		}
 		else
 		{
 			{
-				time7.Stop();
-				Point desLoc = new Point(972, 575);
-				time7 = new System.Windows.Forms.Timer();
-				time7.Tick += delegate (object sender2, EventArgs e2)
+				menuSlideTimer.Stop();
+				menuSlideTimer = new System.Windows.Forms.Timer();
+				menuSlideTimer.Tick += delegate (object sender2, EventArgs e2)
 				{
 					if (menuGroupBox.Location.Y < 580)
 					{
-						time7.Stop();
+						menuSlideTimer.Stop();
 					}
 					else
 						menuGroupBox.Location = new Point(menuGroupBox.Location.X, menuGroupBox.Location.Y - 5);
 				};
-				time7.Interval = 1;
-				time7.Start();
+				menuSlideTimer.Interval = 1;
+				menuSlideTimer.Start();
 			}
 		}
 	}
@@ -268,10 +259,10 @@ namespace WSBuilder
             tempIndex = -1;
             tempCard = null;
             ToolStripItem item = e.ClickedItem;
-            ContextMenuStrip ContextMenu = (ContextMenuStrip)sender;
+            ContextMenuStrip menu = (ContextMenuStrip)sender;
             // pb is set to the control that opened the menu and stays shared form state; the
             // zone-move methods below rely on it as the source of the card.
-            pb = (PictureBox)ContextMenu.SourceControl;
+            pb = (PictureBox)menu.SourceControl;
             Card card = (Card)pb.Tag;
             string itemText = item.Text;
             if (itemText == "To Stage")
@@ -284,7 +275,7 @@ namespace WSBuilder
                 tempCard = card;
                 // The hand index is stored so toStage_Click can later remove the right hand card
                 // once a stage slot is clicked.
-                tempIndex = myHandZone.Controls.IndexOf((Control)pb);
+                tempIndex = myHandZone.Controls.IndexOf(pb);
             }
             else if (itemText == "Use Climax")
             {
@@ -312,14 +303,14 @@ namespace WSBuilder
             {
                 // Stage slots are named "myChar" plus a number; that number is the slot index sent
                 // to the opponent, and a slot named otherwise makes Convert.ToInt32 throw.
-                string str = pb.Name.Replace("myChar", "");
-                Sender(CommandCode.Rest_Card, Convert.ToInt32(str));
+                string slot = pb.Name.Replace("myChar", "");
+                Sender(CommandCode.Rest_Card, Convert.ToInt32(slot));
                 toRest(pb);
             }
             else if (itemText == "Reverse")
             {
-                string str2 = pb.Name.Replace("myChar", "");
-                Sender(CommandCode.Reverse_Card, Convert.ToInt32(str2));
+                string slot = pb.Name.Replace("myChar", "");
+                Sender(CommandCode.Reverse_Card, Convert.ToInt32(slot));
                 toReverse(pb);
             }
             else if (itemText == "Discard")
@@ -415,13 +406,13 @@ namespace WSBuilder
             {
                 // The last stock element is the top card; with an empty stock this throws, though
                 // Stock_ContextMenu_Opening keeps the menu closed in that case.
-                Card c = stockList.Last<Card>();
+                Card c = stockList.Last();
                 stockList.RemoveAt(stockList.Count - 1);
                 HandToWR(c);
             }
             else if (itemText == "Send to Waiting Room")
             {
-                Card c = stockList.Last<Card>();
+                Card c = stockList.Last();
                 stockList.RemoveAt(stockList.Count - 1);
                 HandToWR(c);
             }
@@ -435,7 +426,7 @@ namespace WSBuilder
             {
                 // Takes the top waiting room card; pb is set to the waiting room so toTopDeck
                 // treats it as the source.
-                Card c = waitingRoom.Last<Card>();
+                Card c = waitingRoom.Last();
                 waitingRoom.RemoveAt(waitingRoom.Count - 1);
                 pb = myWaitingRoom;
                 toTopDeck(c);
@@ -448,8 +439,8 @@ namespace WSBuilder
         /// </summary>
         private void contextMenu_Opening(object sender, CancelEventArgs e)
         {
-            ContextMenuStrip ContextMenu = (ContextMenuStrip)sender;
-            PictureBox sourceControl = (PictureBox)ContextMenu.SourceControl;
+            ContextMenuStrip menu = (ContextMenuStrip)sender;
+            PictureBox sourceControl = (PictureBox)menu.SourceControl;
             if ((sourceControl.Tag == null) || lockControl)
             {
                 e.Cancel = true;
@@ -465,7 +456,6 @@ namespace WSBuilder
 
         private void Stock_ContextMenu_Opening(object sender, CancelEventArgs e)
         {
-            ContextMenuStrip ContextMenu = (ContextMenuStrip)sender;
             if ((stockList.Count <= 0) || lockControl)
             {
                 e.Cancel = true;
@@ -474,7 +464,6 @@ namespace WSBuilder
 
         private void deck_ContextMenu_Opening(object sender, CancelEventArgs e)
         {
-            ContextMenuStrip ContextMenu = (ContextMenuStrip)sender;
             if (lockControl)
             {
                 e.Cancel = true;
@@ -497,13 +486,13 @@ namespace WSBuilder
                     txtChat.Text = "";
                     // "HH" is 24-hour time, so the tt designator repeats information shown by the
                     // hour.
-                    string str2 = DateTime.Now.ToString("HH:mm:ss tt");
+                    string stamp = DateTime.Now.ToString("HH:mm:ss tt");
                     StringBuilder builder = new StringBuilder();
                     // The name prefix is inserted as a small RTF fragment to get bold; the message
                     // itself is added with AppendText so braces or backslashes in user text are
                     // never parsed as RTF.
                     builder.Append(@"{\rtf1\ansi ");
-                    builder.Append("[" + str2 + @"] \b " + EscapeRtf(me.Name) + @": \b0  }");
+                    builder.Append("[" + stamp + @"] \b " + EscapeRtf(me.Name) + @": \b0  }");
                     txtChatLog.Select(txtChatLog.TextLength, 0);
                     txtChatLog.SelectedRtf = builder.ToString();
                     txtChatLog.AppendText(text + Environment.NewLine);
@@ -536,7 +525,6 @@ namespace WSBuilder
 
         private void deck_ContextMenu_MouseLeave(object sender, EventArgs e)
         {
-            ContextMenuStrip picture = (ContextMenuStrip)sender;
         }
 
         private void btnStandAll_MouseClick(object sender, MouseEventArgs e)
@@ -553,8 +541,8 @@ namespace WSBuilder
                         // A rested card is shown in a rotated landscape box. Standing restores the
                         // 65 x 91 portrait size and moves the box 12 right and 12 up so it sits
                         // back in its original place.
-                        image.Width = 0x41;
-                        image.Height = 0x5b;
+                        image.Width = 65;
+                        image.Height = 91;
                         image.Location = new Point(image.Location.X + 12, image.Location.Y - 12);
                     }
                     Card tag = (Card)image.Tag;

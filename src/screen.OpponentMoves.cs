@@ -26,7 +26,7 @@ namespace WSBuilder
 
         /// <summary>
         /// Delegate invoked after each change to opponent state so the UI refreshes; every screen
-        /// method below ends by calling it. HandleCommand2 sets it to updateOppInfo.
+        /// method below ends by calling it. HandleCommand sets it to updateOppInfo.
         /// </summary>
         private UpdateInfo update;
         #endregion

@@ -31,10 +31,7 @@ namespace WSBuilder
 		private System.Windows.Forms.Timer time2;
 		private System.Windows.Forms.Timer time3;
 		
-		System.Windows.Forms.Timer time4 = new System.Windows.Forms.Timer();
-		System.Windows.Forms.Timer time5 = new System.Windows.Forms.Timer();
-		System.Windows.Forms.Timer time6 = new System.Windows.Forms.Timer();
-		System.Windows.Forms.Timer time7 = new System.Windows.Forms.Timer();
+		System.Windows.Forms.Timer menuSlideTimer = new System.Windows.Forms.Timer();
 		System.Windows.Forms.Timer delayTime = new System.Windows.Forms.Timer();
 		public PictureBox pb;
 		public PictureBox newpb;
@@ -262,7 +259,7 @@ namespace WSBuilder
 			myDeck.ContextMenuStrip.Close();
 			
 			menuGroupBox.MouseMove += new MouseEventHandler(menuGroupBox_MouseHover);
-			menuGroupBox.MouseLeave += new EventHandler(groupBox1_Leave);
+			menuGroupBox.MouseLeave += new EventHandler(menuGroupBox_MouseLeave);
 		}
 		public screen(List<Card> _listCard,Player _me,string _oppIP)
 		{
@@ -319,7 +316,7 @@ namespace WSBuilder
 			myDeck.ContextMenuStrip.Show();
 			myDeck.ContextMenuStrip.Close();
 			menuGroupBox.MouseMove += new MouseEventHandler(menuGroupBox_MouseHover);
-			menuGroupBox.MouseLeave += new EventHandler(groupBox1_Leave);
+			menuGroupBox.MouseLeave += new EventHandler(menuGroupBox_MouseLeave);
 		}
 		
 		#endregion
@@ -473,7 +470,7 @@ namespace WSBuilder
 						
 						new Thread(() =>
 						   {
-							   HandleCommand2(c);
+							   HandleCommand(c);
 						   }) { IsBackground = true }.Start();
 					}
 			  }
