@@ -124,8 +124,7 @@ namespace WSBuilder
                 scale -= 9;
                 mul++;
             }
-            Point p = new Point(5 + 70 * scale, 5 + mul * 96);
-            return p;
+            return new Point(5 + 70 * scale, 5 + mul * 96);
         }
 
         /// <summary>
@@ -141,8 +140,7 @@ namespace WSBuilder
                 scale -= 9;
                 mul++;
             }
-            Point p = new Point(5 + 70 * scale, 5 + mul * 96);
-            return p;
+            return new Point(5 + 70 * scale, 5 + mul * 96);
         }
         /// <summary>
         /// Handles a move chosen through MsgBox. i is the picture's index in mainPanel, and it is
@@ -154,8 +152,7 @@ namespace WSBuilder
             int i = mainPanel.Controls.IndexOf(pb);
             Card card = (Card)pb.Tag;
             screen owner = (screen)Owner;
-            string t = Text;
-            using(MsgBox msg = new MsgBox(t))
+            using(MsgBox msg = new MsgBox(Text))
             {
                 DialogResult result=msg.ShowDialog();
                 if(result==DialogResult.OK)
@@ -167,13 +164,13 @@ namespace WSBuilder
                         // through tempCard and tempIndex, and the stage pictures switch from
                         // stageCard_MouseClick to toStage_Click until a slot is chosen.
                         Hide();
-                        foreach (var Card in owner.stagePicboxList)
+                        foreach (var slot in owner.stagePicboxList)
                         {
-                            Card.BackColor = Color.Aqua;
+                            slot.BackColor = Color.Aqua;
                             // The old handler is removed before the new one is added, so a stage
                             // picture never runs both handlers on one click.
-                            Card.MouseClick -= owner.stageCard_MouseClick;
-                            Card.MouseClick += owner.toStage_Click;
+                            slot.MouseClick -= owner.stageCard_MouseClick;
+                            slot.MouseClick += owner.toStage_Click;
                         }
                         owner.tempCard = card;
                         owner.pb = Text == "Deck" ? owner.myDeck : Text == "Stock" ? owner.myStock1 : Text == "Memory" ? owner.myMemory : owner.myWaitingRoom;
@@ -262,24 +259,24 @@ namespace WSBuilder
                         // Fills the first empty level slot in the order 1, 2, 3. When all three
                         // are full, the method returns before any list is changed, so the card
                         // stays where it was.
-                        PictureBox lv1 = (PictureBox)owner.Controls.Find("myLevel1", true).First();
-                        PictureBox lv2 = (PictureBox)owner.Controls.Find("myLevel2", true).First();
-                        PictureBox lv3 = (PictureBox)owner.Controls.Find("myLevel3", true).First();
+                        PictureBox level1 = (PictureBox)owner.Controls.Find("myLevel1", true).First();
+                        PictureBox level2 = (PictureBox)owner.Controls.Find("myLevel2", true).First();
+                        PictureBox level3 = (PictureBox)owner.Controls.Find("myLevel3", true).First();
                         Bitmap img = screen.getTexture(card);
                         // The rotated bitmap is passed to clockDraw, so the level card is drawn
                         // rotated 270 degrees.
                         img.RotateFlip(RotateFlipType.Rotate270FlipNone);
-                        if (lv1.Image==null)
+                        if (level1.Image==null)
                         {
-                            owner.clockDraw(lv1, img, card);
+                            owner.clockDraw(level1, img, card);
                         }
-                        else if(lv2.Image == null)
+                        else if(level2.Image == null)
                         {
-                            owner.clockDraw(lv2, img, card);
+                            owner.clockDraw(level2, img, card);
                         }
-                        else if(lv3.Image == null)
+                        else if(level3.Image == null)
                         {
-                            owner.clockDraw(lv3, img, card);
+                            owner.clockDraw(level3, img, card);
                         }
                         else return;
                         List.RemoveAt(i);
@@ -309,40 +306,40 @@ namespace WSBuilder
                     {
                         // Fills the first empty clock slot from 1 to 7. When all are full, it
                         // returns before any removal, so nothing changes.
-                        PictureBox c1 = (PictureBox)owner.Controls.Find("myClock1", true).First();
-                        PictureBox c2 = (PictureBox)owner.Controls.Find("myClock2", true).First();
-                        PictureBox c3 = (PictureBox)owner.Controls.Find("myClock3", true).First();
-                        PictureBox c4 = (PictureBox)owner.Controls.Find("myClock4", true).First();
-                        PictureBox c5 = (PictureBox)owner.Controls.Find("myClock5", true).First();
-                        PictureBox c6 = (PictureBox)owner.Controls.Find("myClock6", true).First();
-                        PictureBox c7 = (PictureBox)owner.Controls.Find("myClock7", true).First();
-                        if (c1.Image==null)
+                        PictureBox clock1 = (PictureBox)owner.Controls.Find("myClock1", true).First();
+                        PictureBox clock2 = (PictureBox)owner.Controls.Find("myClock2", true).First();
+                        PictureBox clock3 = (PictureBox)owner.Controls.Find("myClock3", true).First();
+                        PictureBox clock4 = (PictureBox)owner.Controls.Find("myClock4", true).First();
+                        PictureBox clock5 = (PictureBox)owner.Controls.Find("myClock5", true).First();
+                        PictureBox clock6 = (PictureBox)owner.Controls.Find("myClock6", true).First();
+                        PictureBox clock7 = (PictureBox)owner.Controls.Find("myClock7", true).First();
+                        if (clock1.Image==null)
                         {
-                            owner.clockDraw(c1, screen.getTexture(card), card);
+                            owner.clockDraw(clock1, screen.getTexture(card), card);
                         }
-                        else if (c2.Image == null)
+                        else if (clock2.Image == null)
                         {
-                            owner.clockDraw(c2, screen.getTexture(card), card);
+                            owner.clockDraw(clock2, screen.getTexture(card), card);
                         }
-                        else if (c3.Image == null)
+                        else if (clock3.Image == null)
                         {
-                            owner.clockDraw(c3, screen.getTexture(card), card);
+                            owner.clockDraw(clock3, screen.getTexture(card), card);
                         }
-                        else if (c4.Image == null)
+                        else if (clock4.Image == null)
                         {
-                            owner.clockDraw(c4, screen.getTexture(card), card);
+                            owner.clockDraw(clock4, screen.getTexture(card), card);
                         }
-                        else if (c5.Image == null)
+                        else if (clock5.Image == null)
                         {
-                            owner.clockDraw(c5, screen.getTexture(card), card);
+                            owner.clockDraw(clock5, screen.getTexture(card), card);
                         }
-                        else if (c6.Image == null)
+                        else if (clock6.Image == null)
                         {
-                            owner.clockDraw(c6, screen.getTexture(card), card);
+                            owner.clockDraw(clock6, screen.getTexture(card), card);
                         }
-                        else if (c7.Image == null)
+                        else if (clock7.Image == null)
                         {
-                            owner.clockDraw(c7, screen.getTexture(card), card);
+                            owner.clockDraw(clock7, screen.getTexture(card), card);
                         }
                         else return;
                         // This removal runs only after a slot was filled, so the dialog and the
@@ -419,7 +416,7 @@ namespace WSBuilder
             }
             
         }
-        //list of context menu opeartion
+        //list of context menu operation
         private ContextMenuStrip GetMenuStrip(Card c)
         {
             ContextMenuStrip contextMenuStrip = new ContextMenuStrip();
@@ -494,11 +491,11 @@ namespace WSBuilder
                 // The dialog hides and then closes, which ends its modal run. The stage move is
                 // completed by the owner's toStage_Click handler, using tempCard and tempIndex.
                 Hide();
-                foreach (var Card in owner.stagePicboxList)
+                foreach (var slot in owner.stagePicboxList)
                 {
-                    Card.BackColor = Color.Aqua;
-                    Card.MouseClick -= owner.stageCard_MouseClick;
-                    Card.MouseClick += owner.toStage_Click;
+                    slot.BackColor = Color.Aqua;
+                    slot.MouseClick -= owner.stageCard_MouseClick;
+                    slot.MouseClick += owner.toStage_Click;
                 }
                 owner.tempCard = card;
                 owner.tempIndex = i;

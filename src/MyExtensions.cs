@@ -37,25 +37,25 @@ namespace WSBuilder {
         /// Builds cards that carry only CardNo. getRealList rebuilds full cards from those numbers.
         /// </summary>
         public static List<Card> getVirtualList(this IList<Card> list) {
-            List<Card> al = new List<Card>();
+            List<Card> cards = new List<Card>();
             Card virtualCard;
             foreach(Card realCard in list) {
                 virtualCard = new Card();
                 virtualCard.CardNo = realCard.CardNo;
-                al.Add(virtualCard);
+                cards.Add(virtualCard);
             }
-            return al;
+            return cards;
         }
         public static List<Card> getRealList(this IList<Card> list, List<Card> data) {
-            List<Card> al = new List<Card>();
+            List<Card> cards = new List<Card>();
             Card realCard;
             foreach (Card virtualCard in list) {
                 realCard = FindByNo(data, virtualCard.CardNo);
                 // An unknown number adds null, so the result keeps the same count and order as the
                 // input.
-                al.Add(realCard);
+                cards.Add(realCard);
             }
-            return al;
+            return cards;
         }
         public static List<string> getListNo(this IList<Card> list) {
             List<string> listNo = new List<string>();

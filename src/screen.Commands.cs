@@ -368,12 +368,12 @@ namespace WSBuilder
                             default: break;
 
                         }
-                        Action Action_Move = delegate ()
+                        Action addToWaitingRoom = delegate ()
                         {
                             AddCardToWaitingRoom();
                             ClearWaitingRoom();
                         };
-                        this.Invoke(Action_Move);
+                        this.Invoke(addToWaitingRoom);
                     };
                     this.Invoke(toWaitingRoom);
                     break;
@@ -545,7 +545,7 @@ namespace WSBuilder
                                         newCard.Width = 65;
                                         newCard.Height = 91;
                                         newCard.Location = GetLocation();
-                                        newCard.Image = (Image)bitmap;
+                                        newCard.Image = bitmap;
                                         newCard.Tag = waitingRoom[index];
                                         newCard.SizeMode = PictureBoxSizeMode.StretchImage;
                                         myHandZone.Controls.Add(newCard);
@@ -577,7 +577,7 @@ namespace WSBuilder
                                         newCard.Width = 65;
                                         newCard.Height = 91;
                                         newCard.Location = GetLocation();
-                                        newCard.Image = (Image)bitmap;
+                                        newCard.Image = bitmap;
                                         newCard.Tag = card;
                                         newCard.SizeMode = PictureBoxSizeMode.StretchImage;
                                         myHandZone.Controls.Add(newCard);
@@ -587,8 +587,7 @@ namespace WSBuilder
                                     }
                                 };
                                 MoveCard myMoveWR = MovingOneStep;
-                                Action myMoveWRAction = action;
-                                this.Invoke(myMoveWR, card, oppWaitingRoom, myDeck, RotateFlipType.Rotate90FlipNone, myMoveWRAction, new object[0]);
+                                this.Invoke(myMoveWR, card, oppWaitingRoom, myDeck, RotateFlipType.Rotate90FlipNone, action, new object[0]);
                                 break;
                             case "iclock":
                                 break;
@@ -825,12 +824,12 @@ namespace WSBuilder
                                 }
                                 break;
                         }
-                        Action Action_Move1 = delegate ()
+                        Action updateOppZones = delegate ()
                         {
                             updateOppClockList();
                             updateOppStageList();
                         };
-                        this.Invoke(Action_Move1);
+                        this.Invoke(updateOppZones);
                     };
                     this.Invoke(toClock);
                     break;
@@ -1355,7 +1354,7 @@ namespace WSBuilder
                                     pb.Location = new Point(pb.Location.X + 12, pb.Location.Y - 12);
                                 }
                                 Card tag = (Card)pb.Tag;
-                                pb.Image = (Image)getTexture(tag);
+                                pb.Image = getTexture(tag);
                                 pb.Image.RotateFlip(RotateFlipType.Rotate180FlipNone);
                             }
                         }
@@ -1454,8 +1453,7 @@ namespace WSBuilder
             if (card.CardImg == "back.png") bitmap = (Bitmap)Image.FromFile("Resources/" + card.CardImg);
             else
             {
-                Image img = Form1.BinaryToImage("Resources/" + card.CardImg);
-                bitmap = (Bitmap)img;
+                bitmap = (Bitmap)Form1.BinaryToImage("Resources/" + card.CardImg);
             }
             if (card.CardType.ToLower() == "climax")
             {
@@ -1471,8 +1469,7 @@ namespace WSBuilder
             if (card.CardImg == "back.png") bitmap = (Bitmap)Image.FromFile("Resources/" + card.CardImg);
             else
             {
-                Image img = Form1.BinaryToImage("Resources/" + card.CardImg);
-                bitmap = (Bitmap)img;
+                bitmap = (Bitmap)Form1.BinaryToImage("Resources/" + card.CardImg);
             }
             return bitmap;
         }
@@ -1843,7 +1840,7 @@ namespace WSBuilder
                         newCard.Width = 65;
                         newCard.Height = 91;
                         newCard.Location = GetLocation();
-                        newCard.Image = (Image)bitmap;
+                        newCard.Image = bitmap;
                         newCard.Tag = card;
                         newCard.SizeMode = PictureBoxSizeMode.StretchImage;
                         newCard.MouseClick += new MouseEventHandler(this.CardClick);
@@ -1882,7 +1879,7 @@ namespace WSBuilder
                 MoveCard moveCard = MovingOneStep;
                 Action drawAction = delegate ()
                 {
-                    WindowsExtensions.BeginInvoke(this, this.FlipCard(newCard, (Bitmap)bitmap));
+                    WindowsExtensions.BeginInvoke(this, this.FlipCard(newCard, bitmap));
                 };
                 this.Invoke(moveCard, card, topDeckCard, newCard, RotateFlipType.RotateNoneFlipNone, drawAction, new object[0]);
             };

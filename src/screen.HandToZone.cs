@@ -22,8 +22,6 @@ namespace WSBuilder
             DisableControl();
             Sender(CommandCode.Draw_X_Card);
 
-            PictureBox pb = this.myDeck;
-
             PictureBox newCard = new PictureBox();
             Bitmap bitmap = getTexture(card);
 
@@ -41,7 +39,7 @@ namespace WSBuilder
             MoveCard move = MovingOneStep;
 
             
-            this.Invoke(move, card, pb, newCard, RotateFlipType.RotateNoneFlipNone, new System.Action(() =>
+            this.Invoke(move, card, myDeck, newCard, RotateFlipType.RotateNoneFlipNone, new System.Action(() =>
             {
                 newCard.Image = bitmap;
                 newCard.Tag = card;
@@ -651,8 +649,6 @@ namespace WSBuilder
 
             Bitmap bitmap = getTexture(card);
 
-            Point loc = pb.PointToScreen(Point.Empty);
-
             if (pb.Parent.Name != "screen")
                 pb.Dispose();
             else
@@ -682,9 +678,9 @@ namespace WSBuilder
             Action proc = new Action(() =>
               {
                   destination.Visible = true;
-                  System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
-                  time.Tick += new System.EventHandler((sender2, e2) => {
-                      time.Stop();
+                  System.Windows.Forms.Timer delay = new System.Windows.Forms.Timer();
+                  delay.Tick += new System.EventHandler((sender2, e2) => {
+                      delay.Stop();
                       destination.Visible = false;
                       card.CardImg = "back.png";
                       MoveCardCustomSpeed move = MovingOneStep;
@@ -694,10 +690,10 @@ namespace WSBuilder
                           deckList.Add(c);
                           UpdateField();
                       }), new object[0]);
-                      time.Dispose();
+                      delay.Dispose();
                   });
-                  time.Interval = 2000;
-                  time.Start();
+                  delay.Interval = 2000;
+                  delay.Start();
               });
             this.Invoke(proc);
         }
@@ -705,8 +701,6 @@ namespace WSBuilder
         public delegate void MoveCardDamageToClock();
         public void sendDamageToClock(Card card, PictureBox destination, PictureBox pb)
         {
-            int newX = destination.PointToScreen(Point.Empty).X;
-            int newY = destination.PointToScreen(Point.Empty).Y;
             PictureBox newpb = new PictureBox();
             newpb.Location = pb.PointToScreen(Point.Empty);
 
@@ -734,8 +728,6 @@ namespace WSBuilder
         public delegate void MoveCardDamageToWR();
         public void dropToWaitingRoom(Card card, PictureBox destination, PictureBox pb, string name)
         {
-            int newX = destination.PointToScreen(Point.Empty).X;
-            int newY = destination.PointToScreen(Point.Empty).Y;
             PictureBox newpb = new PictureBox();
             newpb.Location = pb.PointToScreen(Point.Empty);
 

@@ -133,10 +133,10 @@ namespace WSBuilder
                     // new card.
                     card = MyExtensions.FindByNo(listCard, oppPlayer.HandList.Last());
                     Invoke(update);
-                    Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, oppHand, oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
+                    Invoke(moveCardCustomSpeed, new object[] { card, oppHand, oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
                 }
             };
-            Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, oppHand, oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
+            Invoke(moveCardCustomSpeed, new object[] { card, oppHand, oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
         }
         #endregion
 
@@ -192,11 +192,11 @@ namespace WSBuilder
                     oppPlayer.WaitingRoomList.RemoveAt(oppPlayer.WaitingRoomList.Count - 1);
 
                     Invoke(update);
-                    Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, oppWaitingRoom, oppDeck, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
+                    Invoke(moveCardCustomSpeed, new object[] { card, oppWaitingRoom, oppDeck, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
 
                 }
             };
-            Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, oppWaitingRoom, oppDeck, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
+            Invoke(moveCardCustomSpeed, new object[] { card, oppWaitingRoom, oppDeck, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
         }
         #endregion
 
@@ -210,15 +210,15 @@ namespace WSBuilder
             int clockIndex = Convert.ToInt32(c.Data1);
             clockIndex--;
             Card card = (Card)oppClockPbList[clockIndex].Tag;
-            PictureBox startPb = null;
+            PictureBox levelSlot = null;
             // The card goes to the first empty level slot. With all three filled the method
             // returns before clearing the clock box, so nothing changes.
             if (oppLevel1.Image == null)
-                startPb = oppLevel1;
+                levelSlot = oppLevel1;
             else if (oppLevel2.Image == null)
-                startPb = oppLevel2;
+                levelSlot = oppLevel2;
             else if (oppLevel3.Image == null)
-                startPb = oppLevel3;
+                levelSlot = oppLevel3;
             else
                 return;
 
@@ -228,8 +228,8 @@ namespace WSBuilder
             moveCard = new MoveCard(MovingOneStep);
             moveCardCustomSpeed = new MoveCardCustomSpeed(MovingOneStep);
             // The level-up sequence starts only after the card has arrived in its level slot.
-            Action action = () => oppLevelUp(card, startPb);
-            Invoke(moveCardCustomSpeed, new object[] { card, oppClockPbList[clockIndex], startPb, RotateFlipType.Rotate90FlipNone, 10, action, new object[0] });
+            Action action = () => oppLevelUp(card, levelSlot);
+            Invoke(moveCardCustomSpeed, new object[] { card, oppClockPbList[clockIndex], levelSlot, RotateFlipType.Rotate90FlipNone, 10, action, new object[0] });
         }
         #endregion
 
@@ -306,18 +306,18 @@ namespace WSBuilder
             Controls.Add(trigger);
             setLog(oppPlayer.Name, "has just revealed \\cf1 " + WebUtility.HtmlDecode(card.CardName) + " \\cf2 from the top of deck .");
             moveCardCustomSpeed = new MoveCardCustomSpeed(MovingOneStep);
-            Action action2 = () =>
+            Action reveal = () =>
             {
                 trigger.BringToFront();
                 trigger.Visible = true;
 
                 //Create new Timer to delay card revealing
-                System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
+                System.Windows.Forms.Timer revealTimer = new System.Windows.Forms.Timer();
                 // A Windows Forms timer ticks on the UI thread. Stopping it first makes the reveal
                 // run once, and it is disposed after the return move has been queued.
-                time.Tick += (sender2, e2) =>
+                revealTimer.Tick += (sender2, e2) =>
                 {
-                    time.Stop();
+                    revealTimer.Stop();
                     trigger.Visible = false; // hide a trigger card
                     cardClone.CardImg = "back.png";
                     Action action = () =>
@@ -327,13 +327,13 @@ namespace WSBuilder
                         Invoke(update);
                     };
                     moveCardCustomSpeed = new MoveCardCustomSpeed(MovingOneStep);
-                    Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { cardClone, trigger, startPb, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
-                    time.Dispose();
+                    Invoke(moveCardCustomSpeed, new object[] { cardClone, trigger, startPb, RotateFlipType.Rotate180FlipNone, 10, action, new object[0] });
+                    revealTimer.Dispose();
                 };
-                time.Interval = 2000;
-                time.Start();
+                revealTimer.Interval = 2000;
+                revealTimer.Start();
             };
-            Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, startPb, trigger, RotateFlipType.Rotate180FlipNone, 10, action2, new object[0] });
+            Invoke(moveCardCustomSpeed, new object[] { card, startPb, trigger, RotateFlipType.Rotate180FlipNone, 10, reveal, new object[0] });
         }
         #endregion
 
@@ -414,7 +414,7 @@ namespace WSBuilder
                     };
                     // Reuses whichever MoveCardCustomSpeed delegate was last assigned to the
                     // field.
-                    Invoke((MoveCardCustomSpeed)moveCardCustomSpeed, new object[] { card, oppClockPbList.Last(), oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, levelUp, new object[0] });
+                    Invoke(moveCardCustomSpeed, new object[] { card, oppClockPbList.Last(), oppWaitingRoom, RotateFlipType.Rotate180FlipNone, 10, levelUp, new object[0] });
                 }
             };
             Invoke(action);
@@ -594,9 +594,9 @@ namespace WSBuilder
             if (oppClock7.Image != null)
                 return;
 
-            PictureBox startPb = oppDamageZone.First<PictureBox>(); //from zone
+            PictureBox startPb = oppDamageZone.First(); //from zone
             Card card = (Card)startPb.Tag;
-            oppDamageZone.First<PictureBox>().Visible = false;
+            oppDamageZone.First().Visible = false;
             PictureBox destination = null;
             if (oppClock1.Image == null)
                 destination = oppClock1;
@@ -624,7 +624,7 @@ namespace WSBuilder
                 destination.BringToFront();
                 // The first entry is disposed and removed only after the move, so it stays at
                 // index 0 during the animation.
-                oppDamageZone.First<PictureBox>().Dispose();
+                oppDamageZone.First().Dispose();
                 oppDamageZone.RemoveAt(0);
                 Invoke(update);
                 Invoke(next);
@@ -649,19 +649,19 @@ namespace WSBuilder
             moveCard = new MoveCard(MovingOneStep);
 
             //Create new Timer to delay card revealing
-            System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
-            time.Tick += (sender2, e2) =>
+            System.Windows.Forms.Timer revealTimer = new System.Windows.Forms.Timer();
+            revealTimer.Tick += (sender2, e2) =>
             {
-                time.Stop();
+                revealTimer.Stop();
                 trigger.Visible = false;
                 // This changes the Card instance passed in, so any holder of that instance sees
                 // the card back from now on.
                 card.CardImg = "back.png";
                 Invoke(moveCard, new object[] { card, trigger, oppStock1, RotateFlipType.Rotate270FlipNone, action, new object[0] });
-                time.Dispose();
+                revealTimer.Dispose();
             };
-            time.Interval = 3000;
-            time.Start();
+            revealTimer.Interval = 3000;
+            revealTimer.Start();
         }
         #endregion
 
@@ -686,17 +686,17 @@ namespace WSBuilder
             moveCard = new MoveCard(MovingOneStep);
 
             //Create new Timer to delay card revealing
-            System.Windows.Forms.Timer time = new System.Windows.Forms.Timer();
-            time.Tick += (sender2, e2) =>
+            System.Windows.Forms.Timer revealTimer = new System.Windows.Forms.Timer();
+            revealTimer.Tick += (sender2, e2) =>
             {
                 //Stop timer
-                time.Stop();
+                revealTimer.Stop();
                 eventUse.Visible = false;
                 Invoke(moveCard, new object[] { card, eventUse, oppWaitingRoom, RotateFlipType.Rotate180FlipNone, use, new object[0] });
-                time.Dispose();
+                revealTimer.Dispose();
             };
-            time.Interval = 2000;
-            time.Start();
+            revealTimer.Interval = 2000;
+            revealTimer.Start();
         }
         #endregion
 
@@ -709,7 +709,7 @@ namespace WSBuilder
         private void oppChat(Command c)
         {
             String chat = (String)c.Data1;
-            //gen currnet time
+            //gen current time
             string timeLog = DateTime.Now.ToString("HH:mm:ss tt");
 
             StringBuilder sb = new StringBuilder();

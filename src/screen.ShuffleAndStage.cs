@@ -11,11 +11,11 @@ namespace WSBuilder {
         #region shuffle method
         /// <summary>
         /// Moves the discard pile back into the deck one card at a time, last card first. Each
-        /// finished move calls the same step again through returnD, and the deck is shuffled only
+        /// finished move calls the same step again through nextStep, and the deck is shuffled only
         /// once the discard pile is empty.
         /// </summary>
         private void shuffleDeck(Delegate method, params object[] args) {
-            Action returnD = null;
+            Action nextStep = null;
             // This runs once per card plus once more. With 3 cards in the discard pile, three
             // animated moves run and the fourth call shuffles.
             Action shuffle = () => {
@@ -27,29 +27,29 @@ namespace WSBuilder {
                 } else {
                     Card card = waitingRoom.Last();
                     MoveCardCustomSpeed mc = new MoveCardCustomSpeed(MovingOneStep);
-                    Action r = () => {
+                    Action afterMove = () => {
                         this.deckList.Add(card);
                         this.waitingRoom.RemoveAt(this.waitingRoom.Count - 1);
                         this.UpdateField();
-                        // Calls back into the shuffle step for the next card. returnD is only
+                        // Calls back into the shuffle step for the next card. nextStep is only
                         // assigned after the lambda is built, which is why it is captured as a
                         // variable rather than used directly.
-                        this.Invoke(returnD);
+                        this.Invoke(nextStep);
                     };
                     // The speed of 10 gives ten ticks of 10 ms per card, so the card itself is
                     // only added to the deck after its move has finished.
-                    this.Invoke(mc, card, myWaitingRoom, myDeck, RotateFlipType.RotateNoneFlipNone, 10, r, new object[0]);
+                    this.Invoke(mc, card, myWaitingRoom, myDeck, RotateFlipType.RotateNoneFlipNone, 10, afterMove, new object[0]);
                 }
             };
-            returnD = shuffle;
+            nextStep = shuffle;
             Shuffling(shuffle);
         }
 
         private void shuffleOnDeckTop() {
-            Action o = () => {
+            Action shuffle = () => {
                 deckList.Shuffle();
             };
-            Shuffling(o);
+            Shuffling(shuffle);
         }
 
         /// <summary>
@@ -65,8 +65,7 @@ namespace WSBuilder {
             int newX = 0, newY = 0;
             float speed = 0;
             bool legsRunning = false;
-            // Assigns the form's time field. The inner timers below are locals with the same name,
-            // so inside the nested handlers "time" refers to the inner timer.
+            // Assigns the form's time field. Each pair of legs runs on its own legTimer.
             time = new Timer();
             time.Tick += (sender, e) => {
                 // While a pair of legs is under way, the tick waits for it to end.
@@ -87,7 +86,7 @@ namespace WSBuilder {
                     newY = myDeck.Location.Y;
                     speed = 5;
                     legsRunning = true;
-                    Timer time = new Timer();
+                    Timer legTimer = new Timer();
                     EventHandler moving = null;
                     moving = (sender2, e2) => {
                         if (speed > 0) {
@@ -101,13 +100,13 @@ namespace WSBuilder {
                             }
                             speed--;
                         } else {
-                            time.Stop();
+                            legTimer.Stop();
                             speed = 5;
                             newX = myDeck.Location.X;
                             newY = myDeck.Location.Y;
                             dummy.BringToFront();
-                            EventHandler moving2 = null;
-                            moving2 = (sender3, e3) => {
+                            EventHandler movingBack = null;
+                            movingBack = (sender3, e3) => {
                                 if (speed > 0) {
                                     if (dummy != null) {
                                         dummy.Location = new Point(
@@ -116,22 +115,22 @@ namespace WSBuilder {
                                     }
                                     speed--;
                                 } else {
-                                    time.Stop();
-                                    time.Dispose();
+                                    legTimer.Stop();
+                                    legTimer.Dispose();
                                     legsRunning = false;
                                     // Only the last pair of legs invokes shuffle, so the action
                                     // runs once.
                                     if (shuffleTime == 0) this.Invoke(shuffle);
                                 }
                             };
-                            time.Tick += moving2;
-                            time.Interval = 10;
-                            time.Start();
+                            legTimer.Tick += movingBack;
+                            legTimer.Interval = 10;
+                            legTimer.Start();
                         }
                     };
-                    time.Tick += moving;
-                    time.Interval = 10;
-                    time.Start();
+                    legTimer.Tick += moving;
+                    legTimer.Interval = 10;
+                    legTimer.Start();
                 }
             };
             time.Interval = 10;
@@ -165,7 +164,7 @@ namespace WSBuilder {
                     newY = oppDeck.Location.Y;
                     speed = 5;
                     legsRunning = true;
-                    Timer time = new Timer();
+                    Timer legTimer = new Timer();
                     EventHandler moving = null;
                     moving = (sender2, e2) => {
                         if (speed > 0) {
@@ -176,13 +175,13 @@ namespace WSBuilder {
                             }
                             speed--;
                         } else {
-                            time.Stop();
+                            legTimer.Stop();
                             speed = 5;
                             newX = oppDeck.Location.X;
                             newY = oppDeck.Location.Y;
                             dummy.BringToFront();
-                            EventHandler moving2 = null;
-                            moving2 = (sender3, e3) => {
+                            EventHandler movingBack = null;
+                            movingBack = (sender3, e3) => {
                                 if (speed > 0) {
                                     if (dummy != null) {
                                         dummy.Location = new Point(
@@ -191,20 +190,20 @@ namespace WSBuilder {
                                     }
                                     speed--;
                                 } else {
-                                    time.Stop();
-                                    time.Dispose();
+                                    legTimer.Stop();
+                                    legTimer.Dispose();
                                     legsRunning = false;
                                     if (shuffleTime == 0) this.Invoke(shuffle);
                                 }
                             };
-                            time.Tick += moving2;
-                            time.Interval = 10;
-                            time.Start();
+                            legTimer.Tick += movingBack;
+                            legTimer.Interval = 10;
+                            legTimer.Start();
                         }
                     };
-                    time.Tick += moving;
-                    time.Interval = 10;
-                    time.Start();
+                    legTimer.Tick += moving;
+                    legTimer.Interval = 10;
+                    legTimer.Start();
                 }
             };
             time.Interval = 10;
@@ -270,10 +269,10 @@ namespace WSBuilder {
             if (pb2.Tag != null) {
                 StateCard stateCard = this.getStateCard(pb2);
 
-                Card tempCard02 = (Card)pb2.Tag;
-                pb.Tag = tempCard02;
-                pb.Image = getTexture(tempCard02);
-                this.setPowerDisplay(pb, Convert.ToInt32(tempCard02.CardPower));
+                Card slotCard = (Card)pb2.Tag;
+                pb.Tag = slotCard;
+                pb.Image = getTexture(slotCard);
+                this.setPowerDisplay(pb, slotCard.CardPower);
 
                 if (stateFrom == StateCard.Rest) {
                     if (stateCard == StateCard.Rest) {
@@ -319,13 +318,13 @@ namespace WSBuilder {
             pb2.SizeMode = PictureBoxSizeMode.StretchImage;
             // Handlers are added again on every call, so a slot that is filled more than once
             // fires its click and hover handlers more than once.
-            foreach (PictureBox CardPictureBox in stagePicboxList) {
-                if (CardPictureBox.Tag != null) {
-                    CardPictureBox.MouseClick += new MouseEventHandler(this.stageCard_MouseClick);
-                    CardPictureBox.MouseHover += SearchPicBox_MouseHover;
+            foreach (PictureBox slot in stagePicboxList) {
+                if (slot.Tag != null) {
+                    slot.MouseClick += new MouseEventHandler(this.stageCard_MouseClick);
+                    slot.MouseHover += SearchPicBox_MouseHover;
                 }
             }
-            this.setPowerDisplay(pb2, Convert.ToInt32(this.tempCard.CardPower));
+            this.setPowerDisplay(pb2, this.tempCard.CardPower);
             this.tempCard = null;
             UpdateField();
         }

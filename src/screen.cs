@@ -433,8 +433,7 @@ namespace WSBuilder
 				
 			receiveTcp = new TcpListener(endPoint);
 			receiveTcp.Start();
-			ThreadStart ts = new ThreadStart(Receiver);
-			receiverThread = new Thread(ts);
+			receiverThread = new Thread(Receiver);
 			receiverThread.IsBackground = true;
 			receiverThread.Start();
 	   }
