@@ -481,8 +481,8 @@ namespace WSBuilder
             Form1 owner = (Form1)Owner;
 
             // Only card numbers are sent to the game screen, in deck order.
-            Player YourInfo = new Player(txtName.Text, txtIPAddress.Text, cardlist);
-            screen form = new screen(owner.newData, YourInfo, oppIP);
+            Player yourInfo = new Player(txtName.Text, txtIPAddress.Text, cardlist);
+            screen form = new screen(owner.newData, yourInfo, oppIP);
             form.Owner = owner;
             form.Show();
 
@@ -492,8 +492,8 @@ namespace WSBuilder
         private void RequestJoin(Room room)
         {
             // The join request goes to the host's port 43002, where ServerReceiver listens.
-            Command ICanJoinToHost = new Command(CommandCode.Can_I_Join, new Player(txtName.Text, room.Ip));
-            byte[] dataSend = ICanJoinToHost.Serialize();
+            Command joinRequest = new Command(CommandCode.Can_I_Join, new Player(txtName.Text, room.Ip));
+            byte[] dataSend = joinRequest.Serialize();
             try
             {
                 tcpClient = new TcpClient(room.Ip, 43002);

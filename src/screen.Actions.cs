@@ -130,7 +130,7 @@ namespace WSBuilder
 
         private void returnDeck()
         {
-            Action returnD = () =>
+            Action returnAll = () =>
             {
                 while (waitingRoom.Any())
                 {
@@ -163,7 +163,7 @@ namespace WSBuilder
             };
             // This runs on a worker thread started by btnReturn_Click, so the work is passed to
             // the UI thread with Invoke, and every control change happens there.
-            this.Invoke(returnD);
+            this.Invoke(returnAll);
         }
 
         private void discardAllCard()
