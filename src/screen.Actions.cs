@@ -84,12 +84,13 @@ namespace WSBuilder
 
         private void clockToWaitingRoom(string name)
         {
-            // Walks the clock from the end. Slots whose Name equals the given name are dropped
-            // from the list without animation and the method calls itself again; the first other
-            // slot is the one that moves to the waiting room. An empty list only unlocks the
-            // buttons.
+            // Walks the clock from the end. The chosen slot, already emptied, is dropped from the
+            // list without animation and the method calls itself again; the first filled slot is
+            // the one that moves to the waiting room. Each drop closes the clock's gaps, so the
+            // slot of the given name may hold another card by then. An empty list only unlocks
+            // the buttons.
             if (clockPicboxList.Count == 0) { EnableControl(); }
-            else if (clockPicboxList.Last().Name == name) { clockPicboxList.RemoveAt(clockPicboxList.Count - 1); clockToWaitingRoom(name); }
+            else if (clockPicboxList.Last().Tag == null) { clockPicboxList.RemoveAt(clockPicboxList.Count - 1); clockToWaitingRoom(name); }
             else
             {
                 pb = clockPicboxList.Last();

@@ -1153,9 +1153,9 @@ namespace WSBuilder
             {
                 if (!time.Enabled && !time2.Enabled && !time3.Enabled)
                 {
-                    DisableControl();
                     pb = myDeck;
                     Card card = deckList.Last();
+                    DisableControl();
                     deckList.RemoveAt(deckList.Count() - 1);
                     CreateDummy(card);
                     Sender(CommandCode.Trigger, card.CardNo);

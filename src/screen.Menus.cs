@@ -337,7 +337,7 @@ namespace WSBuilder
             }
             else if (itemText == "To Level")
             {
-                if (pb.Name.Contains("myChar"))
+                if (pb.Name.Contains("myChar") && (myLevel1.Image == null || myLevel2.Image == null || myLevel3.Image == null))
                 {
                     setPowerDisplay(pb, 0);
                 }

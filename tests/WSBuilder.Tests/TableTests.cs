@@ -343,8 +343,10 @@ namespace WSBuilder.Tests
             }
         }
 
-        [Fact]
-        public void TheSeventhClockCardLevelsUpAndTheRestOfTheClockGoesToTheWaitingRoom()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(3)]
+        public void TheSeventhClockCardLevelsUpAndTheRestOfTheClockGoesToTheWaitingRoom(int slot)
         {
             using (Table table = new Table())
             {
@@ -354,14 +356,14 @@ namespace WSBuilder.Tests
                 Ui.WaitFor(() => damage.Count == 7 && damage.All(d => d.Tag != null), "seven damage cards");
                 Press(table, "btnToClock");
                 Assert.Equal("Choose one card and send it to level zone", Ui.CloseMessage(20));
-                PictureBox chosen = table.Get<PictureBox>("myClock3");
+                PictureBox chosen = table.Get<PictureBox>("myClock" + slot);
                 Card card = Ui.Run(() => (Card)chosen.Tag);
                 Ui.Post(() => Ui.Call(table.Screen, "myClock_Click", chosen, System.EventArgs.Empty));
                 Ui.WaitFor(() => table.Get<List<Card>>("waitingRoom").Count == 6, "the rest of the clock in the waiting room", 20);
                 Assert.Same(card, Ui.Run(() => table.Get<PictureBox>("myLevel1").Tag));
                 Assert.Empty(table.Get<List<PictureBox>>("clockPicboxList"));
                 Ui.WaitFor(() => !table.Get<bool>("lockControl"), "the table to unlock");
-                Assert.Equal(3, (int)table.Bob.Next(CommandCode.Level_Up).Data1);
+                Assert.Equal(slot, (int)table.Bob.Next(CommandCode.Level_Up).Data1);
             }
         }
 
@@ -532,6 +534,14 @@ namespace WSBuilder.Tests
                 Assert.Equal(48, table.Get<List<Card>>("deckList").Count);
                 table.Echo(CommandCode.To_WaitingRoom, CommandCode.My_Info);
                 Ui.WaitFor(() => table.Text("oppWRNumber") == "1", "the opponent's waiting room");
+
+                Ui.Run(() => table.Get<List<Card>>("deckList").Clear());
+                foreach (string item in new[] { "Trigger", "Concentrate" })
+                {
+                    table.Menu(table.Get<PictureBox>("myDeck"), item);
+                    Assert.Equal("Deck Out! Please Return Deck", Ui.CloseMessage());
+                    Assert.False(table.Get<bool>("lockControl"));
+                }
             }
         }
 
