@@ -168,6 +168,8 @@ namespace WSBuilder
             {
                 return;
             }
+            // A stage card's power box goes back to 0 as the card leaves; other boxes have none.
+            setPowerDisplay(pb, 0);
 
             int number = 0;
             string from;

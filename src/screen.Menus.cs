@@ -337,10 +337,7 @@ namespace WSBuilder
             }
             else if (itemText == "To Level")
             {
-                if (pb.Name.Contains("myChar") && (myLevel1.Image == null || myLevel2.Image == null || myLevel3.Image == null))
-                {
-                    setPowerDisplay(pb, 0);
-                }
+                // HandToLevel resets a stage card's power once the level zone has room for it.
                 HandToLevel(card);
             }
             else if (itemText == "To Clock")
